@@ -1,0 +1,12 @@
+using Moon.Framework.Core;
+using Moon.Framework.Editor.Internal;
+using Moon.Framework.Mathematics;
+using Moon.Framework.Objects.Behaviors;
+
+namespace StandartBehaviors.Strongmen.PowerUps
+{
+	[GenerateBooster]
+	public class CoinBehaviorInternalOptions : BasicPowerUpInternalOptions
+	{
+	}
+}

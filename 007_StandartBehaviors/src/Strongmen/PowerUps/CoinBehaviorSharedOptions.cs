@@ -1,0 +1,9 @@
+using Moon.Framework.Core;
+
+namespace StandartBehaviors.Strongmen.PowerUps
+{
+    [GenerateBooster]
+    public class CoinBehaviorSharedOptions: BasicPowerUpSharedOptions<CoinBehaviorInternalOptions>
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using Moon.Framework.Core;
+using Moon.Framework.Objects.Behaviors;
+
+namespace StandartBehaviors.Strongmen.PowerUps
+{
+    [GenerateBooster]
+    public class HealthBehaviorSharedOptions: BasicPowerUpSharedOptions<HealthBehaviorInternalOptions>
+    {
+    }
+}

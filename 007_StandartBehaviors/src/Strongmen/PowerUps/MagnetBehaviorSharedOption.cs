@@ -1,0 +1,14 @@
+using Moon.Framework.Core;
+using Moon.Framework.Editor.Internal;
+using Moon.Framework.Mathematics;
+using Moon.Framework.Objects.Behaviors;
+using Moon.Framework.Objects.Models.Abstracts;
+
+namespace StandartBehaviors.Strongmen.PowerUps
+{
+    [GenerateBooster]
+    public class MagnetBehaviorSharedOption: BasicPowerUpSharedOptions<MagnetBehaviorInternalOption>
+    {
+
+    }
+}
