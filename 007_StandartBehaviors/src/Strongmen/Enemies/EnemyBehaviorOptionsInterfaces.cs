@@ -17,4 +17,27 @@ namespace StandartBehaviors.Strongmen.Enemies
     {
         float RangedSensorRadius { get; set; }
     }
+
+    public interface IEnemyBehaviorOptionsAttackRadius
+    {
+        float AttackRadius { get; set; }
+    }
+
+    public interface IEnemyBehaviorDefeatFadeDuration
+    {
+        float DefeatFadeDuration { get; set; }
+    }
+
+    public interface IEnemyBehaviorDefeatZOffset
+    {
+        float DefeatZOffset { get; set; }
+    }
+
+    /// <summary>
+    /// Radius of the body circle of an enemy that moves under physics.
+    /// </summary>
+    public interface IPhysicalCirleBehaviorOptions
+    {
+        float FixtureRadius { get; set; }
+    }
 }

@@ -1,6 +1,7 @@
 using System.Linq;
 using Moon.Framework.Engine.Graphics;
 using Moon.Framework.Mathematics;
+using Moon.Framework.Objects;
 using Moon.Framework.Objects.Behaviors;
 using Moon.Framework.Objects.Behaviors.States;
 using Moon.Framework.Objects.Models.Abstracts;

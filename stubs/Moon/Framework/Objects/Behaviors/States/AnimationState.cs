@@ -1,0 +1,8 @@
+// Stand-in for the Moon engine's animation state bound to its controller type.
+namespace Moon.Framework.Objects.Behaviors.States
+{
+	public abstract class AnimationState<TController> : AnimationStateBase
+	{
+		public TController Controller { get; set; }
+	}
+}

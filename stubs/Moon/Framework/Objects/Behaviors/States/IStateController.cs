@@ -1,0 +1,8 @@
+// Stand-in for the Moon engine's untyped state controller.
+namespace Moon.Framework.Objects.Behaviors.States
+{
+	public interface IStateController
+	{
+		void Update();
+	}
+}

@@ -1,0 +1,54 @@
+// Stand-in for the Moon engine's sound controller: sounds registered by their source object and
+// played by it; voices are tracked.
+using System.Collections.Generic;
+using System.Linq;
+using Moon.Framework.Objects.Models.Abstracts;
+
+namespace Moon.Framework.Objects.Behaviors.States
+{
+	public class SoundController
+	{
+		private readonly List<ISoundSource> _sounds = new List<ISoundSource>();
+
+		public void AddSound(ISoundSource sound, SoundType type = SoundType.Sound)
+		{
+			if (sound == null)
+				return;
+			sound.Type = type;
+			_sounds.Add(sound);
+		}
+
+		private ISoundSource Find(INamed source)
+		{
+			return source == null ? null : _sounds.FirstOrDefault(s => s.Source == source);
+		}
+
+		public void PlaySound(INamed source, bool looped = false)
+		{
+			Find(source)?.Play(looped);
+		}
+
+		public void PlayVoice(INamed source)
+		{
+			foreach (var voice in _sounds.Where(IsVoice))
+				voice.Stop();
+			Find(source)?.Play(false);
+		}
+
+		public void FillActualVoices(List<ISoundSource> voices)
+		{
+			voices.Clear();
+			voices.AddRange(_sounds.Where(s => IsVoice(s) && s.IsPlaying));
+		}
+
+		public bool IsAnyVoicePlaying()
+		{
+			return _sounds.Any(s => IsVoice(s) && s.IsPlaying);
+		}
+
+		private static bool IsVoice(ISoundSource sound)
+		{
+			return sound.Type == SoundType.Voice || sound.Type == SoundType.VoiceLooped;
+		}
+	}
+}

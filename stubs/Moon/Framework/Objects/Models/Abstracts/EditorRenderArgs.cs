@@ -1,0 +1,12 @@
+// Stand-in for the Moon engine's editor drawing arguments.
+using Moon.Framework.Engine.Graphics.GraphicsCanvas;
+
+namespace Moon.Framework.Objects.Models.Abstracts
+{
+	public class EditorRenderArgs
+	{
+		public Canvas Canvas { get; set; }
+
+		public VisualObject Sender { get; set; }
+	}
+}

@@ -1,0 +1,21 @@
+// Stand-in for the Moon engine's script event: raising it runs nothing here and completes at once.
+using System.Collections.Generic;
+using Moon.Framework.Script;
+
+namespace Moon.Framework.Objects.Models.Events
+{
+	public class Event
+	{
+		public string Name { get; set; }
+
+		public int RiseCount { get; private set; }
+
+		public ScriptCommandState Rise(object sender, Dictionary<string, object> parameters = null, ScriptParametersMode mode = ScriptParametersMode.None)
+		{
+			RiseCount++;
+			var state = new ScriptCommandState();
+			state.Complete();
+			return state;
+		}
+	}
+}

@@ -1,0 +1,20 @@
+// Stand-in for the Moon engine's behaviour base: the object it drives, its scene and package.
+using Moon.Framework.Objects.Models.Abstracts;
+using Moon.Framework.Objects.Models.Scenes;
+
+namespace Moon.Framework.Objects.Models.Scripting
+{
+	public abstract class BasicBehavior
+	{
+		public VisualObject SenderObject { get; set; }
+
+		public BasicScene Scene => SenderObject?.Scene;
+
+		public DataPackage Package => Scene?.Package;
+
+		/// <summary>
+		/// Set by the scene once Load has run.
+		/// </summary>
+		public bool Loaded { get; set; }
+	}
+}

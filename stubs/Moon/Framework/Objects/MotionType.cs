@@ -1,0 +1,14 @@
+// Stand-in for the Moon engine's touch phases; DOWN, MOVE and UP are other names of the same values.
+namespace Moon.Framework.Objects
+{
+	public enum MotionType
+	{
+		Down,
+		Move,
+		Up,
+		Touch,
+		DOWN = Down,
+		MOVE = Move,
+		UP = Up
+	}
+}

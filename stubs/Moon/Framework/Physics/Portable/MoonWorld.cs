@@ -1,0 +1,75 @@
+// Stand-in for the Moon engine's physics world: the bodies of a scene, a step that moves them and
+// reports contacts, and ray casts against the fixtures' shapes.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Moon.Framework.Mathematics;
+
+namespace Moon.Framework.Physics.Portable
+{
+	public class MoonWorld
+	{
+		private readonly HashSet<Tuple<MoonFixture, MoonFixture>> _touching = new HashSet<Tuple<MoonFixture, MoonFixture>>();
+
+		public List<MoonBody> Bodies { get; } = new List<MoonBody>();
+
+		public IEnumerable<MoonFixture> Fixtures => Bodies.SelectMany(b => b.Fixtures);
+
+		public void AddBody(MoonBody body)
+		{
+			if (!Bodies.Contains(body))
+				Bodies.Add(body);
+		}
+
+		public void RemoveBody(MoonBody body)
+		{
+			Bodies.Remove(body);
+		}
+
+		/// <summary>
+		/// Moves dynamic bodies by their velocity and calls the contact handlers.
+		/// </summary>
+		public void Step(float time)
+		{
+			foreach (var body in Bodies.Where(b => b.Dynamic).ToArray())
+			{
+				body.Position += body.LinearVelocity * time;
+				body.Rotation += body.AngularVelocity * time;
+			}
+			foreach (var a in Fixtures.Where(f => !f.IsSensor).ToArray())
+			{
+				foreach (var b in Fixtures.Where(f => !f.IsSensor && f.Owner != a.Owner).ToArray())
+				{
+					var key = Tuple.Create(a, b);
+					var touching = (a.Mask & b.Category) != 0 && (b.Mask & a.Category) != 0 && a.Overlaps(b);
+					var body = Bodies.FirstOrDefault(x => x.Fixtures.Contains(a));
+					if (touching && _touching.Add(key))
+						body?.OnCollision?.Invoke(a, b, new MoonContact(a, b));
+					else if (!touching && _touching.Remove(key))
+						body?.OnSeparation?.Invoke(a, b);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Adds to <paramref name="collisions"/> the first point where the segment enters each
+		/// fixture of <paramref name="group"/>.
+		/// </summary>
+		public void RayCast(Vector from, Vector to, MoonCollisionGroup group, List<MoonCollision> collisions)
+		{
+			const int steps = 200;
+			foreach (var fixture in Fixtures.Where(f => !f.IsSensor && (f.CollisionGroup & group) != 0).ToArray())
+			{
+				for (var i = 0; i <= steps; i++)
+				{
+					var point = Vector.Lerp(from, to, i / (float)steps);
+					if (fixture.Contains(point))
+					{
+						collisions.Add(new MoonCollision { Fixture = fixture, Position = point, CollisionGroup = fixture.CollisionGroup });
+						break;
+					}
+				}
+			}
+		}
+	}
+}

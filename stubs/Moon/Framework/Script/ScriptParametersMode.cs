@@ -1,0 +1,9 @@
+// Stand-in for the Moon engine's way of handing parameters to a script.
+namespace Moon.Framework.Script
+{
+	public enum ScriptParametersMode
+	{
+		None,
+		Block
+	}
+}
