@@ -8,7 +8,6 @@ using Moon.Framework.Objects.Models.Components.Physics;
 using Moon.Framework.Objects.Models.Entities;
 using Moon.Framework.Objects.Models.Scenes;
 using Moon.Framework.Objects.Models.Scripting;
-using Moon.Framework.Primitives;
 
 namespace StandartBehaviors
 {

@@ -5,7 +5,6 @@ using Moon.Framework.Objects.Behaviors;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Components;
 using Moon.Framework.Objects.Models.Scenes;
-using Moon.Framework.Objects.Models.ScriptGraphFunctions;
 using Moon.Framework.Objects.Models.Scripting;
 
 namespace StandartBehaviors

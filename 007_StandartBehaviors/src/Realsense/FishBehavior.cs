@@ -3,7 +3,7 @@ namespace StandartBehaviors.Realsense
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using FarseerPhysics.Dynamics;
+    using Moon.Framework.FarseerPhysics.Dynamics;
     using Moon.Framework.Utilities;
     using Moon.Framework.Engine.StaticSerialization;
     using Moon.Framework.Mathematics;
@@ -196,7 +196,7 @@ namespace StandartBehaviors.Realsense
             // times frame time, which brakes it hard: speed 10 at time 0.016 becomes 0.08.
             if (length < 3)
             {
-                Head.Body.ApplyForce(new Microsoft.Xna.Framework.Vector2(xForce, yForce));
+                Head.Body.ApplyForce(new Vector(xForce, yForce));
             }
             else
             {

@@ -11,7 +11,6 @@ using Moon.Framework.Objects.Models.Entities;
 using Moon.Framework.Objects.Models.Resources;
 using Moon.Framework.Objects.Models.Scenes;
 using Moon.Framework.Objects.Models.Scripting;
-using Moon.Framework.Objects.Platform;
 using Moon.Framework.Platform;
 using Moon.Framework.Physics.Portable;
 using Moon.Framework.Platform.Input;

@@ -2,7 +2,6 @@ using Moon.Framework.Mathematics;
 using Moon.Framework.Mathematics.Geometry;
 using Moon.Framework.Objects.Models.Components;
 using Moon.Framework.Objects.Models.Entities.CustomObjects.Gui.UIControl;
-using Moon.Framework.Objects.Models.Entities.CustomObjects.Gui.UIStyle;
 
 namespace StandartBehaviors.SystemBehaviors
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Moon.Framework.Engine.Graphics.GeometryTree;
 using Moon.Framework.Mathematics;
 using Moon.Framework.Mathematics.Geometry;
 using Moon.Framework.Objects;
@@ -13,7 +12,6 @@ using Moon.Framework.Objects.Models.Entities;
 using Moon.Framework.Objects.Models.Events;
 using Moon.Framework.Objects.Models.Scenes;
 using Moon.Framework.Objects.Models.Scripting;
-using Moon.Framework.Objects.Models.ScriptGraphFunctions;
 using Moon.Framework.Platform;
 using Moon.Framework.Platform.Input;
 using Moon.Framework.Script;

@@ -1,6 +1,5 @@
 namespace StandartBehaviors.Strongmen.CameraBehaviors
 {
-    using Moon.Framework.Connectors.SoundServises;
     using Moon.Framework.Mathematics;
     using Moon.Framework.Mathematics.Geometry;
     using Moon.Framework.Objects.Models.Abstracts;

@@ -2,7 +2,6 @@ namespace StandartBehaviors.Strongmen.CameraBehaviors
 {
     using System.Collections.Generic;
     using Moon.Framework.Core;
-    using Moon.Framework.Engine.Graphics.GeometryTree;
     using Moon.Framework.Mathematics;
     using Moon.Framework.Objects;
     using Moon.Framework.Objects.Models.Abstracts;

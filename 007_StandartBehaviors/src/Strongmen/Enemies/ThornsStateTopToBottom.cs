@@ -1,3 +1,4 @@
+using StandartBehaviors.Strongmen.Elements.Traps;
 using Moon.Framework.Objects.Behaviors.States;
 
 namespace StandartBehaviors.Strongmen.Enemies

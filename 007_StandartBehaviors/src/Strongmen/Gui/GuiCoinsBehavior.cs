@@ -1,6 +1,5 @@
 using Moon.Framework.Objects.Models.Scenes;
 using Moon.Framework.Objects.Models.Scripting;
-using StandartBehaviors.Scenario;
 
 namespace StandartBehaviors.Strongmen.Gui
 {

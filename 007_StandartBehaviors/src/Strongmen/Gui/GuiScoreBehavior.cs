@@ -4,7 +4,6 @@ namespace StandartBehaviors.Strongmen.Gui
     using System.Linq;
     using System.Threading.Tasks;
     using Moon.Framework;
-    using Moon.Framework.Audio;
     using Moon.Framework.Core;
     using Moon.Framework.GameServices;
     using Moon.Framework.Mathematics;
@@ -15,7 +14,6 @@ namespace StandartBehaviors.Strongmen.Gui
     using Moon.Framework.Objects.Models.Events;
     using Moon.Framework.Objects.Models.Scripting;
     using Moon.Framework.Platform;
-    using Moon.Framework.Script.Asyncs;
 
     /// <summary>
     /// Results screen driver: on the first frame the object is enabled it computes the score,

@@ -1,6 +1,7 @@
 namespace StandartBehaviors.Strongmen.Misc
 {
     using Moon.Framework.Mathematics;
+    using Moon.Framework.Objects.Behaviors.States;
     using Moon.Framework.Objects.Models.Abstracts;
     using Moon.Framework.Objects.Models.Entities;
 

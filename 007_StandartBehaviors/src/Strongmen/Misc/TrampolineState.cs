@@ -1,7 +1,4 @@
-using Microsoft.Xna.Framework;
-using Moon.Framework.Objects.Behaviors.Animations;
 using Moon.Framework.Objects.Behaviors.States;
-using Moon.Framework.Sprites;
 
 namespace StandartBehaviors.Strongmen.Misc
 {

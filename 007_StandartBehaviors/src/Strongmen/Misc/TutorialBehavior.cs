@@ -1,3 +1,4 @@
+using Moon.Framework.Mathematics;
 using Moon.Framework.Objects.Behaviors;
 using Moon.Framework.Objects.Models.Components.Physics;
 using Moon.Framework.Objects.Models.Scripting;

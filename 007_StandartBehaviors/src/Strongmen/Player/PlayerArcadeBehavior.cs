@@ -20,7 +20,6 @@ using Moon.Framework.Platform;
 using Moon.Framework.Platform.Input;
 using Moon.Framework.Platform.Rendering;
 using Moon.Framework.Physics.Portable;
-using Moon.Framework.Script.NativeExecutor;
 using Moon.Framework.Utilities;
 
 namespace StandartBehaviors.Strongmen.Player
@@ -554,7 +553,7 @@ namespace StandartBehaviors.Strongmen.Player
 
         public void ProcessJump()
         {
-            _controller.SoundController.Play(Options.InternalOptions.SoundSourceJump);
+            _controller.SoundController.PlaySound(Options.InternalOptions.SoundSourceJump);
         }
 
         public void ProcessLanding()
@@ -975,7 +974,7 @@ namespace StandartBehaviors.Strongmen.Player
             // _started.
             if (!_started)
             {
-                _controller.SoundController.Play(Options.InternalOptions.SoundSourceStartLevel);
+                _controller.SoundController.PlaySound(Options.InternalOptions.SoundSourceStartLevel);
             }
 
             _started = true;
@@ -1465,7 +1464,7 @@ namespace StandartBehaviors.Strongmen.Player
             {
                 EventDataPlayerHealth.Health += Constants.HealthIncrement;
             }
-            _controller.SoundController.Play(Options.InternalOptions.SoundSourcePickup);
+            _controller.SoundController.PlaySound(Options.InternalOptions.SoundSourcePickup);
         }
 
         public void EventRised(BehaviorEventArgs<EventDataSuperpowerActivated> data)
@@ -1520,7 +1519,7 @@ namespace StandartBehaviors.Strongmen.Player
                                 _eventFinishLevel = evn.Event;
                             }
 
-                            _controller.SoundController.Play(Options.InternalOptions.SoundSourceFinishLevel);
+                            _controller.SoundController.PlaySound(Options.InternalOptions.SoundSourceFinishLevel);
                         }
                     }
                     // Idle plus one controller update settle the pose before _finish stops all
@@ -1670,7 +1669,7 @@ namespace StandartBehaviors.Strongmen.Player
 
             if (MathF.Random(0, 1) > 0.5f)
             {
-                _controller.SoundController.Play(Options.InternalOptions.SoundSourceThreat);
+                _controller.SoundController.PlaySound(Options.InternalOptions.SoundSourceThreat);
             }
            else
             {
@@ -1681,7 +1680,7 @@ namespace StandartBehaviors.Strongmen.Player
 
         void OnAfterTimer(object s, EventArgs e)
         {
-            _controller.SoundController.Play(Options.InternalOptions.SoundSourceAfterHit);
+            _controller.SoundController.PlaySound(Options.InternalOptions.SoundSourceAfterHit);
             _afterTimer = null;
         }
 

@@ -1,6 +1,5 @@
 using Moon.Framework.Objects.Behaviors.States;
 using Moon.Framework.Platform;
-using Moon.Framework.Utils;
 using System.Collections.Generic;
 
 namespace StandartBehaviors.Strongmen.Player

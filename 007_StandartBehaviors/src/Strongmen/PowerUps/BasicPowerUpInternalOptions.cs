@@ -1,10 +1,8 @@
-using Moon.Framework.Internals.Templates;
 using Moon.Framework.Core;
 using Moon.Framework.Objects.Models.Entities;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Engine.Graphics;
 using Moon.Framework.Engine.Graphics.GraphicsCanvas;
-using Moon.Framework.Objects.Models.Templates;
 using Moon.Framework.Mathematics;
 
 namespace StandartBehaviors.Strongmen.PowerUps

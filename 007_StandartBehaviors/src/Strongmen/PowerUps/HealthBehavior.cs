@@ -1,5 +1,6 @@
 using Moon.Framework.Mathematics;
 using Moon.Framework.Objects.Behaviors;
+using Moon.Framework.Objects.Models;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Components.Animations;
 using Moon.Framework.Objects.Models.Components.Physics;

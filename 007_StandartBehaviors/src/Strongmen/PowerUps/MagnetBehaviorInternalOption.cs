@@ -1,5 +1,4 @@
 using Moon.Framework.Core;
-using Moon.Framework.Editor.Internal;
 using Moon.Framework.Engine.Graphics.GraphicsCanvas;
 using Moon.Framework.Mathematics;
 using Moon.Framework.Objects.Behaviors;

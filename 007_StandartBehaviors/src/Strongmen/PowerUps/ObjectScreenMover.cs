@@ -1,10 +1,6 @@
 using Moon.Framework.Engine.Graphics;
-using Moon.Framework.Engine.Graphics.Communicocity;
-using Moon.Framework.Engine.Graphics.Materials;
-using Moon.Framework.Engine.Resources;
 using Moon.Framework.Mathematics;
-using Moon.Framework.Mathematics.Shapes;
-using Moon.Framework.Mathematics.Vertexes;
+using Moon.Framework.Objects.Models;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Components.Animations;
 using Moon.Framework.Objects.Models.Scenes;

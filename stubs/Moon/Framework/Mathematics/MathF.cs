@@ -16,6 +16,28 @@ namespace Moon.Framework.Mathematics
 			return min + (float)_random.NextDouble() * (max - min);
 		}
 
+		/// <summary>
+		/// A whole number from <paramref name="min"/> to <paramref name="max"/>, both included.
+		/// </summary>
+		public static int Random(int min, int max)
+		{
+			return max < min ? min : _random.Next(min, max + 1);
+		}
+
+		/// <summary>
+		/// A colour between <paramref name="min"/> and <paramref name="max"/>, at one random point.
+		/// </summary>
+		public static Color Random(Color min, Color max)
+		{
+			var k = (float)_random.NextDouble();
+			return new Color(LerpByte(min.R, max.R, k), LerpByte(min.G, max.G, k), LerpByte(min.B, max.B, k), LerpByte(min.A, max.A, k));
+		}
+
+		private static byte LerpByte(byte a, byte b, float k)
+		{
+			return (byte)Math.Round(a + (b - a) * k);
+		}
+
 		public static float Lerp(float a, float b, float t)
 		{
 			return a + (b - a) * t;
@@ -39,6 +61,7 @@ namespace Moon.Framework.Mathematics
 		public static float Abs(float value) => Math.Abs(value);
 		public static float Sign(float value) => Math.Sign(value);
 		public static float Min(float a, float b) => Math.Min(a, b);
+		public static int Min(int a, int b) => Math.Min(a, b);
 		public static float Max(float a, float b) => Math.Max(a, b);
 		public static float Sqrt(float value) => (float)Math.Sqrt(value);
 		public static float Sin(float value) => (float)Math.Sin(value);

@@ -16,6 +16,24 @@ namespace Moon.Framework.Mathematics
 			this.z = z;
 		}
 
+		public float X
+		{
+			get => x;
+			set => x = value;
+		}
+
+		public float Y
+		{
+			get => y;
+			set => y = value;
+		}
+
+		public float Z
+		{
+			get => z;
+			set => z = value;
+		}
+
 		public static readonly Vector Empty = new Vector(0, 0, 0);
 		public static readonly Vector AxisX = new Vector(1, 0, 0);
 		public static readonly Vector AxisY = new Vector(0, 1, 0);
@@ -36,27 +54,32 @@ namespace Moon.Framework.Mathematics
 			return length == 0 ? this : this / length;
 		}
 
-		/// <summary>
-		/// Angle of the XY part, in radians from the X axis.
-		/// </summary>
-		public float GetAngleXY()
+		public static float GetLength(Vector v)
 		{
-			return (float)Math.Atan2(y, x);
+			return v.GetLength();
 		}
 
 		/// <summary>
-		/// Rotates the XY part by <paramref name="angle"/> radians.
+		/// Signed angle in radians from <paramref name="a"/> to <paramref name="b"/> in the XY plane.
 		/// </summary>
-		public Vector Rotate(float angle)
+		public static float GetAngleXY(Vector a, Vector b)
+		{
+			return (float)Math.Atan2(a.x * b.y - a.y * b.x, a.x * b.x + a.y * b.y);
+		}
+
+		/// <summary>
+		/// <paramref name="v"/> turned by <paramref name="angle"/> radians about Z.
+		/// </summary>
+		public static Vector Rotate(Vector v, float angle)
 		{
 			var cos = (float)Math.Cos(angle);
 			var sin = (float)Math.Sin(angle);
-			return new Vector(x * cos - y * sin, x * sin + y * cos, z);
+			return new Vector(v.x * cos - v.y * sin, v.x * sin + v.y * cos, v.z);
 		}
 
-		public Vector Abs()
+		public static Vector Abs(Vector v)
 		{
-			return new Vector(Math.Abs(x), Math.Abs(y), Math.Abs(z));
+			return new Vector(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z));
 		}
 
 		public static float DotProduct(Vector a, Vector b)
@@ -80,6 +103,7 @@ namespace Moon.Framework.Mathematics
 		public static Vector operator *(Vector a, float k) => new Vector(a.x * k, a.y * k, a.z * k);
 		public static Vector operator *(float k, Vector a) => a * k;
 		public static Vector operator *(Vector a, Vector b) => new Vector(a.x * b.x, a.y * b.y, a.z * b.z);
+		public static Vector operator *(Vector a, Matrix m) => m.Transform(a);
 		public static Vector operator /(Vector a, float k) => new Vector(a.x / k, a.y / k, a.z / k);
 		public static bool operator ==(Vector a, Vector b) => a.x == b.x && a.y == b.y && a.z == b.z;
 		public static bool operator !=(Vector a, Vector b) => !(a == b);

@@ -6,11 +6,11 @@ namespace Moon.Framework.Platform
 {
 	public class Analytics
 	{
-		public List<Tuple<string, Dictionary<string, object>>> Events { get; } = new List<Tuple<string, Dictionary<string, object>>>();
+		public List<Tuple<string, Dictionary<string, string>, Dictionary<string, float>>> Events { get; } = new List<Tuple<string, Dictionary<string, string>, Dictionary<string, float>>>();
 
-		public void Event(string name, Dictionary<string, object> parameters = null)
+		public void Event(string name, Dictionary<string, string> parameters, Dictionary<string, float> values = null)
 		{
-			Events.Add(Tuple.Create(name, parameters));
+			Events.Add(Tuple.Create(name, parameters, values));
 		}
 	}
 }

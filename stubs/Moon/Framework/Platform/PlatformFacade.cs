@@ -18,7 +18,7 @@ namespace Moon.Framework.Platform
 
 		public static Hands Hands { get; set; }
 
-		public static GameServiceFacade GameService { get; } = new GameServiceFacade();
+		public static GameService GameService { get; } = new GameService();
 
 		public static Analytics Analytics { get; } = new Analytics();
 

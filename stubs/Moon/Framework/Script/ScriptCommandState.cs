@@ -1,4 +1,5 @@
-// Stand-in for the Moon engine's state of a running command: awaitable, with a callback on completion.
+// Stand-in for the Moon engine's state of a running command: it completes when it stops executing;
+// awaitable, with a callback on completion.
 using System;
 using System.Runtime.CompilerServices;
 
@@ -6,13 +7,31 @@ namespace Moon.Framework.Script
 {
 	public class ScriptCommandState
 	{
+		private bool _executing;
 		private Action _continuation;
 		private Action<ScriptCommandState> _callback;
 
-		public bool IsCompleted { get; private set; }
+		public bool IsExecuting
+		{
+			get => _executing;
+			set
+			{
+				var completed = _executing && !value;
+				_executing = value;
+				if (!completed)
+					return;
+				_callback?.Invoke(this);
+				var continuation = _continuation;
+				_continuation = null;
+				continuation?.Invoke();
+			}
+		}
 
-		public bool IsExecuting => !IsCompleted;
+		public bool IsCompleted => !_executing;
 
+		/// <summary>
+		/// Called once the command completes (at once when it already has).
+		/// </summary>
 		public Action<ScriptCommandState> Callback
 		{
 			get => _callback;
@@ -22,15 +41,6 @@ namespace Moon.Framework.Script
 				if (IsCompleted)
 					value?.Invoke(this);
 			}
-		}
-
-		public void Complete()
-		{
-			if (IsCompleted)
-				return;
-			IsCompleted = true;
-			_callback?.Invoke(this);
-			_continuation?.Invoke();
 		}
 
 		public Awaiter GetAwaiter()

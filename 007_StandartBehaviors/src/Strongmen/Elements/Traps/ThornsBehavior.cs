@@ -1,3 +1,4 @@
+using StandartBehaviors.Strongmen.Enemies;
 using Moon.Framework.Core;
 using Moon.Framework.Mathematics;
 using Moon.Framework.Objects;

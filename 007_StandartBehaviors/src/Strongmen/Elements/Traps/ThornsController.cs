@@ -1,3 +1,4 @@
+using StandartBehaviors.Strongmen.Enemies;
 using Moon.Framework.Objects.Behaviors.States;
 using Moon.Framework.Objects.Models.Components.Animations;
 

@@ -3,17 +3,13 @@ using Moon.Framework.Mathematics;
 using Moon.Framework.Objects;
 using Moon.Framework.Objects.Adapters;
 using Moon.Framework.Objects.Behaviors;
-using Moon.Framework.Objects.Behaviors.Animations;
 using Moon.Framework.Objects.Behaviors.States;
 using Moon.Framework.Objects.Models;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Components;
 using Moon.Framework.Objects.Models.Components.Animations;
 using Moon.Framework.Objects.Models.Components.Physics;
-using Moon.Framework.Objects.Models.Components.Proxies;
-using Moon.Framework.Objects.Models.Components.Skeletals.Slots;
 using Moon.Framework.Objects.Models.Entities;
-using Moon.Framework.Objects.Models.Misc;
 using Moon.Framework.Objects.Models.Scripting;
 
 namespace StandartBehaviors.Strongmen.Enemies.RunningEnemy

@@ -3,7 +3,6 @@ using Moon.Framework.Mathematics;
 using Moon.Framework.Objects;
 using Moon.Framework.Objects.Adapters;
 using Moon.Framework.Objects.Behaviors;
-using Moon.Framework.Objects.Behaviors.Animations;
 using Moon.Framework.Objects.Behaviors.States;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Components;

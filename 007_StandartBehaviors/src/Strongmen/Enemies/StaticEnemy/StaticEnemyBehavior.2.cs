@@ -6,7 +6,6 @@ using Moon.Framework.Objects.Models.Components.Animations;
 using Moon.Framework.Objects.Models.Entities;
 using Moon.Framework.Objects.Models.Scripting;
 using Moon.Framework.Objects;
-using Moon.Framework.Objects.Serialization;
 using StandartBehaviors;
 using Moon.Framework.Objects.Models.Scenes;
 using StandartBehaviors.Strongmen.Enemies.StaticEnemyWithGun;

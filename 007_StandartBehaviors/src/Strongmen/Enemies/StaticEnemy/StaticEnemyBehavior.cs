@@ -5,7 +5,6 @@ using Moon.Framework.Objects.Models;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Entities;
 using Moon.Framework.Objects.Models.Scripting;
-using StandartBehaviors.BehaviorComponents.PlayerCurrentScale;
 
 namespace StandartBehaviors.Strongmen.Enemies.StaticEnemy
 {

@@ -1,7 +1,6 @@
 using System;
 using Moon.Framework.Objects.Behaviors;
 using StandartBehaviors;
-using StandartBehaviors.Resources;
 
 namespace StandartBehaviors.Strongmen.Enemies.StaticEnemyWithGun
 {

@@ -1,6 +1,5 @@
 using Moon.Framework.Objects.Models;
 using StandartBehaviors;
-using StandartBehaviors.Resources;
 
 namespace StandartBehaviors.Strongmen.Enemies.StaticEnemyWithGun
 {

@@ -4,7 +4,6 @@ using Moon.Framework.Mathematics;
 using Moon.Framework.Objects;
 using Moon.Framework.Objects.Behaviors;
 using Moon.Framework.Objects.Behaviors.States;
-using Moon.Framework.Objects.Events;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Components.Animations;
 using Moon.Framework.Objects.Models.Components.Physics;

@@ -14,7 +14,6 @@ using Moon.Framework.Objects.Models.Scenes;
 using Moon.Framework.Objects.Models.Scripting;
 using Moon.Framework.Physics.Portable;
 using Moon.Framework.Objects.Models.Components.Animations;
-using Moon.Framework.Script.Definitions;
 using StandartBehaviors.Strongmen.Npc.Squirrel;
 using Moon.PlatformSolutions;
 

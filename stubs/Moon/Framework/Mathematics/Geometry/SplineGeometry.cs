@@ -35,7 +35,7 @@ namespace Moon.Framework.Mathematics.Geometry
 			{
 				var segment = _points[i] - _points[i - 1];
 				var length = segment.GetLengthXY();
-				angle = segment.GetAngleXY();
+				angle = (float)Math.Atan2(segment.y, segment.x);
 				if (distance <= length)
 					return _points[i - 1] + segment * (length > 0 ? Math.Max(0, distance) / length : 0);
 				distance -= length;

@@ -15,6 +15,14 @@ namespace Moon.Framework.Physics.Portable
 		public MoonBody(VisualObject owner)
 		{
 			Owner = owner;
+			Body = new FarseerPhysics.Dynamics.Body(this);
+		}
+
+		public FarseerPhysics.Dynamics.Body Body { get; }
+
+		public MoonFixedJoint AddFixedJoint(float maxForce)
+		{
+			return new MoonFixedJoint(this, maxForce);
 		}
 
 		public VisualObject Owner { get; }

@@ -36,10 +36,6 @@ namespace Moon.Framework.Physics.Portable
 
 		public MoonCollisionGroup CollisionGroup { get; set; }
 
-		public float Bonce { get; set; }
-
-		public float Friction { get; set; }
-
 		/// <summary>
 		/// Local shape: a circle when Radius is above 0, else the polygon Vertices.
 		/// </summary>
@@ -48,6 +44,14 @@ namespace Moon.Framework.Physics.Portable
 		public float Radius { get; set; }
 
 		public List<Vector> Vertices { get; set; } = new List<Vector>();
+
+		/// <summary>
+		/// Whether the two may touch: one's category is in the other's mask.
+		/// </summary>
+		public bool Filters(MoonFixture other)
+		{
+			return (Category & other.Mask) != 0 || (other.Category & Mask) != 0;
+		}
 
 		public ObjectCategory GetObjectCategory()
 		{

@@ -13,6 +13,8 @@ namespace Moon.Framework.Physics.Portable
 
 		public List<MoonBody> Bodies { get; } = new List<MoonBody>();
 
+		public MoonConverter Converter { get; } = new MoonConverter();
+
 		public IEnumerable<MoonFixture> Fixtures => Bodies.SelectMany(b => b.Fixtures);
 
 		public void AddBody(MoonBody body)
@@ -41,7 +43,7 @@ namespace Moon.Framework.Physics.Portable
 				foreach (var b in Fixtures.Where(f => !f.IsSensor && f.Owner != a.Owner).ToArray())
 				{
 					var key = Tuple.Create(a, b);
-					var touching = (a.Mask & b.Category) != 0 && (b.Mask & a.Category) != 0 && a.Overlaps(b);
+					var touching = a.Filters(b) && a.Overlaps(b);
 					var body = Bodies.FirstOrDefault(x => x.Fixtures.Contains(a));
 					if (touching && _touching.Add(key))
 						body?.OnCollision?.Invoke(a, b, new MoonContact(a, b));

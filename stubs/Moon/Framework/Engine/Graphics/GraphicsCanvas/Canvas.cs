@@ -18,9 +18,14 @@ namespace Moon.Framework.Engine.Graphics.GraphicsCanvas
 			Drawn.Add("rect " + position + " " + width + "x" + height);
 		}
 
-		public void DrawLine(Color color, Vector from, Vector to)
+		public void FillArrow(Color color, Vector from, Vector to, float width)
 		{
-			Drawn.Add("line " + from + " " + to);
+			Drawn.Add("arrow " + from + " " + to);
+		}
+
+		public void FillCurve(Color color, Vector from, Vector control1, Vector control2, Vector to, float width)
+		{
+			Drawn.Add("curve " + from + " " + to);
 		}
 	}
 }

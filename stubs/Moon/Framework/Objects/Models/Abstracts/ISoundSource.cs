@@ -1,4 +1,6 @@
 // Stand-in for the Moon engine's sound: no sound is output; it keeps its source and play state.
+using Moon.Framework.Objects.Behaviors.States;
+
 namespace Moon.Framework.Objects.Models.Abstracts
 {
 	public interface ISoundSource

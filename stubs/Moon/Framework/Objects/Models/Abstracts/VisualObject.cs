@@ -4,27 +4,32 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Moon.Framework.Mathematics;
+using Moon.Framework.Mathematics.Geometry;
+using Moon.Framework.Objects.Models.Components.Animations;
+using Moon.Framework.Objects.Models.Components.Physics;
+using Moon.Framework.Physics.Portable;
 using Moon.Framework.Objects.Models.Components.Transformations;
 using Moon.Framework.Objects.Models.Scenes;
 
 namespace Moon.Framework.Objects.Models.Abstracts
 {
-	public class VisualObject : BasicObject, INamed
+	public class VisualObject : Item, INamed
 	{
 		private BasicScene _scene;
 		private object _behaviorInstance;
+		private TranslateAnimation _translateAnimation;
+		private ScaleAnimation _scaleAnimation;
+		private AlphaAnimation _alphaAnimation;
+		private ColorAnimation _colorAnimation;
 
 		public VisualObject()
 		{
 			Childs = new ChildsCollection(this);
-			Components = new ComponentsCollection(this);
 		}
 
 		public VisualObject Parent { get; private set; }
 
 		public ChildsCollection Childs { get; }
-
-		public ComponentsCollection Components { get; }
 
 		public Transformation Transform { get; } = new Transformation();
 
@@ -45,9 +50,13 @@ namespace Moon.Framework.Objects.Models.Abstracts
 		public float Width { get; set; }
 		public float Height { get; set; }
 
-		public object NativeDataModel { get; set; }
-		public object MetaData { get; set; }
+		public bool UserInteractions { get; set; }
 		public object BehaviorOptions { get; set; }
+
+		public TranslateAnimation TranslateAnimation => _translateAnimation ?? (_translateAnimation = new TranslateAnimation { Owner = this });
+		public ScaleAnimation ScaleAnimation => _scaleAnimation ?? (_scaleAnimation = new ScaleAnimation { Owner = this });
+		public AlphaAnimation AlphaAnimation => _alphaAnimation ?? (_alphaAnimation = new AlphaAnimation { Owner = this });
+		public ColorAnimation ColorAnimation => _colorAnimation ?? (_colorAnimation = new ColorAnimation { Owner = this });
 
 		/// <summary>
 		/// The behaviour that drives this object; setting it binds the behaviour to this sender.
@@ -119,11 +128,6 @@ namespace Moon.Framework.Objects.Models.Abstracts
 			set => Transform.Position = Parent == null ? value : Parent.GetFullTransform().Inverse().Transform(value);
 		}
 
-		public T FindComponent<T>(string name) where T : class
-		{
-			return Components.OfType<T>().FirstOrDefault(c => (c as Components.BasicComponent)?.Name == name);
-		}
-
 		public VisualObject FindObjectByName(string name)
 		{
 			foreach (var child in Childs)
@@ -147,6 +151,74 @@ namespace Moon.Framework.Objects.Models.Abstracts
 			return null;
 		}
 
+		/// <summary>
+		/// The ancestors of type T with <paramref name="tag"/> that pass <paramref name="filter"/>,
+		/// nearest first; a filtered-out ancestor ends the walk unless <paramref name="throughFiltered"/>.
+		/// Only the nearest one is given unless <paramref name="all"/>.
+		/// </summary>
+		public IEnumerable<T> GetFilteredAncestors<T>(System.Func<Item, bool> filter, Tag tag, bool all, bool throughFiltered) where T : VisualObject
+		{
+			var result = new List<T>();
+			for (var p = Parent; p != null; p = p.Parent)
+			{
+				if (!filter(p))
+				{
+					if (!throughFiltered)
+						break;
+					continue;
+				}
+				if (p is T found && p.Tag == tag)
+				{
+					result.Add(found);
+					if (!all)
+						break;
+				}
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Bounds of the object's rectangle (Width by Height about its absolute position).
+		/// </summary>
+		public Bounds GetBounds()
+		{
+			var position = AbsolutePosition;
+			return new Bounds(position.x - Width / 2, position.y - Height / 2, Width, Height);
+		}
+
+		/// <summary>
+		/// A copy of the object (components and children too), added beside it.
+		/// </summary>
+		public VisualObject AddClone()
+		{
+			var clone = CloneTree();
+			Parent?.Childs.Add(clone);
+			return clone;
+		}
+
+		private VisualObject CloneTree()
+		{
+			var clone = (VisualObject)System.Activator.CreateInstance(GetType());
+			clone.Name = Name;
+			clone.Tag = Tag;
+			clone.Transform.Position = Transform.Position;
+			clone.Transform.Scale = Transform.Scale;
+			clone.Transform.Rotation = Transform.Rotation;
+			clone.Visible = Visible;
+			clone.Enabled = Enabled;
+			clone.ColorA = ColorA;
+			clone.Color = Color;
+			clone.Width = Width;
+			clone.Height = Height;
+			clone.NativeDataModel = NativeDataModel;
+			clone.MetaData = MetaData;
+			foreach (var component in Components)
+				clone.Components.Add(component.Clone());
+			foreach (var child in Childs)
+				clone.Childs.Add(child.CloneTree());
+			return clone;
+		}
+
 		public Layer GetLayer()
 		{
 			return this as Layer ?? GetParent<Layer>();
@@ -163,16 +235,141 @@ namespace Moon.Framework.Objects.Models.Abstracts
 			Parent?.Childs.Remove(this);
 		}
 
+		public MoonBody PhisicalBody { get; private set; }
+
+		private bool _dynamicBody;
+
+		public bool DynamicBody
+		{
+			get => _dynamicBody;
+			set
+			{
+				_dynamicBody = value;
+				if (PhisicalBody != null)
+					PhisicalBody.Dynamic = value;
+			}
+		}
+
+		public bool FixedRotation { get; set; }
+
+		public bool IgnorePhysixUpdate { get; private set; }
+
+		public void SetIgnorePhysixUpdate(bool ignore)
+		{
+			IgnorePhysixUpdate = ignore;
+		}
+
+		/// <summary>
+		/// Puts the object's body, with the fixtures added so far, into the scene's world.
+		/// </summary>
+		public void CreateCollider()
+		{
+			Body().Dynamic = DynamicBody;
+			Scene?.GetWorld().AddBody(PhisicalBody);
+		}
+
+		private MoonBody Body()
+		{
+			if (PhisicalBody == null)
+			{
+				PhisicalBody = new MoonBody(this) { Dynamic = DynamicBody };
+				Scene?.GetWorld().AddBody(PhisicalBody);
+			}
+			return PhisicalBody;
+		}
+
+		private Fixture AddFixture(MoonFixture fixture)
+		{
+			var component = new Fixture { Name = fixture.Name, PhysicsFixture = fixture };
+			fixture.UserData = component;
+			Body().Fixtures.Add(fixture);
+			Components.Add(component);
+			return component;
+		}
+
+		public Fixture AddCircleFixture(string name, Vector position, float radius, ObjectCategory category, ObjectCategory mask = ObjectCategory.All)
+		{
+			return AddFixture(new MoonFixture(this, name, category, mask) { Offset = position, Radius = radius, CollisionGroup = MoonCollisionGroup.C1 });
+		}
+
+		public Fixture AddRombFixture(string name, Vector position, float size, ObjectCategory category)
+		{
+			var vertices = new List<Vector> { new Vector(0, size), new Vector(size, 0), new Vector(0, -size), new Vector(-size, 0) };
+			return AddFixture(new MoonFixture(this, name, category, ObjectCategory.All) { Offset = position, Vertices = vertices, CollisionGroup = MoonCollisionGroup.C1 });
+		}
+
+		public Fixture AddPolygonFixture(string name, IEnumerable<Vector> vertices, ObjectCategory category, ObjectCategory mask, bool closed)
+		{
+			return AddFixture(new MoonFixture(this, name, category, mask) { Vertices = vertices.ToList(), CollisionGroup = MoonCollisionGroup.C1 });
+		}
+
+		private Sensor AddSensor(MoonFixture fixture)
+		{
+			Body().Fixtures.Add(fixture);
+			var sensor = new Sensor(Scene?.GetWorld(), fixture);
+			Components.Add(sensor);
+			return sensor;
+		}
+
+		public Sensor AddCircleSensor(string name, Vector position, float radius, ObjectCategory category, ObjectCategory mask)
+		{
+			return AddSensor(new MoonFixture(this, name, category, mask) { Offset = position, Radius = radius });
+		}
+
+		/// <summary>
+		/// A circle sensor that the player's fixture makes active.
+		/// </summary>
+		public Sensor AddCircleSensorPlayer(string name, Vector position, float radius)
+		{
+			return AddCircleSensor(name, position, radius, ObjectCategory.Enemy, ObjectCategory.Player);
+		}
+
+		public Sensor AddRectSensor(string name, Vector position, float width, float height, ObjectCategory category)
+		{
+			var vertices = new List<Vector> { new Vector(-width / 2, -height / 2), new Vector(width / 2, -height / 2), new Vector(width / 2, height / 2), new Vector(-width / 2, height / 2) };
+			return AddSensor(new MoonFixture(this, name, category, ObjectCategory.None) { Offset = position, Vertices = vertices });
+		}
+
+		public Sensor AddPolygonSensor(string name, IEnumerable<Vector> vertices, ObjectCategory category)
+		{
+			return AddSensor(new MoonFixture(this, name, category, ObjectCategory.None) { Vertices = vertices.ToList() });
+		}
+
+		public void RemoveObject(VisualObject child)
+		{
+			Childs.Remove(child);
+		}
+
+		/// <summary>
+		/// Times the object's changes (or transform changes) have been applied.
+		/// </summary>
+		public int ChangesApplied { get; private set; }
+
+		public int TransformChangesApplied { get; private set; }
+
+		public System.Action ActionApplyChanges => _applyChanges ?? (_applyChanges = () => ChangesApplied++);
+
+		public System.Action ActionApplyTransformChanged => _applyTransformChanged ?? (_applyTransformChanged = () => TransformChangesApplied++);
+
+		private System.Action _applyChanges;
+		private System.Action _applyTransformChanged;
+
+		/// <summary>
+		/// Queues the object's changes to be applied at the end of the frame.
+		/// </summary>
 		public void RiseChanged()
 		{
+			Scene?.AddOneTimeAction(ActionApplyChanges);
 		}
 
 		public void RiseTransformChanged()
 		{
+			Scene?.AddOneTimeAction(ActionApplyTransformChanged);
 		}
 
 		public void ImmediateRiseTransformChanged()
 		{
+			ActionApplyTransformChanged();
 		}
 
 		public class ChildsCollection : Collection<VisualObject>
@@ -196,21 +393,10 @@ namespace Moon.Framework.Objects.Models.Abstracts
 				this[index].Parent = null;
 				base.RemoveItem(index);
 			}
-		}
 
-		public class ComponentsCollection : Collection<Components.BasicComponent>
-		{
-			private readonly VisualObject _owner;
-
-			public ComponentsCollection(VisualObject owner)
+			public VisualObject[] ToArray()
 			{
-				_owner = owner;
-			}
-
-			protected override void InsertItem(int index, Components.BasicComponent item)
-			{
-				item.Owner = _owner;
-				base.InsertItem(index, item);
+				return this.ToList().ToArray();
 			}
 		}
 	}

@@ -3,10 +3,18 @@ using Moon.Framework.Objects.Models.Abstracts;
 
 namespace Moon.Framework.Objects.Models.Components
 {
-	public abstract class BasicComponent
+	public abstract class BasicComponent : BasicObject
 	{
-		public string Name { get; set; }
-
 		public VisualObject Owner { get; set; }
+
+		/// <summary>
+		/// A copy for a cloned object.
+		/// </summary>
+		public BasicComponent Clone()
+		{
+			var clone = (BasicComponent)MemberwiseClone();
+			clone.Owner = null;
+			return clone;
+		}
 	}
 }

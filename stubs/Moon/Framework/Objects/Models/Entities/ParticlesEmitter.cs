@@ -1,9 +1,29 @@
-// Stand-in for the Moon engine's particles emitter: nothing is drawn; it keeps whether it runs.
+// Stand-in for the Moon engine's particles emitter: nothing is drawn; it keeps whether it runs
+// and how often it was restarted.
 using Moon.Framework.Objects.Models.Abstracts;
 
 namespace Moon.Framework.Objects.Models.Entities
 {
 	public class ParticlesEmitter : VisualObject
 	{
+		public bool IsExecuting { get; private set; }
+
+		public int Restarts { get; private set; }
+
+		public void Execute()
+		{
+			IsExecuting = true;
+		}
+
+		public void Restart()
+		{
+			Restarts++;
+			IsExecuting = true;
+		}
+
+		public void Stop()
+		{
+			IsExecuting = false;
+		}
 	}
 }

@@ -1,4 +1,5 @@
-// Stand-in for the Moon engine's script event: raising it runs nothing here and completes at once.
+// Stand-in for the Moon engine's script event: no script runs here; raising it is counted and
+// completes at once.
 using System.Collections.Generic;
 using Moon.Framework.Script;
 
@@ -13,9 +14,7 @@ namespace Moon.Framework.Objects.Models.Events
 		public ScriptCommandState Rise(object sender, Dictionary<string, object> parameters = null, ScriptParametersMode mode = ScriptParametersMode.None)
 		{
 			RiseCount++;
-			var state = new ScriptCommandState();
-			state.Complete();
-			return state;
+			return new ScriptCommandState();
 		}
 	}
 }

@@ -1,22 +1,31 @@
-// Stand-in for the Moon engine's scene: layers of objects, lookup, time scale, the per-frame update
-// of behaviours, update objects, timers, animations and physics, and the behaviour events.
+// Stand-in for the Moon engine's scene: layers of objects, lookup, camera, time scale, variables
+// and services; one frame updates behaviours, update objects, physics and queued one-time actions,
+// and touches are handed to the behaviours outside the blocked area.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using Moon.Framework.Engine.Graphics;
+using Moon.Framework.Mathematics.Geometry;
 using Moon.Framework.Objects.Models.Abstracts;
+using Moon.Framework.Objects.Models.Components;
 using Moon.Framework.Objects.Models.Scripting;
+using Moon.Framework.Physics.Portable;
 
 namespace Moon.Framework.Objects.Models.Scenes
 {
 	public class BasicScene
 	{
 		private readonly List<BasicObject> _updateObjects = new List<BasicObject>();
+		private readonly List<Action> _oneTimeActions = new List<Action>();
+		private readonly MoonWorld _world = new MoonWorld();
 		private float _timeScale = 1;
+		private Bounds _motionBounds;
 
 		public BasicScene()
 		{
 			Layers = new LayersCollection(this);
+			Services = new SceneServices(this);
 		}
 
 		public string Name { get; set; }
@@ -27,10 +36,34 @@ namespace Moon.Framework.Objects.Models.Scenes
 
 		public BehaviorEventsManager BehaviorEventsManager { get; } = new BehaviorEventsManager();
 
+		public SceneServices Services { get; }
+
+		public Camera Camera { get; set; }
+
+		public float ViewPortWidth { get; set; } = 1280;
+
+		public float ViewPortHeight { get; set; } = 720;
+
+		public CameraPerspective ApplyedCamera => new CameraPerspective(Camera, ViewPortWidth, ViewPortHeight);
+
+		public List<EntityVariable> VariablesList { get; } = new List<EntityVariable>();
+
+		public List<StaticLayer> StaticData { get; } = new List<StaticLayer>();
+
 		/// <summary>
 		/// Scaled duration of the last frame.
 		/// </summary>
 		public float LastUpdateTime { get; private set; }
+
+		public MoonWorld GetWorld()
+		{
+			return _world;
+		}
+
+		public List<StaticLayer> GetStaticData()
+		{
+			return StaticData;
+		}
 
 		public float GetTimeScale()
 		{
@@ -53,6 +86,29 @@ namespace Moon.Framework.Objects.Models.Scenes
 			_updateObjects.Remove(item);
 		}
 
+		/// <summary>
+		/// Queues an action to run once at the end of the frame.
+		/// </summary>
+		public void AddOneTimeAction(Action action)
+		{
+			if (!_oneTimeActions.Contains(action))
+				_oneTimeActions.Add(action);
+		}
+
+		public void RemoveOneTimeActions(Action action)
+		{
+			_oneTimeActions.RemoveAll(a => a == action);
+		}
+
+		/// <summary>
+		/// Touches outside <paramref name="bounds"/> (in window coordinates) reach no behaviour;
+		/// null lets all through.
+		/// </summary>
+		public void SetBlockMotions(Bounds bounds)
+		{
+			_motionBounds = bounds;
+		}
+
 		public IEnumerable<VisualObject> AllObjects()
 		{
 			foreach (var layer in Layers.ToArray())
@@ -72,14 +128,20 @@ namespace Moon.Framework.Objects.Models.Scenes
 			}
 		}
 
+		public void Foreach(Action<object> action)
+		{
+			foreach (var item in AllObjects().ToArray())
+				action(item);
+		}
+
 		public VisualObject FindObjectByName(string name)
 		{
 			return AllObjects().FirstOrDefault(o => o.Name == name);
 		}
 
-		public IEnumerable<VisualObject> FindObjectsByTags(string tag)
+		public VisualObject[] FindObjectsByTags(string[] tags)
 		{
-			return AllObjects().Where(o => o.Tags.Contains(tag)).ToArray();
+			return AllObjects().Where(o => tags.Any(o.Tags.Contains)).ToArray();
 		}
 
 		/// <summary>
@@ -100,13 +162,13 @@ namespace Moon.Framework.Objects.Models.Scenes
 
 		/// <summary>
 		/// One frame: behaviours are loaded on their first frame, then updated; then the update
-		/// objects run with the scaled time.
+		/// objects run and the bodies move, with the scaled time; then the queued one-time actions.
 		/// </summary>
 		public virtual void Update(float time)
 		{
 			var scaled = time * _timeScale;
 			LastUpdateTime = scaled;
-			foreach (var item in AllObjects())
+			foreach (var item in AllObjects().ToArray())
 			{
 				if (!(item.BehaviorInstance is BasicBehavior behavior))
 					continue;
@@ -122,6 +184,25 @@ namespace Moon.Framework.Objects.Models.Scenes
 			{
 				if (_updateObjects.Contains(item))
 					item.Update(scaled);
+			}
+			_world.Step(scaled);
+			var actions = _oneTimeActions.ToArray();
+			_oneTimeActions.Clear();
+			foreach (var action in actions)
+				action();
+		}
+
+		/// <summary>
+		/// Hands a touch to every loaded behaviour that takes touches, unless it is blocked.
+		/// </summary>
+		public void Motion(MotionArgs e)
+		{
+			if (_motionBounds != null && e.MotionInfo != null && !_motionBounds.ContainsXY(e.MotionInfo.PositionWindow))
+				return;
+			foreach (var item in AllObjects().ToArray())
+			{
+				if (item.BehaviorInstance is BasicBehavior behavior && behavior.Loaded)
+					(behavior as IMotionBehavior)?.Motion(e);
 			}
 		}
 

@@ -3,5 +3,6 @@ namespace Moon.Framework.Objects.Models.Scenes
 {
 	public interface ISceneService
 	{
+		void Load(BasicScene scene);
 	}
 }

@@ -5,6 +5,8 @@ namespace Moon.Framework.Objects.Models.Scenes
 {
 	public class Layer : VisualObject
 	{
+		public ChildsCollection Objects => Childs;
+
 		public void AddObject(VisualObject item)
 		{
 			Childs.Add(item);

@@ -1,14 +1,18 @@
 // Stand-in for the Moon engine's object animation: a named timeline that advances with the frames
-// while it executes, looping when circled.
+// while it executes, looping when circled, optionally played in reverse.
 using Moon.Framework.Objects.Models.Abstracts;
+using Moon.Framework.Script;
 
 namespace Moon.Framework.Objects.Models.Components.Animations
 {
 	public class BasicAnimation : BasicComponent
 	{
 		private AnimationTicker _ticker;
+		private ScriptCommandState _state;
 
 		public bool Circled { get; set; }
+
+		public bool Reversed { get; set; }
 
 		/// <summary>
 		/// Length in seconds.
@@ -21,16 +25,40 @@ namespace Moon.Framework.Objects.Models.Components.Animations
 
 		public bool Executing { get; private set; }
 
-		public void Start()
+		/// <summary>
+		/// Share of the animation played, 0 to 1 (from the end when reversed).
+		/// </summary>
+		public float Progress
 		{
-			Time = 0;
+			get
+			{
+				var progress = Duration > 0 ? Time / Duration : 1;
+				return Reversed ? 1 - progress : progress;
+			}
+		}
+
+		public void Start(float time = 0)
+		{
+			Time = time;
 			Executing = true;
+			OnStart();
 			var scene = Owner?.Scene;
 			if (scene != null)
 			{
 				_ticker = _ticker ?? new AnimationTicker(this);
 				scene.AddUpdateObject(_ticker);
 			}
+			Apply();
+		}
+
+		/// <summary>
+		/// Starts the animation; the state completes when it ends.
+		/// </summary>
+		public ScriptCommandState StartAsync()
+		{
+			Start();
+			_state = new ScriptCommandState { IsExecuting = true };
+			return _state;
 		}
 
 		public void Stop()
@@ -38,25 +66,39 @@ namespace Moon.Framework.Objects.Models.Components.Animations
 			Executing = false;
 			if (_ticker != null)
 				Owner?.Scene?.RemoveUpdateObject(_ticker);
+			var state = _state;
+			_state = null;
+			if (state != null)
+				state.IsExecuting = false;
 		}
 
 		/// <summary>
 		/// Advances the animation by <paramref name="time"/> seconds.
 		/// </summary>
-		public virtual void Advance(float time)
+		public void Advance(float time)
 		{
 			if (!Executing)
 				return;
 			Time += time * Speed;
-			if (Time < Duration)
-				return;
-			if (Circled && Duration > 0)
-			{
+			if (Time >= Duration && Circled && Duration > 0)
 				Time %= Duration;
-				return;
-			}
-			Time = Duration;
-			Stop();
+			var ended = Time >= Duration;
+			if (ended)
+				Time = Duration;
+			Apply();
+			if (ended)
+				Stop();
+		}
+
+		protected virtual void OnStart()
+		{
+		}
+
+		/// <summary>
+		/// Puts the object in the pose of the current time.
+		/// </summary>
+		protected virtual void Apply()
+		{
 		}
 
 		private class AnimationTicker : BasicObject

@@ -6,12 +6,13 @@ using Moon.Framework.Physics.Portable;
 
 namespace Moon.Framework.Objects.Models.Components.Physics
 {
-	public class Sensor
+	public class Sensor : BasicComponent
 	{
 		public Sensor(MoonWorld world, MoonFixture fixture)
 		{
 			World = world;
 			Fixture = fixture;
+			Name = fixture.Name;
 			fixture.IsSensor = true;
 		}
 
@@ -33,7 +34,7 @@ namespace Moon.Framework.Objects.Models.Components.Physics
 					return false;
 				if (ForceActive)
 					return true;
-				var other = World.Fixtures.FirstOrDefault(f => f != Fixture && f.Owner != Fixture.Owner && (f.Category & Fixture.Mask) != 0 && Fixture.Overlaps(f));
+				var other = World?.Fixtures.FirstOrDefault(f => !f.IsSensor && f.Owner != Fixture.Owner && Fixture.Filters(f) && Fixture.Overlaps(f));
 				if (other != null)
 					Contact?.Invoke(this, new ContactArgs { Fixture = other });
 				return other != null;

@@ -1,7 +1,7 @@
 // Stand-in for the Moon engine's skeleton animation event arguments.
 using System;
 
-namespace Moon.Framework.Objects.Models.Entities
+namespace Moon.Framework.Objects.Adapters
 {
 	public class AnimationEventArgs : EventArgs
 	{

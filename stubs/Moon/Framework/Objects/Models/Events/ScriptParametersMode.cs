@@ -1,5 +1,5 @@
 // Stand-in for the Moon engine's way of handing parameters to a script.
-namespace Moon.Framework.Script
+namespace Moon.Framework.Objects.Models.Events
 {
 	public enum ScriptParametersMode
 	{

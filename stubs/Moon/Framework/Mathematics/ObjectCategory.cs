@@ -1,7 +1,7 @@
 // Stand-in for the Moon engine's collision categories (flags).
 using System;
 
-namespace Moon.Framework.Physics.Portable
+namespace Moon.Framework.Mathematics
 {
 	[Flags]
 	public enum ObjectCategory

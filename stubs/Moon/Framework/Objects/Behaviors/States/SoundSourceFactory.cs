@@ -1,5 +1,7 @@
 // Stand-in for the Moon engine's sound factory: a silent sound that records its play state.
-namespace Moon.Framework.Objects.Models.Abstracts
+using Moon.Framework.Objects.Models.Abstracts;
+
+namespace Moon.Framework.Objects.Behaviors.States
 {
 	public static class SoundSourceFactory
 	{

@@ -1,5 +1,5 @@
 // Stand-in for the Moon engine's sound kinds.
-namespace Moon.Framework.Objects.Models.Abstracts
+namespace Moon.Framework.Objects.Behaviors.States
 {
 	public enum SoundType
 	{

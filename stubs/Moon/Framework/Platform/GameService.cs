@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Moon.Framework.Platform
 {
-	public class GameServiceFacade
+	public class GameService
 	{
 		public List<string> Achievements { get; } = new List<string>();
 
@@ -14,11 +14,6 @@ namespace Moon.Framework.Platform
 		{
 			if (!Achievements.Contains(id))
 				Achievements.Add(id);
-		}
-
-		public static void FastUnlockAchievement(string id)
-		{
-			PlatformFacade.GameService.UnlockAchievement(id);
 		}
 
 		public void SubmitScore(string board, long score)

@@ -1,0 +1,33 @@
+// Stand-in for the Moon engine's batcher: the index pattern of quads.
+namespace Moon.Framework.Engine.Graphics
+{
+	public static class Batcher
+	{
+		public static class Indexer
+		{
+			public static readonly QuadIndexer Quads = new QuadIndexer();
+		}
+
+		public class QuadIndexer
+		{
+			/// <summary>
+			/// Writes two triangles for each four vertices, from <paramref name="start"/> in
+			/// <paramref name="indices"/>.
+			/// </summary>
+			public void DoIndexing(ushort[] indices, int start, int vertexCount, int firstVertex)
+			{
+				for (var q = 0; q < vertexCount / 4; q++)
+				{
+					var v = firstVertex + q * 4;
+					var i = start + q * 6;
+					indices[i] = (ushort)v;
+					indices[i + 1] = (ushort)(v + 1);
+					indices[i + 2] = (ushort)(v + 2);
+					indices[i + 3] = (ushort)(v + 1);
+					indices[i + 4] = (ushort)(v + 3);
+					indices[i + 5] = (ushort)(v + 2);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,65 @@
+// Stand-in for the Moon engine's state controller: states by type, the current one updated each
+// call.
+using System;
+using System.Collections.Generic;
+
+namespace Moon.Framework.Objects.Behaviors.States
+{
+	public abstract class StateController : IStateController
+	{
+		private readonly Dictionary<Type, AnimationStateBase> _states = new Dictionary<Type, AnimationStateBase>();
+
+		public AnimationStateBase CurrentState { get; private set; }
+
+		public void AddState(AnimationStateBase state)
+		{
+			_states[state.GetType()] = state;
+			var controllerProperty = state.GetType().GetProperty("Controller");
+			if (controllerProperty != null && controllerProperty.CanWrite && controllerProperty.PropertyType.IsInstanceOfType(this))
+				controllerProperty.SetValue(state, this);
+		}
+
+		public void AddState<T>(T state) where T : AnimationStateBase
+		{
+			AddState((AnimationStateBase)state);
+		}
+
+		public void AddState<T>(string animationName) where T : AnimationStateBase, new()
+		{
+			AddState(new T { AnimationName = animationName });
+		}
+
+		public void SetState<T>() where T : AnimationStateBase
+		{
+			SetState<T>(0);
+		}
+
+		/// <summary>
+		/// Makes the state of type T current, its animation started at <paramref name="time"/>.
+		/// </summary>
+		public void SetState<T>(float time) where T : AnimationStateBase
+		{
+			if (!_states.TryGetValue(typeof(T), out var state))
+				throw new InvalidOperationException("No state " + typeof(T).Name);
+			CurrentState?.StateDeactivated();
+			CurrentState = state;
+			state.Animation = FindAnimation(state.AnimationName);
+			state.StateActivated();
+			if (time > 0)
+				state.Animation?.Advance(time);
+		}
+
+		protected abstract Models.Components.Animations.BasicAnimation FindAnimation(string name);
+
+		public virtual void Update()
+		{
+			var state = CurrentState;
+			if (state == null)
+				return;
+			state.BeforeUpdate();
+			state.Update();
+			if (state == CurrentState)
+				state.AfterUpdate();
+		}
+	}
+}

@@ -1,0 +1,27 @@
+// Stand-in for the Moon engine's fade tween: from the object's alpha to a target alpha.
+using Moon.Framework.Mathematics;
+
+namespace Moon.Framework.Objects.Models.Components.Animations
+{
+	public class AlphaAnimation : BasicAnimation
+	{
+		private float _from;
+		private float _to;
+
+		public void SetAlpha(float target, float duration)
+		{
+			_to = target;
+			Duration = duration;
+		}
+
+		protected override void OnStart()
+		{
+			_from = Owner.ColorA;
+		}
+
+		protected override void Apply()
+		{
+			Owner.ColorA = MathF.Lerp(_from, _to, Progress);
+		}
+	}
+}

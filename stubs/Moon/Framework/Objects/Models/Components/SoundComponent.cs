@@ -1,0 +1,14 @@
+// Stand-in for the Moon engine's sound component of an object: no sound is output; it keeps
+// whether it plays.
+namespace Moon.Framework.Objects.Models.Components
+{
+	public class SoundComponent : BasicComponent
+	{
+		public bool IsPlaying { get; private set; }
+
+		public void Play(bool looped)
+		{
+			IsPlaying = true;
+		}
+	}
+}

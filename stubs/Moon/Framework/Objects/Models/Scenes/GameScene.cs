@@ -1,0 +1,8 @@
+// Stand-in for the Moon engine's game scene: a scene with its GUI scene.
+namespace Moon.Framework.Objects.Models.Scenes
+{
+	public class GameScene : BasicScene
+	{
+		public GuiScene Gui { get; set; } = new GuiScene();
+	}
+}

@@ -1,0 +1,14 @@
+// Stand-in for the Moon engine's unit converter between the physics library and the scene (1:1 here).
+using Moon.Framework.FarseerPhysics.Common;
+using Moon.Framework.Mathematics;
+
+namespace Moon.Framework.Physics.Portable
+{
+	public class MoonConverter
+	{
+		public Vector UnScale(Vector2 value)
+		{
+			return new Vector(value.X, value.Y);
+		}
+	}
+}

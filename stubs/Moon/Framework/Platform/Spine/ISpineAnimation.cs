@@ -1,0 +1,8 @@
+// Stand-in for the Moon engine's skeleton animation data.
+namespace Moon.Framework.Platform.Spine
+{
+	public interface ISpineAnimation
+	{
+		string Name { get; set; }
+	}
+}
