@@ -7,7 +7,6 @@ namespace Moon.Framework.Mathematics
 	{
 		public const float PI = (float)Math.PI;
 		public const float PIOver2 = (float)(Math.PI / 2);
-		public const float TwoPI = (float)(Math.PI * 2);
 
 		private static readonly Random _random = new Random();
 
@@ -59,15 +58,11 @@ namespace Moon.Framework.Mathematics
 		}
 
 		public static float Abs(float value) => Math.Abs(value);
-		public static float Sign(float value) => Math.Sign(value);
 		public static float Min(float a, float b) => Math.Min(a, b);
 		public static int Min(int a, int b) => Math.Min(a, b);
 		public static float Max(float a, float b) => Math.Max(a, b);
 		public static float Sqrt(float value) => (float)Math.Sqrt(value);
 		public static float Sin(float value) => (float)Math.Sin(value);
-		public static float Cos(float value) => (float)Math.Cos(value);
-		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
-		public static float Pow(float value, float power) => (float)Math.Pow(value, power);
 		public static float Floor(float value) => (float)Math.Floor(value);
 		public static float Round(float value) => (float)Math.Round(value);
 	}

@@ -10,11 +10,11 @@ namespace Moon.Framework.Platform
 	{
 		public static TouchScreen TouchScreen { get; set; }
 
-		public static InputDevice<MouseButton> Mouse { get; set; }
+		public static Mouse Mouse { get; set; }
 
-		public static InputDevice<KeyboardKeys> Keyboard { get; set; }
+		public static Keyboard Keyboard { get; set; }
 
-		public static InputDevice<GamepadKeys> Gamepad { get; set; }
+		public static Gamepad Gamepad { get; set; }
 
 		public static Hands Hands { get; set; }
 
