@@ -1,5 +1,6 @@
 // Stand-in for the Moon engine's physics fixture: a circle or polygon shape of a body, with its
 // category and mask; a sensor fixture only reports overlaps.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Moon.Framework.Mathematics;
@@ -33,6 +34,11 @@ namespace Moon.Framework.Physics.Portable
 		public bool IsSensor { get; set; }
 
 		public object UserData { get; set; }
+
+		/// <summary>
+		/// For a sensor: called with the fixture that starts to overlap it.
+		/// </summary>
+		public Action<MoonFixture> SensorContact { get; set; }
 
 		public MoonCollisionGroup CollisionGroup { get; set; }
 

@@ -29,7 +29,9 @@ namespace Moon.Framework.Physics.Portable
 		}
 
 		/// <summary>
-		/// Moves dynamic bodies by their velocity and calls the contact handlers.
+		/// Moves dynamic bodies by their velocity; calls the contact handlers of bodies whose
+		/// fixtures start or stop touching, and the contact handler of a sensor when a fixture
+		/// enters it.
 		/// </summary>
 		public void Step(float time)
 		{
@@ -38,17 +40,22 @@ namespace Moon.Framework.Physics.Portable
 				body.Position += body.LinearVelocity * time;
 				body.Rotation += body.AngularVelocity * time;
 			}
-			foreach (var a in Fixtures.Where(f => !f.IsSensor).ToArray())
+			var fixtures = Fixtures.ToArray();
+			foreach (var a in fixtures)
 			{
-				foreach (var b in Fixtures.Where(f => !f.IsSensor && f.Owner != a.Owner).ToArray())
+				foreach (var b in fixtures.Where(f => !f.IsSensor && f.Owner != a.Owner))
 				{
 					var key = Tuple.Create(a, b);
 					var touching = a.Filters(b) && a.Overlaps(b);
-					var body = Bodies.FirstOrDefault(x => x.Fixtures.Contains(a));
 					if (touching && _touching.Add(key))
-						body?.OnCollision?.Invoke(a, b, new MoonContact(a, b));
-					else if (!touching && _touching.Remove(key))
-						body?.OnSeparation?.Invoke(a, b);
+					{
+						if (a.IsSensor)
+							a.SensorContact?.Invoke(b);
+						else
+							Bodies.FirstOrDefault(x => x.Fixtures.Contains(a))?.OnCollision?.Invoke(a, b, new MoonContact(a, b));
+					}
+					else if (!touching && _touching.Remove(key) && !a.IsSensor)
+						Bodies.FirstOrDefault(x => x.Fixtures.Contains(a))?.OnSeparation?.Invoke(a, b);
 				}
 			}
 		}

@@ -4,5 +4,11 @@ namespace Moon.Framework.Objects.Behaviors.States
 	public abstract class AnimationState<TController> : AnimationStateBase
 	{
 		public TController Controller { get; set; }
+
+		public override void BindController(StateController controller)
+		{
+			if (controller is TController typed)
+				Controller = typed;
+		}
 	}
 }

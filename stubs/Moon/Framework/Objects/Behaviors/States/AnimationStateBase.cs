@@ -19,6 +19,11 @@ namespace Moon.Framework.Objects.Behaviors.States
 
 		public BasicAnimation Animation { get; set; }
 
+		/// <summary>
+		/// Hands the state its controller when it is added.
+		/// </summary>
+		public abstract void BindController(StateController controller);
+
 		public virtual void StateActivated()
 		{
 			RestartAnimation();

@@ -14,9 +14,7 @@ namespace Moon.Framework.Objects.Behaviors.States
 		public void AddState(AnimationStateBase state)
 		{
 			_states[state.GetType()] = state;
-			var controllerProperty = state.GetType().GetProperty("Controller");
-			if (controllerProperty != null && controllerProperty.CanWrite && controllerProperty.PropertyType.IsInstanceOfType(this))
-				controllerProperty.SetValue(state, this);
+			state.BindController(this);
 		}
 
 		public void AddState<T>(T state) where T : AnimationStateBase

@@ -1,5 +1,5 @@
-// Stand-in for the Moon engine's sensor: a fixture that is active while a fixture of its mask
-// overlaps it.
+// Stand-in for the Moon engine's sensor: a fixture that is active while a fixture it filters in
+// overlaps it; its contact handler is called as such a fixture enters.
 using System;
 using System.Linq;
 using Moon.Framework.Physics.Portable;
@@ -14,6 +14,11 @@ namespace Moon.Framework.Objects.Models.Components.Physics
 			Fixture = fixture;
 			Name = fixture.Name;
 			fixture.IsSensor = true;
+			fixture.SensorContact = other =>
+			{
+				if (Enabled)
+					Contact?.Invoke(this, new ContactArgs { Fixture = other });
+			};
 		}
 
 		public MoonWorld World { get; }
@@ -26,19 +31,6 @@ namespace Moon.Framework.Objects.Models.Components.Physics
 
 		public EventHandler<ContactArgs> Contact { get; set; }
 
-		public bool IsActive
-		{
-			get
-			{
-				if (!Enabled)
-					return false;
-				if (ForceActive)
-					return true;
-				var other = World?.Fixtures.FirstOrDefault(f => !f.IsSensor && f.Owner != Fixture.Owner && Fixture.Filters(f) && Fixture.Overlaps(f));
-				if (other != null)
-					Contact?.Invoke(this, new ContactArgs { Fixture = other });
-				return other != null;
-			}
-		}
+		public bool IsActive => Enabled && (ForceActive || World != null && World.Fixtures.Any(f => !f.IsSensor && f.Owner != Fixture.Owner && Fixture.Filters(f) && Fixture.Overlaps(f)));
 	}
 }
