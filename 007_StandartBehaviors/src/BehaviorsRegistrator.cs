@@ -9,6 +9,7 @@ using StandartBehaviors.Strongmen.Enemies;
 using StandartBehaviors.Strongmen.Enemies.RunningEnemy;
 using StandartBehaviors.Strongmen.Enemies.StaticEnemy;
 using StandartBehaviors.Strongmen.Enemies.StaticEnemyWithGun;
+using StandartBehaviors.Strongmen.Elements.Traps;
 using StandartBehaviors.Strongmen.Gui;
 using StandartBehaviors.Strongmen.Misc;
 using StandartBehaviors.Strongmen.Npc.Animal;

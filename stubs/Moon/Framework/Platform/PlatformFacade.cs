@@ -1,7 +1,5 @@
-// Stand-in for the Moon engine's platform facade: input devices, game service, analytics and the
-// backend; no device, service or server is reached, and what is handed in is kept.
-using System;
-using Moon.Framework.Objects.Models;
+// Stand-in for the Moon engine's platform facade: input devices, game service and analytics; no
+// device or service is reached, and what is handed in is kept.
 using Moon.Framework.Platform.Input;
 
 namespace Moon.Framework.Platform
@@ -21,16 +19,5 @@ namespace Moon.Framework.Platform
 		public static GameService GameService { get; } = new GameService();
 
 		public static Analytics Analytics { get; } = new Analytics();
-
-		public static PlatformFactory Factory { get; } = new PlatformFactory();
-
-		public static Action<DataPackage> BackendInitializer { get; set; }
-
-		public static object Backend { get; private set; }
-
-		public static void InitBackend(object backendFactory)
-		{
-			Backend = backendFactory;
-		}
 	}
 }

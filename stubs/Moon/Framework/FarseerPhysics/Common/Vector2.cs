@@ -1,4 +1,4 @@
-// Stand-in for the physics library's 2D vector, as the engine's joints hand it out.
+// Stand-in for the Moon engine's physics library vector (2D), as its joints hand it out.
 using System;
 
 namespace Moon.Framework.FarseerPhysics.Common

@@ -1,5 +1,5 @@
-// Stand-in for the physics library's joint between two bodies at an anchor: its reaction is how
-// far the bodies have drifted from where the joint holds them, per time step.
+// Stand-in for the Moon engine's physics library joint between two bodies at an anchor: its
+// reaction is how far the bodies have drifted from where the joint holds them, per time step.
 using Moon.Framework.FarseerPhysics.Common;
 using Moon.Framework.Physics.Portable;
 

@@ -1,4 +1,5 @@
-// Stand-in for the physics library's body under an engine body: a force changes its velocity.
+// Stand-in for the Moon engine's physics library body under an engine body: a force changes its
+// velocity.
 using Moon.Framework.Mathematics;
 using Moon.Framework.Physics.Portable;
 

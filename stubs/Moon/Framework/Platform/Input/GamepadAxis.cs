@@ -11,9 +11,7 @@ namespace Moon.Framework.Platform.Input
 		X = LeftX,
 		Y = LeftY,
 		LeftThumbstickX = LeftX,
-		LeftThumbstickY = LeftY,
 		RightThumbstickX = RightX,
-		RightThumbstickY = RightY,
 		RightThumbX = RightX,
 		RightThumbY = RightY
 	}

@@ -3,6 +3,5 @@ namespace Moon.Framework.Platform.Spine
 {
 	public interface ISpineAnimation
 	{
-		string Name { get; set; }
 	}
 }

@@ -3,6 +3,5 @@ namespace Moon.Framework.Objects.Behaviors.States
 {
 	public interface IStateController
 	{
-		void Update();
 	}
 }

@@ -1,5 +1,5 @@
-// Stand-in for the Moon engine's scene object: name, parent and children, components, transform,
-// absolute position, behaviour, physics body and tween animations.
+// Stand-in for the Moon engine's visual object: parent and children, transform and absolute
+// position, behaviour, physics body and fixtures, tween animations and queued changes.
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -7,9 +7,9 @@ using Moon.Framework.Mathematics;
 using Moon.Framework.Mathematics.Geometry;
 using Moon.Framework.Objects.Models.Components.Animations;
 using Moon.Framework.Objects.Models.Components.Physics;
-using Moon.Framework.Physics.Portable;
 using Moon.Framework.Objects.Models.Components.Transformations;
 using Moon.Framework.Objects.Models.Scenes;
+using Moon.Framework.Physics.Portable;
 
 namespace Moon.Framework.Objects.Models.Abstracts
 {
@@ -36,7 +36,7 @@ namespace Moon.Framework.Objects.Models.Abstracts
 		public BasicScene Scene
 		{
 			get => _scene ?? Parent?.Scene;
-			set => _scene = value;
+			internal set => _scene = value;
 		}
 
 		public BasicScene ActualScene => Scene;
@@ -116,6 +116,10 @@ namespace Moon.Framework.Objects.Models.Abstracts
 			set => Transform.Rotation = value;
 		}
 
+		/// <summary>
+		/// The object's transform in the scene (its own, then its parents'); the flag is taken and
+		/// not used here.
+		/// </summary>
 		public Matrix GetFullTransform(bool withCamera = false)
 		{
 			var local = Transform.GetMatrix();

@@ -6,7 +6,7 @@ namespace Moon.Framework.Objects.Models.Scripting
 {
 	public abstract class BasicBehavior
 	{
-		public VisualObject SenderObject { get; set; }
+		public VisualObject SenderObject { get; internal set; }
 
 		public BasicScene Scene => SenderObject?.Scene;
 
@@ -15,6 +15,6 @@ namespace Moon.Framework.Objects.Models.Scripting
 		/// <summary>
 		/// Set by the scene once Load has run.
 		/// </summary>
-		public bool Loaded { get; set; }
+		public bool Loaded { get; internal set; }
 	}
 }

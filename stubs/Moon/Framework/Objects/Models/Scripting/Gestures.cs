@@ -5,7 +5,6 @@ namespace Moon.Framework.Objects.Models.Scripting
 	{
 		LEFT,
 		RIGHT,
-		UP,
-		DOWN
+		UP
 	}
 }

@@ -3,6 +3,5 @@ namespace Moon.Framework.Objects.Models.Scripting
 {
 	public class MotionRotationArgs
 	{
-		public float Angle { get; set; }
 	}
 }

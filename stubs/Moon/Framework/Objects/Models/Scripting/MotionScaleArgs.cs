@@ -3,6 +3,5 @@ namespace Moon.Framework.Objects.Models.Scripting
 {
 	public class MotionScaleArgs
 	{
-		public float Scale { get; set; }
 	}
 }
