@@ -5,14 +5,14 @@ namespace Moon.Framework.Mathematics
 {
 	public class Matrix
 	{
-		public readonly float[] M = new float[16];
+		private readonly float[] _m = new float[16];
 
 		public static Matrix Identity
 		{
 			get
 			{
 				var m = new Matrix();
-				m.M[0] = m.M[5] = m.M[10] = m.M[15] = 1;
+				m._m[0] = m._m[5] = m._m[10] = m._m[15] = 1;
 				return m;
 			}
 		}
@@ -20,18 +20,18 @@ namespace Moon.Framework.Mathematics
 		public static Matrix CreateTranslate(Vector position)
 		{
 			var m = Identity;
-			m.M[12] = position.x;
-			m.M[13] = position.y;
-			m.M[14] = position.z;
+			m._m[12] = position.x;
+			m._m[13] = position.y;
+			m._m[14] = position.z;
 			return m;
 		}
 
 		public static Matrix CreateScaling(float x, float y, float z)
 		{
 			var m = Identity;
-			m.M[0] = x;
-			m.M[5] = y;
-			m.M[10] = z;
+			m._m[0] = x;
+			m._m[5] = y;
+			m._m[10] = z;
 			return m;
 		}
 
@@ -40,10 +40,10 @@ namespace Moon.Framework.Mathematics
 			var m = Identity;
 			var cos = (float)Math.Cos(angle);
 			var sin = (float)Math.Sin(angle);
-			m.M[0] = cos;
-			m.M[1] = sin;
-			m.M[4] = -sin;
-			m.M[5] = cos;
+			m._m[0] = cos;
+			m._m[1] = sin;
+			m._m[4] = -sin;
+			m._m[5] = cos;
 			return m;
 		}
 
@@ -56,8 +56,8 @@ namespace Moon.Framework.Mathematics
 				{
 					float sum = 0;
 					for (var k = 0; k < 4; k++)
-						sum += a.M[i * 4 + k] * b.M[k * 4 + j];
-					r.M[i * 4 + j] = sum;
+						sum += a._m[i * 4 + k] * b._m[k * 4 + j];
+					r._m[i * 4 + j] = sum;
 				}
 			}
 			return r;
@@ -69,9 +69,9 @@ namespace Moon.Framework.Mathematics
 		public Vector Transform(Vector v)
 		{
 			return new Vector(
-				v.x * M[0] + v.y * M[4] + v.z * M[8] + M[12],
-				v.x * M[1] + v.y * M[5] + v.z * M[9] + M[13],
-				v.x * M[2] + v.y * M[6] + v.z * M[10] + M[14]);
+				v.x * _m[0] + v.y * _m[4] + v.z * _m[8] + _m[12],
+				v.x * _m[1] + v.y * _m[5] + v.z * _m[9] + _m[13],
+				v.x * _m[2] + v.y * _m[6] + v.z * _m[10] + _m[14]);
 		}
 
 		public static Vector TransformOrtho(Vector v, Matrix m)
@@ -90,7 +90,7 @@ namespace Moon.Framework.Mathematics
 		public Matrix Inverse()
 		{
 			// Gauss-Jordan elimination on [M | I].
-			var a = (float[])M.Clone();
+			var a = (float[])_m.Clone();
 			var r = Identity;
 			for (var c = 0; c < 4; c++)
 			{
@@ -105,13 +105,13 @@ namespace Moon.Framework.Mathematics
 				for (var j = 0; j < 4; j++)
 				{
 					Swap(a, c * 4 + j, pivot * 4 + j);
-					Swap(r.M, c * 4 + j, pivot * 4 + j);
+					Swap(r._m, c * 4 + j, pivot * 4 + j);
 				}
 				var d = a[c * 4 + c];
 				for (var j = 0; j < 4; j++)
 				{
 					a[c * 4 + j] /= d;
-					r.M[c * 4 + j] /= d;
+					r._m[c * 4 + j] /= d;
 				}
 				for (var i = 0; i < 4; i++)
 				{
@@ -121,7 +121,7 @@ namespace Moon.Framework.Mathematics
 					for (var j = 0; j < 4; j++)
 					{
 						a[i * 4 + j] -= f * a[c * 4 + j];
-						r.M[i * 4 + j] -= f * r.M[c * 4 + j];
+						r._m[i * 4 + j] -= f * r._m[c * 4 + j];
 					}
 				}
 			}

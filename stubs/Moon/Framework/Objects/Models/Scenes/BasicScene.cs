@@ -109,7 +109,7 @@ namespace Moon.Framework.Objects.Models.Scenes
 			_motionBounds = bounds;
 		}
 
-		public IEnumerable<VisualObject> AllObjects()
+		private IEnumerable<VisualObject> AllObjects()
 		{
 			foreach (var layer in Layers.ToArray())
 			{

@@ -19,11 +19,6 @@ namespace Moon.Framework.Objects.Models.Scenes
 				_listeners.Add(listener);
 		}
 
-		public void RemoveEventListener(object listener)
-		{
-			_listeners.Remove(listener);
-		}
-
 		public void RiseEvent<T>(T data)
 		{
 			_last[typeof(T)] = Tuple.Create(++_sequence, (object)data);
