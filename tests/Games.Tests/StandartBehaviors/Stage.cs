@@ -43,12 +43,13 @@ namespace Games.Tests.StandartBehaviors
         }
 
         /// <summary>
-        /// The player's body: a circle of the player's category.
+        /// The player's body: a dynamic circle of the player's category, at rest.
         /// </summary>
         public Dummy Player(Vector position)
         {
             var player = Add<Dummy>("Hero", position);
             player.AddCircleFixture("playerFixture", Vector.Empty, 20, ObjectCategory.Player, ObjectCategory.Player | ObjectCategory.Enemy);
+            player.DynamicBody = true;
             player.CreateCollider();
             return player;
         }

@@ -1,7 +1,9 @@
+using System.Collections.Generic;
 using Moon.Framework.Mathematics;
 using Moon.Framework.Objects.Models.Entities;
 using StandartBehaviors.Strongmen;
 using StandartBehaviors.Strongmen.Misc;
+using StandartBehaviors.Strongmen.Player;
 using Xunit;
 
 namespace Games.Tests.StandartBehaviors
@@ -30,10 +32,50 @@ namespace Games.Tests.StandartBehaviors
             _stage.Attach(pad, _trampoline, new TrampolineBehaviorSharedOptions
             {
                 Enabled = enabled,
-                InternalOptions = new TrampolineBehaviorInternalOptions { Animator = _animator, JumpVelocity = 900 }
+                InternalOptions = new TrampolineBehaviorInternalOptions { Animator = _animator, JumpVelocity = 12 }
             });
+        }
+
+        /// <summary>
+        /// The trampoline with a player standing on it, as far as the trampoline sees.
+        /// </summary>
+        private void BuildWithPlayerOnIt(bool enabled)
+        {
+            Build(enabled);
             _stage.Player(new Vector(0, 20));
             _stage.Frames(1);
+        }
+
+        /// <summary>
+        /// The arcade hero on flat ground at x = <paramref name="x"/>, running right.
+        /// </summary>
+        private Dummy Hero(float x)
+        {
+            var ground = _stage.Add<Dummy>("ground", Vector.Empty);
+            ground.AddPolygonFixture("ground", new List<Vector> { new Vector(-1000, -100), new Vector(3000, -100), new Vector(3000, 0), new Vector(-1000, 0) },
+                ObjectCategory.Ground, ObjectCategory.All, true);
+            ground.CreateCollider();
+            var hero = _stage.Add<Dummy>("Hero", new Vector(x, 0));
+            var skeleton = new Skeleton
+            {
+                NativeDataModel = new PlayerArcadeBehaviorOptions
+                {
+                    AnimationNameIdle = "idle", AnimationNameRun = "run", AnimationNameFlyLanding = "land", AnimationNameFlyUp = "up",
+                    AnimationNameFlyDown = "down", AnimationNameAttack = "attack", AnimationNameDamage = "damage", AnimationNameDefeat = "defeat"
+                }
+            };
+            hero.Childs.Add(skeleton);
+            foreach (var name in new[] { "idle", "run", "land", "up", "down", "attack", "damage", "defeat" })
+                Stage.Animation(skeleton, name, 0.5f);
+            _stage.Attach(hero, new PlayerArcadeBehavior(), new PlayerArcadeBehaviorSharedOptions
+            {
+                InternalOptions = new PlayerArcadeBehaviorInternalOptions
+                {
+                    AnimationsContatainerObject = skeleton, RunVelocity = 3, RunMinVelocity = 1, RunAccelerationTime = 1,
+                    JumpVelocityY = 8, GravityDown = -30, GravityUp = -30, OnGroundsSensor = 5, LandingDistance = 10
+                }
+            });
+            return hero;
         }
 
         private EventDataPlayerTramploline PlayerLandsAt(float fixtureY)
@@ -49,23 +91,31 @@ namespace Games.Tests.StandartBehaviors
         }
 
         [Fact]
-        public void TrampolineLaunchesThePlayerLandingOnIt()
+        public void TrampolineLaunchesThePlayerRunningOverIt()
         {
             Build(true);
+            var hero = Hero(-300);
+            var highest = 0f;
+            var launched = false;
 
-            var jump = PlayerLandsAt(20);
+            for (var i = 0; i < 200; i++)
+            {
+                _stage.Frames(1);
+                highest = System.Math.Max(highest, hero.AbsolutePosition.y);
+                launched |= Playing("jump");
+            }
 
-            Assert.NotNull(jump);
-            Assert.Equal(900, jump.JumpVelocity);
-            Assert.True(Playing("jump"));
-            _stage.Frames(15);
+            Assert.True(launched);
+            Assert.True(highest > 150, "highest " + highest);
+            Assert.True(hero.AbsolutePosition.x > 300);
+            Assert.Equal(0, hero.AbsolutePosition.y, 1);
             Assert.True(Playing("idle_on"));
         }
 
         [Fact]
         public void TrampolineDoesNotLaunchAPlayerBelowIt()
         {
-            Build(true);
+            BuildWithPlayerOnIt(true);
 
             Assert.Null(PlayerLandsAt(-20));
         }
@@ -73,7 +123,7 @@ namespace Games.Tests.StandartBehaviors
         [Fact]
         public void DisabledTrampolineLaunchesOnlyOnceEnabled()
         {
-            Build(false);
+            BuildWithPlayerOnIt(false);
             Assert.Null(PlayerLandsAt(20));
 
             _trampoline.Enabled = true;

@@ -12,16 +12,20 @@ namespace StandartBehaviors.Strongmen
         private const int Steps = 200;
 
         /// <summary>
-        /// Front distance checked ahead of the position (behind it when reversed).
+        /// Front distance checked ahead of the position (behind it when reversed), at FrontHeight
+        /// above it so that the ground under the feet is not taken for a wall.
         /// </summary>
         public const float FrontDistance = 50;
 
+        public const float FrontHeight = 50;
+
         /// <summary>
-        /// The first point along the ray inside a fixture of <paramref name="category"/>.
+        /// The first point along the ray inside a fixture of <paramref name="category"/>; as with
+        /// physics ray casts, a fixture that holds the start of the ray is not hit.
         /// </summary>
         public static Vector? Cast(MoonWorld world, ObjectCategory category, Vector from, Vector direction, out ObjectCategory hitCategory)
         {
-            var fixtures = world.Fixtures.Where(f => !f.IsSensor && (f.Category & category) != 0).ToArray();
+            var fixtures = world.Fixtures.Where(f => !f.IsSensor && (f.Category & category) != 0 && !f.Contains(from)).ToArray();
             for (var i = 0; i <= Steps; i++)
             {
                 var point = from + direction * (i / (float)Steps);
@@ -29,17 +33,34 @@ namespace StandartBehaviors.Strongmen
                 if (hit != null)
                 {
                     hitCategory = hit.Category;
-                    return point;
+                    return Refine(hit, from + direction * ((i - 1) / (float)Steps), point);
                 }
             }
             hitCategory = ObjectCategory.None;
             return null;
         }
 
+        /// <summary>
+        /// Narrows the step from <paramref name="outside"/> to <paramref name="inside"/> down to
+        /// the fixture's edge.
+        /// </summary>
+        private static Vector Refine(MoonFixture fixture, Vector outside, Vector inside)
+        {
+            for (var i = 0; i < 12; i++)
+            {
+                var middle = (outside + inside) / 2;
+                if (fixture.Contains(middle))
+                    inside = middle;
+                else
+                    outside = middle;
+            }
+            return inside;
+        }
+
         public static bool GetFrontCollisions(MoonWorld world, Vector position, bool reverseDirection, ObjectCategory category)
         {
             var direction = Vector.AxisX * (reverseDirection ? -FrontDistance : FrontDistance);
-            return Cast(world, category, position, direction, out _) != null;
+            return Cast(world, category, position + Vector.AxisY * FrontHeight, direction, out _) != null;
         }
 
         /// <summary>

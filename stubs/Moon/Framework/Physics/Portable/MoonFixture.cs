@@ -52,11 +52,13 @@ namespace Moon.Framework.Physics.Portable
 		public List<Vector> Vertices { get; set; } = new List<Vector>();
 
 		/// <summary>
-		/// Whether the two may touch: one's category is in the other's mask.
+		/// Whether the two may touch: one of them is on a dynamic body (static bodies never touch
+		/// each other), and one's category is in the other's mask.
 		/// </summary>
 		public bool Filters(MoonFixture other)
 		{
-			return (Category & other.Mask) != 0 || (other.Category & Mask) != 0;
+			var moving = Owner.PhisicalBody?.Dynamic == true || other.Owner.PhisicalBody?.Dynamic == true;
+			return moving && ((Category & other.Mask) != 0 || (other.Category & Mask) != 0);
 		}
 
 		public ObjectCategory GetObjectCategory()

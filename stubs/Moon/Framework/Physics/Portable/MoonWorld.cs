@@ -62,18 +62,28 @@ namespace Moon.Framework.Physics.Portable
 
 		/// <summary>
 		/// Adds to <paramref name="collisions"/> the first point where the segment enters each
-		/// fixture of <paramref name="group"/>.
+		/// fixture of <paramref name="group"/>; a fixture that holds the start of the segment is
+		/// not hit.
 		/// </summary>
 		public void RayCast(Vector from, Vector to, MoonCollisionGroup group, List<MoonCollision> collisions)
 		{
 			const int steps = 200;
-			foreach (var fixture in Fixtures.Where(f => !f.IsSensor && (f.CollisionGroup & group) != 0).ToArray())
+			foreach (var fixture in Fixtures.Where(f => !f.IsSensor && (f.CollisionGroup & group) != 0 && !f.Contains(from)).ToArray())
 			{
 				for (var i = 0; i <= steps; i++)
 				{
 					var point = Vector.Lerp(from, to, i / (float)steps);
 					if (fixture.Contains(point))
 					{
+						var outside = Vector.Lerp(from, to, (i - 1) / (float)steps);
+						for (var k = 0; k < 12; k++)
+						{
+							var middle = (outside + point) / 2;
+							if (fixture.Contains(middle))
+								point = middle;
+							else
+								outside = middle;
+						}
 						collisions.Add(new MoonCollision { Fixture = fixture, Position = point, CollisionGroup = fixture.CollisionGroup });
 						break;
 					}
