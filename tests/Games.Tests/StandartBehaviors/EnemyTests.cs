@@ -1,6 +1,7 @@
 using Moon.Framework.Mathematics;
 using Moon.Framework.Objects.Models.Entities;
 using StandartBehaviors.Strongmen;
+using StandartBehaviors.Strongmen.Enemies.RunningEnemy;
 using StandartBehaviors.Strongmen.Enemies.StaticEnemy;
 using Xunit;
 
@@ -111,6 +112,47 @@ namespace Games.Tests.StandartBehaviors
             Assert.True(Playing("to_idle"));
             _stage.Frames(15);
             Assert.True(Playing("idle"));
+        }
+
+        [Fact]
+        public void RunningEnemyChargesThePlayerInRangeAttacksOnceAndStopsWhenDefeated()
+        {
+            var runner = _stage.Add<Dummy>("runner", new Vector(0, 300));
+            var skeleton = new Skeleton
+            {
+                NativeDataModel = new RunningEnemyOptions { AnimationNameIdle = "idle", AnimationNameGetRady = "ready", AnimationNameRun = "run", AnimationNameDefeat = "defeat" }
+            };
+            runner.Childs.Add(skeleton);
+            foreach (var name in new[] { "idle", "ready", "run", "defeat" })
+                Stage.Animation(skeleton, name, 0.2f);
+            _stage.Attach(runner, new RunningEnemyBehavior(), new RunningEnemyBehaviorSharedOptions
+            {
+                InternalOptions = new RunningEnemyBehaviorInternalOptions
+                {
+                    EnemySkeleton = skeleton, FixtureRadius = 30, RangedSensorRadius = 300, AttackRadius = 60, RunVelocity = 200, DamageRecieverRadius = 30
+                }
+            });
+            var player = _stage.Player(new Vector(-250, 300));
+            var attacks = 0;
+
+            for (var i = 0; i < 60; i++)
+            {
+                _stage.Scene.BehaviorEventsManager.RiseEvent(new EventDataPlayerChangePosition { PlayerPositionX = player.AbsolutePosition.x, PlayerPositionY = 300 });
+                _stage.Frames(1);
+                if (_stage.Scene.BehaviorEventsManager.ListenEvent<EventDataEnemyCirlceAttack>(this) != null)
+                    attacks++;
+            }
+
+            Assert.True(runner.AbsolutePosition.x < -150);
+            Assert.Equal(1, attacks);
+
+            _stage.Scene.BehaviorEventsManager.RiseEvent(new EventDataPlayerCirlceAttack("Hero") { Center = runner.AbsolutePosition, Radius = 10 });
+            _stage.Frames(1);
+            var stoppedAt = runner.AbsolutePosition.x;
+            _stage.Frames(5);
+
+            Assert.Equal(stoppedAt, runner.AbsolutePosition.x);
+            Assert.True(skeleton.FindComponent<Moon.Framework.Objects.Models.Components.Animations.BasicAnimation>("defeat").Executing);
         }
     }
 }

@@ -21,6 +21,11 @@ namespace StandartBehaviors.Strongmen
         private Sensor _rangedSensor;
 
         /// <summary>
+        /// The base polls the events under its own key, so the enemy's own polling still sees them.
+        /// </summary>
+        private readonly object _listener = new object();
+
+        /// <summary>
         /// When set, stands for the ranged sensor.
         /// </summary>
         public Sensor OverrideRangedSensor;
@@ -46,13 +51,13 @@ namespace StandartBehaviors.Strongmen
         public void UpdateFrame()
         {
             var events = Scene.BehaviorEventsManager;
-            var position = events.ListenEvent<EventDataPlayerChangePosition>(this);
+            var position = events.ListenEvent<EventDataPlayerChangePosition>(_listener);
             if (position != null)
                 PlayerPosition = new Vector(position.PlayerPositionX, position.PlayerPositionY, position.PlayerPositionZ);
-            var health = events.ListenEvent<EventDataPlayerHealth>(this);
+            var health = events.ListenEvent<EventDataPlayerHealth>(_listener);
             if (health != null)
                 IsPlayerDead = health.Health <= 0;
-            var attack = events.ListenEvent<EventDataPlayerCirlceAttack>(this);
+            var attack = events.ListenEvent<EventDataPlayerCirlceAttack>(_listener);
             var reciever = Options.InternalOptions as IEnemyBehaviorOptionsDamageReciever;
             if (attack != null && reciever != null && attack.HasCollistion(Sender.AbsolutePosition, reciever.DamageRecieverRadius))
                 HandleDamage();
