@@ -1,6 +1,8 @@
+using System.Linq;
 using Moon.Framework.Mathematics;
 using Moon.Framework.Objects.Models.Components;
 using Moon.Framework.Objects.Models.Entities;
+using Moon.Framework.Platform;
 using StandartBehaviors.Strongmen;
 using StandartBehaviors.Strongmen.Gui;
 using Xunit;
@@ -36,6 +38,45 @@ namespace Games.Tests.StandartBehaviors
                 Assert.Equal(expected, string.Join(" ", lives[0].SpriteImage, lives[1].SpriteImage, lives[2].SpriteImage));
                 health -= Constants.HealthIncrement;
             }
+        }
+
+        [Fact]
+        public void ResultsCountTheCoinsUpShowTheStarsAndKeepTheBestScore()
+        {
+            var stage = new Stage();
+            stage.Scene.Name = "pir5";
+            stage.Package.SetVariable("score_stars_pir5", 3);
+            SharedData.LevelCoinsCount = 70;
+            SharedData.LevelPiratesCount = 2;
+            SharedData.LevelPiratesKilled = 2;
+            var results = stage.Add<Dummy>("results", Vector.Empty);
+            var coins = new TextItem { Name = "coins" };
+            var next = new Dummy { Name = "next" };
+            var stars = new[] { new SpriteItem(), new SpriteItem(), new SpriteItem() };
+            foreach (var star in stars)
+                results.Childs.Add(star);
+            results.Childs.Add(coins);
+            results.Childs.Add(next);
+            stage.Attach(results, new GuiScoreBehavior(), new GuiScoreBehaviorSharedOptios
+            {
+                InternalOptions = new GuiScoreBehaviorInternalOptions
+                {
+                    Star0 = stars[0], Star1 = stars[1], Star2 = stars[2], CoinText = coins, Button1 = next,
+                    CoinsAnimationVelocity = 100, StarsAnimationTime = 0.3f
+                }
+            });
+
+            stage.Frames(20);
+            Assert.False(next.Visible);
+            stage.Frames(100);
+
+            Assert.Equal("70", coins.Text);
+            Assert.Equal("on on off", string.Join(" ", stars.Select(s => s.Visible ? "on" : "off")));
+            Assert.True(next.Visible);
+            Assert.Equal(70, stage.Package.SavedVariables["score_coins_pir5"]);
+            Assert.Equal(3, stage.Package.GetVariable("score_stars_pir5"));
+            Assert.Contains("pirates", PlatformFacade.GameService.Achievements);
+            Assert.Contains("cleaner", PlatformFacade.GameService.Achievements);
         }
     }
 }
