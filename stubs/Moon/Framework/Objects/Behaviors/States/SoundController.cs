@@ -10,11 +10,15 @@ namespace Moon.Framework.Objects.Behaviors.States
 	{
 		private readonly List<ISoundSource> _sounds = new List<ISoundSource>();
 
-		public void AddSound(ISoundSource sound, SoundType type = SoundType.Sound)
+		/// <summary>
+		/// Keeps <paramref name="sound"/>, as <paramref name="type"/> when one is given.
+		/// </summary>
+		public void AddSound(ISoundSource sound, SoundType? type = null)
 		{
 			if (sound == null)
 				return;
-			sound.Type = type;
+			if (type.HasValue)
+				sound.Type = type.Value;
 			_sounds.Add(sound);
 		}
 

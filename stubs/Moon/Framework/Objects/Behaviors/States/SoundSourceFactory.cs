@@ -1,4 +1,5 @@
-// Stand-in for the Moon engine's sound factory: a silent sound that records its play state.
+// Stand-in for the Moon engine's sound factory: a silent sound of no length, so it has played
+// through as soon as it starts, unless it loops (then it plays until it is stopped).
 using Moon.Framework.Objects.Models.Abstracts;
 
 namespace Moon.Framework.Objects.Behaviors.States
@@ -24,11 +25,12 @@ namespace Moon.Framework.Objects.Behaviors.States
 
 			public bool IsPlaying { get; private set; }
 
-			public float Percent { get; set; }
+			public float Percent { get; private set; }
 
 			public void Play(bool looped = false)
 			{
-				IsPlaying = true;
+				IsPlaying = looped;
+				Percent = looped ? 0 : 1;
 			}
 
 			public void Stop()

@@ -1,4 +1,5 @@
-// Stand-in for the Moon engine's sound: no sound is output; it keeps its source and play state.
+// Stand-in for the Moon engine's sound: no sound is output; it keeps its source, kind and play
+// state.
 using Moon.Framework.Objects.Behaviors.States;
 
 namespace Moon.Framework.Objects.Models.Abstracts
@@ -11,7 +12,10 @@ namespace Moon.Framework.Objects.Models.Abstracts
 
 		bool IsPlaying { get; }
 
-		float Percent { get; set; }
+		/// <summary>
+		/// How much of the sound has played, 0 to 1.
+		/// </summary>
+		float Percent { get; }
 
 		void Play(bool looped = false);
 
