@@ -6,9 +6,12 @@ namespace Moon.Framework.Objects.Models.Components
 	{
 		public bool IsPlaying { get; private set; }
 
+		/// <summary>
+		/// Silent and of no length: only a looped sound keeps playing.
+		/// </summary>
 		public void Play(bool looped)
 		{
-			IsPlaying = true;
+			IsPlaying = looped;
 		}
 	}
 }
