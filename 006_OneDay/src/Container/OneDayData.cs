@@ -111,6 +111,7 @@ namespace OneDay.Container
         private OneDayData()
         {
             UsedQuesions = new List<string>();
+            cj = ConfigDataLoader.Load();
         }
 
         #region - Main -
@@ -417,6 +418,7 @@ namespace OneDay.Container
                     var f = RandomHelper.GetRandomElement(DataModel.IsQuestions.Keys.Where(k => !UsedQuesions.Contains(k)).ToList());
                     // A null pick means no chain starts on this step.
                     if (f == null) return false;
+                    UsedQuesions.Add(f);
 
                     CurrentIsAction = new InfosecAction()
                     {

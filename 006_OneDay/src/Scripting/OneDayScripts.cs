@@ -268,9 +268,9 @@ namespace OneDay.Scripting
         [MoonCategory("OneDay")]
         [MoonBrowsable(true)]
         [MoonGraphNode(MoonGraphNodeType.ShowAction)]
-        public void GetFailedMessage()
+        public void GetFailedMessage(out string message)
         {
-            OneDayData.Shared.GetFailedMessage();
+            message = OneDayData.Shared.GetFailedMessage();
         }
 
         [MoonDisplayName("GetDailyInfo")]
