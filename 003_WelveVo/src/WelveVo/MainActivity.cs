@@ -2,7 +2,6 @@ using Android.App;
 using Android.Content;
 using Android.Content.PM;
 using Android.Graphics;
-using Android.Hardware;
 using Android.OS;
 using Android.Preferences;
 using Android.Runtime;
@@ -162,7 +161,7 @@ namespace WelveVo
 
 			if (!string.IsNullOrEmpty(ApplicationConfig.InsightsApiKey))
 			{
-				AppCenter.Start(ApplicationConfig.InsightsApiKey, typeof(Crashes), typeof(Analytics));
+				AppCenter.Start(ApplicationConfig.InsightsApiKey, typeof(Crashes), typeof(global::Microsoft.AppCenter.Analytics.Analytics));
 			}
 
 			LocalesSelector.SelectDefaultLocale();

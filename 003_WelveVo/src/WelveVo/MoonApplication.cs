@@ -25,12 +25,14 @@ using Thread = Java.Lang.Thread;
 
 namespace WelveVo
 {
+#if false // A shorter copy of InitFacadesConfig.cs, which is the one built.
 	public enum InitFacadesConfig
 	{
 		None,
 		Application,
 		Activity
 	}
+#endif
 
 	/// <summary>
 	/// Runs before any activity and installs crash logging for both managed and Java threads.

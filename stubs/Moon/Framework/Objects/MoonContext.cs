@@ -1,0 +1,12 @@
+// Stand-in for the Moon engine's context: the platform and the scene manager of the running game.
+using Moon.Framework.Platform;
+
+namespace Moon.Framework.Objects
+{
+	public class MoonContext
+	{
+		public static PlatformImplementation Platform { get; set; }
+
+		public SceneManager SceneManager { get; } = new SceneManager();
+	}
+}

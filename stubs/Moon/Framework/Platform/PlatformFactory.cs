@@ -1,0 +1,18 @@
+// Stand-in for the Moon engine's Android platform factory: the app context and where local files go.
+using Android.Content;
+
+namespace Moon.Framework.Platform
+{
+	public class PlatformFactory
+	{
+		public PlatformFactory(Context context, bool localPath)
+		{
+			Context = context;
+			LocalPath = localPath;
+		}
+
+		public Context Context { get; }
+
+		public bool LocalPath { get; }
+	}
+}
