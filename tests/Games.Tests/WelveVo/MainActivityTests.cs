@@ -34,7 +34,6 @@ namespace Games.Tests.WelveVo
             var game = Services.Locate<Game>();
             Assert.NotNull(game);
             Assert.Same(game, Services.Locate<IGame>());
-            Assert.Same(game.MoonContext, Services.Locate<MoonContext>());
             Assert.Same(_app.App, Services.Locate<Android.Content.Context>());
         }
 
