@@ -53,9 +53,9 @@ namespace Platformer
 
         private void ConfirmQuitMessageBoxAccepted(object sender, PlayerIndexEventArgs e)
         {
-            // Only Play levels record the furthest percent reached, passed in when the menu was
+            // Only the Main level records the furthest percent reached, passed in when the menu was
             // opened.
-            if (levelType == LevelTypes.Play)
+            if (levelType == LevelTypes.Main)
             {
                 PublicStats.gameStats.updateFurthest(percent);
             }

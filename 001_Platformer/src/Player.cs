@@ -230,7 +230,7 @@ namespace Platformer
 
         /// <summary>
         /// Energy is clamped to 0 and the level is told the player died only when it goes below
-        /// zero, so landing exactly on 0 does not kill. In Play levels the furthest percent is
+        /// zero, so landing exactly on 0 does not kill. On the Main level the furthest percent is
         /// recorded first, truncated to an int.
         /// </summary>
         public void ReduceEnergy(int amount)
@@ -239,7 +239,7 @@ namespace Platformer
             if (energy < 0)
             {
                 energy = 0;
-                if (levelType == LevelTypes.Play)
+                if (levelType == LevelTypes.Main)
                 {
                     PublicStats.gameStats.updateFurthest((int)realPercent);
                 }
@@ -315,9 +315,9 @@ namespace Platformer
 
         private void UpdateEnergy(GameTime gameTime)
         {
-            if (levelType == LevelTypes.Play)
+            if (levelType == LevelTypes.Main)
             {
-                // In Play levels, at 5 energy per second, a full 100 lasts about 20 seconds before
+                // On the Main level, at 5 energy per second, a full 100 lasts about 20 seconds before
                 // the next drain takes energy below zero.
                 elapsedTime += gameTime.ElapsedGameTime.TotalMilliseconds;
 
