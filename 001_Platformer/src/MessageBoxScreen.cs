@@ -12,7 +12,6 @@ namespace Platformer
         string message;
 
         public event EventHandler<PlayerIndexEventArgs> Accepted;
-        public event EventHandler<PlayerIndexEventArgs> Cancelled;
 
         public MessageBoxScreen(string message)
         {
@@ -38,9 +37,6 @@ namespace Platformer
             }
             else if (input.IsMenuCancel(ControllingPlayer, out playerIndex))
             {
-                if (Cancelled != null)
-                    Cancelled(this, new PlayerIndexEventArgs(playerIndex));
-
                 ExitScreen();
             }
         }

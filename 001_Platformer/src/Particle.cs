@@ -8,18 +8,18 @@ namespace Platformer
     /// </summary>
     class Particle
     {
-        public Texture2D Texture { get; set; }
-        public Vector2 Position { get; set; }
-        public Vector2 Velocity { get; set; }
-        public float Angle { get; set; }
-        public float AngularVelocity { get; set; }
-        public Color Color { get; set; }
-        public float Size { get; set; }
+        public Texture2D Texture { get; private set; }
+        public Vector2 Position { get; private set; }
+        public Vector2 Velocity { get; private set; }
+        public float Angle { get; private set; }
+        public float AngularVelocity { get; private set; }
+        public Color Color { get; private set; }
+        public float Size { get; private set; }
 
         /// <summary>
         /// Updates left to live.
         /// </summary>
-        public int TTL { get; set; }
+        public int TTL { get; private set; }
 
         public Particle(Texture2D texture, Vector2 position, Vector2 velocity,
                         float angle, float angularVelocity, Color color, float size, int ttl)
