@@ -43,6 +43,7 @@ namespace Games.Tests.StandartBehaviors
         [Fact]
         public void ResultsCountTheCoinsUpShowTheStarsAndKeepTheBestScore()
         {
+            using var host = new Host();
             var stage = new Stage();
             stage.Scene.Name = "pir5";
             stage.Package.SetVariable("score_stars_pir5", 3);
@@ -77,6 +78,7 @@ namespace Games.Tests.StandartBehaviors
             Assert.Equal(3, stage.Package.GetVariable("score_stars_pir5"));
             Assert.Contains("pirates", PlatformFacade.GameService.Achievements);
             Assert.Contains("cleaner", PlatformFacade.GameService.Achievements);
+            Assert.Equal(new[] { "LevelCompleate" }, host.Events);
         }
     }
 }

@@ -1,13 +1,28 @@
+using System;
+using System.Collections.Generic;
 using Moon.Framework.Mathematics;
+using Moon.Framework.Objects;
 using Moon.Framework.Objects.Models;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Components.Animations;
 using Moon.Framework.Objects.Models.Entities;
 using Moon.Framework.Objects.Models.Scenes;
 using Moon.Framework.Objects.Models.Scripting;
+using Moon.Framework.Platform;
+using Moon.Framework.Platform.Analytics;
+using Xunit;
 
 namespace Games.Tests.StandartBehaviors
 {
+    /// <summary>
+    /// The behaviours reach engine-wide statics (the platform, analytics, shared game state), so
+    /// their tests run alone.
+    /// </summary>
+    [CollectionDefinition("StandartBehaviors", DisableParallelization = true)]
+    public class StandartBehaviorsCollection
+    {
+    }
+
     /// <summary>
     /// A scene with one layer, as the engine loads it, and the pieces the behaviours are put on.
     /// </summary>
@@ -65,6 +80,43 @@ namespace Games.Tests.StandartBehaviors
         {
             for (var i = 0; i < count; i++)
                 Scene.Update(time);
+        }
+    }
+
+    /// <summary>
+    /// What the host sets up before a game runs: the platform and an analytics service (here one
+    /// that records event names); the previous ones come back on Dispose.
+    /// </summary>
+    public sealed class Host : IDisposable, IAnalytics
+    {
+        private readonly PlatformImplementation _platform = MoonContext.Platform;
+        private readonly IAnalytics _analytics = PlatformFacade.Analytics;
+
+        public readonly List<string> Events = new List<string>();
+
+        public Host()
+        {
+            MoonContext.Platform = new PlatformImplementation();
+            PlatformFacade.Analytics = this;
+        }
+
+        public void Event(string name, Dictionary<string, string> attributes = null, Dictionary<string, float> metrics = null)
+        {
+            Events.Add(name);
+        }
+
+        public void LoadScene(string name)
+        {
+        }
+
+        public void Purchase(string currency, float price, string productId)
+        {
+        }
+
+        public void Dispose()
+        {
+            MoonContext.Platform = _platform;
+            PlatformFacade.Analytics = _analytics;
         }
     }
 }

@@ -93,6 +93,7 @@ namespace Games.Tests.StandartBehaviors
         [Fact]
         public void TrampolineLaunchesThePlayerRunningOverIt()
         {
+            using var host = new Host();
             Build(true);
             var hero = Hero(-300);
             var highest = 0f;

@@ -1,11 +1,24 @@
-// Stand-in for the Moon engine's platform facade: input devices, game service and analytics; no
-// device or service is reached, and what is handed in is kept.
+// Stand-in for the Moon engine's platform facade: the platform services the game reaches through it,
+// and the input devices and game service (no device or service is reached; what is handed in is kept).
+using System;
+using Moon.Framework.Platform.Ads;
+using Moon.Framework.Platform.Analytics;
 using Moon.Framework.Platform.Input;
 
 namespace Moon.Framework.Platform
 {
 	public static class PlatformFacade
 	{
+		private static PlatformFactory _factory;
+
+		public static IGameAnalytics GameAnalytics { get; set; }
+
+		public static IAnalytics Analytics { get; set; }
+
+		public static IRewardedAd RewardedAd { get; set; }
+
+		public static Action<string> DisplayNativeBuildInAd { get; set; }
+
 		public static TouchScreen TouchScreen { get; set; }
 
 		public static Mouse Mouse { get; set; }
@@ -18,6 +31,14 @@ namespace Moon.Framework.Platform
 
 		public static GameService GameService { get; } = new GameService();
 
-		public static Analytics Analytics { get; } = new Analytics();
+		/// <summary>
+		/// True once the platform layer has been set up with Init.
+		/// </summary>
+		public static bool Avaliable => _factory != null;
+
+		public static void Init(PlatformFactory factory)
+		{
+			_factory = factory;
+		}
 	}
 }

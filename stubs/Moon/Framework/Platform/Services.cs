@@ -1,4 +1,4 @@
-// Stand-in for the Moon engine's service locator.
+// Stand-in for the Moon engine's service locator: one instance per registered type.
 using System;
 using System.Collections.Generic;
 
@@ -6,14 +6,30 @@ namespace Moon.Framework.Platform
 {
 	public static class Services
 	{
-		private static readonly Dictionary<Type, object> _services = new Dictionary<Type, object>
-		{
-			[typeof(MoonContext)] = MoonContext.Instance
-		};
+		private static readonly Dictionary<Type, object> _services = new Dictionary<Type, object>();
 
-		public static T Locate<T>() where T : class
+		public static void Register<T>(T service)
 		{
-			return _services.TryGetValue(typeof(T), out var service) ? (T)service : null;
+			lock (_services)
+			{
+				_services[typeof(T)] = service;
+			}
+		}
+
+		public static void UnRegister<T>()
+		{
+			lock (_services)
+			{
+				_services.Remove(typeof(T));
+			}
+		}
+
+		public static T Locate<T>()
+		{
+			lock (_services)
+			{
+				return _services.TryGetValue(typeof(T), out var service) ? (T)service : default(T);
+			}
 		}
 	}
 }

@@ -1,5 +1,5 @@
-// Stand-in for the Moon engine's state of a running command: it completes when it stops executing;
-// awaitable, with a callback on completion.
+// Stand-in for the Moon engine's script command state: an awaitable that a command finishes; it
+// runs until it stops executing, with a callback on completion.
 using System;
 using System.Runtime.CompilerServices;
 
@@ -7,9 +7,17 @@ namespace Moon.Framework.Script
 {
 	public class ScriptCommandState
 	{
-		private bool _executing;
+		private bool _executing = true;
 		private Action _continuation;
 		private Action<ScriptCommandState> _callback;
+
+		public static ScriptCommandState New => new ScriptCommandState();
+
+		public static void Finish(ref ScriptCommandState state)
+		{
+			if (state != null)
+				state.IsExecuting = false;
+		}
 
 		public bool IsExecuting
 		{

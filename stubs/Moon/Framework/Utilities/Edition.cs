@@ -1,9 +1,10 @@
-// Stand-in for the Moon engine's editions (the platform a build targets).
+// Stand-in for the Moon engine's game editions.
 namespace Moon.Framework.Utilities
 {
 	public enum Edition
 	{
-		Desktop,
+		Social,
+		TemplateFreemium,
 		Android
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Moon engine's log: messages go to standard error.
+// Stand-in for the Moon engine's log: errors and exceptions are handed to ErrorHandler's subscribers.
 using System;
 
 namespace Moon.Framework.Utilities
@@ -7,14 +7,16 @@ namespace Moon.Framework.Utilities
 	{
 		public static Log Instance { get; } = new Log();
 
+		public event EventHandler<MessageEventArgs> ErrorHandler;
+
 		public void Error(string message)
 		{
-			Console.Error.WriteLine("error: " + message);
+			ErrorHandler?.Invoke(this, new MessageEventArgs(LogType.Error, message));
 		}
 
 		public void Exception(Exception exception, string message = null)
 		{
-			Console.Error.WriteLine("exception: " + message + " " + exception);
+			Error((message == null ? "" : message + ": ") + exception.GetType().Name + ": " + exception.Message);
 		}
 	}
 }

@@ -1,5 +1,7 @@
-// Stand-in for the Moon engine's editor statistics: the path the player last took, with samples.
+// Stand-in for the Moon engine's statistics: the stopwatch started with the process, and the path
+// the player last took, with its samples.
 using System.Collections.Generic;
+using System.Diagnostics;
 using Moon.Framework.Mathematics;
 using Moon.PlatformSolutions;
 
@@ -7,6 +9,8 @@ namespace Moon.Framework.Utilities
 {
 	public class Statistics
 	{
+		public static Stopwatch StartStopwatch { get; } = new Stopwatch();
+
 		public static Statistics Instance { get; } = new Statistics();
 
 		public PlayerStatistics Player { get; } = new PlayerStatistics();

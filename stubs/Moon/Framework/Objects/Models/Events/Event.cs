@@ -14,7 +14,7 @@ namespace Moon.Framework.Objects.Models.Events
 		public ScriptCommandState Rise(object sender, Dictionary<string, object> parameters = null, ScriptParametersMode mode = ScriptParametersMode.None)
 		{
 			RiseCount++;
-			return new ScriptCommandState();
+			return new ScriptCommandState { IsExecuting = false };
 		}
 	}
 }
