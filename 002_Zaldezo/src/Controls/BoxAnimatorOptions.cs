@@ -1,5 +1,4 @@
 using Moon.Framework.Core;
-using Moon.Framework.Graphics;
 using Moon.Framework.Objects.Behaviors;
 
 namespace Zaldezo.Controls

@@ -3,7 +3,6 @@ using Moon.Framework.Mathematics;
 using Moon.Framework.Objects;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Entities;
-using Plane = Moon.Framework.Mathematics.Plane;
 
 namespace Zaldezo.Controls
 {

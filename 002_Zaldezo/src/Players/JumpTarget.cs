@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Moon.Framework.Engine.Graphics;
-using Moon.Framework.Exceptions;
 using Moon.Framework.Objects;
 using Moon.Framework.Objects.Behaviors.CameraController;
 using Moon.Framework.Objects.Behaviors.States;

@@ -1,4 +1,3 @@
-using Moon.Framework.Exceptions;
 using Moon.Framework.Objects;
 using Moon.Framework.Objects.Behaviors.CameraController;
 using Moon.Framework.Objects.Behaviors.States;

@@ -31,6 +31,14 @@ namespace Moon.Framework.Mathematics
 
 		public uint Value => (uint)(A << 24 | B << 16 | G << 8 | R);
 
+		/// <summary>
+		/// The colour with its alpha scaled by <paramref name="alpha"/> (0 to 1).
+		/// </summary>
+		public Color MakeTransparent(float alpha)
+		{
+			return new Color(this, (byte)(A * MathF.Saturate(alpha)));
+		}
+
 		public static readonly Color White = new Color(255, 255, 255);
 		public static readonly Color Red = new Color(255, 0, 0);
 		public static readonly Color Green = new Color(0, 128, 0);

@@ -7,6 +7,7 @@ namespace Moon.Framework.Mathematics
 	{
 		public const float PI = (float)Math.PI;
 		public const float PIOver2 = (float)(Math.PI / 2);
+		public const float M2PI = (float)(Math.PI * 2);
 
 		private static readonly Random _random = new Random();
 
@@ -63,6 +64,7 @@ namespace Moon.Framework.Mathematics
 		public static float Max(float a, float b) => Math.Max(a, b);
 		public static float Sqrt(float value) => (float)Math.Sqrt(value);
 		public static float Sin(float value) => (float)Math.Sin(value);
+		public static float Cos(float value) => (float)Math.Cos(value);
 		public static float Floor(float value) => (float)Math.Floor(value);
 		public static float Round(float value) => (float)Math.Round(value);
 	}

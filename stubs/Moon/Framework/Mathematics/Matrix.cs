@@ -79,6 +79,19 @@ namespace Moon.Framework.Mathematics
 			return m.Transform(v);
 		}
 
+		/// <summary>
+		/// The bounds of the transformed corners of <paramref name="bounds"/>.
+		/// </summary>
+		public Geometry.Bounds TransformBounds(Geometry.Bounds bounds)
+		{
+			var result = new Geometry.Bounds();
+			result.Test(Transform(bounds.Min));
+			result.Test(Transform(bounds.Max));
+			result.Test(Transform(new Vector(bounds.Min.x, bounds.Max.y, bounds.Min.z)));
+			result.Test(Transform(new Vector(bounds.Max.x, bounds.Min.y, bounds.Max.z)));
+			return result;
+		}
+
 		public Vector[] TransformVectors(Vector[] vectors)
 		{
 			var result = new Vector[vectors.Length];

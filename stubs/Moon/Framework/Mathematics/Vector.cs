@@ -35,6 +35,7 @@ namespace Moon.Framework.Mathematics
 		}
 
 		public static readonly Vector Empty = new Vector(0, 0, 0);
+		public static readonly Vector NegativeInfinity = new Vector(float.NegativeInfinity, float.NegativeInfinity, float.NegativeInfinity);
 		public static readonly Vector AxisX = new Vector(1, 0, 0);
 		public static readonly Vector AxisY = new Vector(0, 1, 0);
 
@@ -77,6 +78,22 @@ namespace Moon.Framework.Mathematics
 			return new Vector(v.x * cos - v.y * sin, v.x * sin + v.y * cos, v.z);
 		}
 
+		/// <summary>
+		/// The vector turned about Z by <paramref name="angle"/> radians.
+		/// </summary>
+		public Vector RotateZ(float angle)
+		{
+			return Rotate(this, angle);
+		}
+
+		/// <summary>
+		/// The vector turned a quarter clockwise about Z.
+		/// </summary>
+		public Vector RotateZ90CW()
+		{
+			return new Vector(y, -x, z);
+		}
+
 		public static Vector Abs(Vector v)
 		{
 			return new Vector(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z));
@@ -95,6 +112,11 @@ namespace Moon.Framework.Mathematics
 		public static bool Equal(Vector a, Vector b, float epsilon = 0.0001f)
 		{
 			return Math.Abs(a.x - b.x) <= epsilon && Math.Abs(a.y - b.y) <= epsilon && Math.Abs(a.z - b.z) <= epsilon;
+		}
+
+		public static bool EqualXY(Vector a, Vector b, float epsilon = 0.0001f)
+		{
+			return Math.Abs(a.x - b.x) <= epsilon && Math.Abs(a.y - b.y) <= epsilon;
 		}
 
 		public static Vector operator +(Vector a, Vector b) => new Vector(a.x + b.x, a.y + b.y, a.z + b.z);

@@ -9,6 +9,8 @@ namespace Moon.Framework.Objects
 
 		public Vector PositionScene { get; set; }
 
+		public Vector PositionGuiScene { get; set; }
+
 		public Vector PositionWindow { get; set; }
 
 		public Vector PositionWindowScaled { get; set; }

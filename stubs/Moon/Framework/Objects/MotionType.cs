@@ -7,6 +7,8 @@ namespace Moon.Framework.Objects
 		Move,
 		Up,
 		Touch,
+		Drag,
+		MultiMove,
 		DOWN = Down,
 		MOVE = Move,
 		UP = Up

@@ -16,6 +16,17 @@ namespace Moon.Framework.Mathematics.Geometry
 			Max = new Vector(x + width, y + height);
 		}
 
+		public Bounds(Vector min, Vector max)
+		{
+			Min = min;
+			Max = max;
+		}
+
+		public Vector GetSize()
+		{
+			return Max - Min;
+		}
+
 		/// <summary>
 		/// Grows the bounds to hold <paramref name="point"/>.
 		/// </summary>

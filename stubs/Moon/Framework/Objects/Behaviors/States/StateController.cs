@@ -11,6 +11,11 @@ namespace Moon.Framework.Objects.Behaviors.States
 
 		public AnimationStateBase CurrentState { get; private set; }
 
+		/// <summary>
+		/// A disabled controller keeps its state but does not update it.
+		/// </summary>
+		public bool Enabled { get; set; } = true;
+
 		public void AddState(AnimationStateBase state)
 		{
 			_states[state.GetType()] = state;
@@ -25,6 +30,16 @@ namespace Moon.Framework.Objects.Behaviors.States
 		public void AddState<T>(string animationName) where T : AnimationStateBase, new()
 		{
 			AddState(new T { AnimationName = animationName });
+		}
+
+		public void AddState<T>() where T : AnimationStateBase, new()
+		{
+			AddState(new T());
+		}
+
+		public bool HasState<T>() where T : AnimationStateBase
+		{
+			return _states.ContainsKey(typeof(T));
 		}
 
 		public void SetState<T>() where T : AnimationStateBase
@@ -47,12 +62,18 @@ namespace Moon.Framework.Objects.Behaviors.States
 				state.Animation?.Advance(time);
 		}
 
-		protected abstract Models.Components.Animations.BasicAnimation FindAnimation(string name);
+		/// <summary>
+		/// The animation a state plays; a controller without animations finds none.
+		/// </summary>
+		protected virtual Models.Components.Animations.BasicAnimation FindAnimation(string name)
+		{
+			return null;
+		}
 
 		public virtual void Update()
 		{
 			var state = CurrentState;
-			if (state == null)
+			if (state == null || !Enabled)
 				return;
 			state.BeforeUpdate();
 			state.Update();

@@ -8,5 +8,10 @@ namespace Moon.Framework.Objects.Models.Abstracts
 		public Canvas Canvas { get; set; }
 
 		public VisualObject Sender { get; set; }
+
+		/// <summary>
+		/// The scene or object whose options are drawn.
+		/// </summary>
+		public object SenderSceneObject { get; set; }
 	}
 }

@@ -6,12 +6,25 @@ namespace Moon.Framework.Objects.Models.Components
 	{
 		public bool IsPlaying { get; private set; }
 
+		public void Play()
+		{
+			Play(false);
+		}
+
 		/// <summary>
 		/// Silent and of no length: only a looped sound keeps playing.
 		/// </summary>
 		public void Play(bool looped)
 		{
 			IsPlaying = looped;
+		}
+
+		/// <summary>
+		/// Stops the sound, fading over <paramref name="fadeTime"/> seconds (silence fades at once).
+		/// </summary>
+		public void Stop(float fadeTime)
+		{
+			IsPlaying = false;
 		}
 	}
 }

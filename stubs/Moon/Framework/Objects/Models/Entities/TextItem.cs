@@ -6,5 +6,20 @@ namespace Moon.Framework.Objects.Models.Entities
 	public class TextItem : VisualObject
 	{
 		public string Text { get; set; }
+
+		public float[] AlphaMap { get; private set; }
+
+		public void SetAlphaMap(float[] alphaMap)
+		{
+			AlphaMap = alphaMap;
+		}
+
+		/// <summary>
+		/// The laid-out text, in the text's own units.
+		/// </summary>
+		public FontString GetFontString()
+		{
+			return new FontString(Text);
+		}
 	}
 }

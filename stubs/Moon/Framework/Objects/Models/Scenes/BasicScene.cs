@@ -32,6 +32,13 @@ namespace Moon.Framework.Objects.Models.Scenes
 
 		public DataPackage Package { get; set; }
 
+		/// <summary>
+		/// The scene's own behaviour options and behaviour, as the editor gives them.
+		/// </summary>
+		public object BehaviorOptions { get; set; }
+
+		public object BehaviorInstance { get; set; }
+
 		public LayersCollection Layers { get; }
 
 		public BehaviorEventsManager BehaviorEventsManager { get; } = new BehaviorEventsManager();
@@ -132,6 +139,15 @@ namespace Moon.Framework.Objects.Models.Scenes
 		{
 			foreach (var item in AllObjects().ToArray())
 				action(item);
+		}
+
+		/// <summary>
+		/// Calls <paramref name="action"/> on every layer, nested ones included, from the top.
+		/// </summary>
+		public void ForeachLayer(Action<Layer> action)
+		{
+			foreach (var layer in Layers.Concat(AllObjects().OfType<Layer>()).Distinct().ToArray())
+				action(layer);
 		}
 
 		public VisualObject FindObjectByName(string name)

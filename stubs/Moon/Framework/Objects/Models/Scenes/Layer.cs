@@ -7,6 +7,8 @@ namespace Moon.Framework.Objects.Models.Scenes
 	{
 		public ChildsCollection Objects => Childs;
 
+		public LayerType LayerType { get; set; }
+
 		public void AddObject(VisualObject item)
 		{
 			Childs.Add(item);

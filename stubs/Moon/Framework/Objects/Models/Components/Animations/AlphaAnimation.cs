@@ -1,9 +1,11 @@
 // Stand-in for the Moon engine's fade tween: from the object's alpha to a target alpha.
 using Moon.Framework.Mathematics;
+using Moon.Framework.Objects.Behaviors;
+using Moon.Framework.Objects.Models.Abstracts;
 
 namespace Moon.Framework.Objects.Models.Components.Animations
 {
-	public class AlphaAnimation : BasicAnimation
+	public class AlphaAnimation : BasicAnimation, IChainAnimation
 	{
 		private float _from;
 		private float _to;
@@ -12,6 +14,16 @@ namespace Moon.Framework.Objects.Models.Components.Animations
 		{
 			_to = target;
 			Duration = duration;
+		}
+
+		public float GetValue(VisualObject target)
+		{
+			return target.ColorA;
+		}
+
+		public void SetValue(VisualObject target, float value)
+		{
+			target.ColorA = value;
 		}
 
 		protected override void OnStart()

@@ -27,6 +27,18 @@ namespace Moon.Framework.Objects.Models.Components.Transformations
 			set => Position.z = value;
 		}
 
+		public float ScaleX
+		{
+			get => Scale.x;
+			set => Scale.x = value;
+		}
+
+		public float ScaleY
+		{
+			get => Scale.y;
+			set => Scale.y = value;
+		}
+
 		public Matrix GetMatrix()
 		{
 			return Matrix.CreateScaling(Scale.x, Scale.y, Scale.z) * Matrix.CreateRotationZ(Rotation) * Matrix.CreateTranslate(Position);

@@ -1,0 +1,19 @@
+using Moon.Framework.Mathematics;
+
+namespace Zaldezo.Gui
+{
+	public interface IGamepadBehavior
+	{
+		bool Enabled { get; set; }
+
+		Vector Direction { get; }
+
+		void Display();
+
+		void Hide();
+
+		void MoveToBackground();
+
+		void MoveToForeground();
+	}
+}

@@ -1,0 +1,9 @@
+using Moon.Framework.Script;
+
+namespace Zaldezo
+{
+	public interface IVoicePlayer
+	{
+		ScriptCommandState PlayVoice(string soundName);
+	}
+}
