@@ -117,7 +117,6 @@ namespace Zaldezo.Gui
 		{
 			base.StateActivated();
 			Controller.Behavior.Sender.PositionY = Controller.PositionInvisisbleY;
-			Controller.Behavior.UpdateTextValue(string.Empty);
 		}
 
 		public override void Update()

@@ -11,6 +11,16 @@ namespace Moon.Framework.Engine.Graphics
 		public class QuadIndexer
 		{
 			/// <summary>
+			/// The indices of two triangles for each four of <paramref name="vertexCount"/> vertices.
+			/// </summary>
+			public ushort[] CreateIndices(int vertexCount)
+			{
+				var indices = new ushort[vertexCount / 4 * 6];
+				DoIndexing(indices, 0, vertexCount, 0);
+				return indices;
+			}
+
+			/// <summary>
 			/// Writes two triangles for each four vertices, from <paramref name="start"/> in
 			/// <paramref name="indices"/>.
 			/// </summary>

@@ -209,16 +209,32 @@ namespace Moon.Framework.Objects.Models.Scenes
 		}
 
 		/// <summary>
-		/// Hands a touch to every loaded behaviour that takes touches, unless it is blocked.
+		/// Hands a touch to every loaded behaviour that takes touches, unless it is blocked: a Down
+		/// first to the handlers of the controls under it, then Motion to each behaviour, then
+		/// AfterMotion.
 		/// </summary>
 		public void Motion(MotionArgs e)
 		{
 			if (_motionBounds != null && e.MotionInfo != null && !_motionBounds.ContainsXY(e.MotionInfo.PositionWindow))
 				return;
-			foreach (var item in AllObjects().ToArray())
+			var items = AllObjects().ToArray();
+			if (e.MotionInfo != null && e.MotionInfo.Type == MotionType.Down)
+			{
+				foreach (var control in items.OfType<VisualControl>())
+				{
+					if (control.DownHandler != null && control.UserInteractions && control.Visible && control.GetBounds().ContainsXY(e.MotionInfo.PositionScene))
+						control.DownHandler(control, new MotionData { MotionInfo = e.MotionInfo });
+				}
+			}
+			foreach (var item in items)
 			{
 				if (item.BehaviorInstance is BasicBehavior behavior && behavior.Loaded)
 					(behavior as IMotionBehavior)?.Motion(e);
+			}
+			foreach (var item in items)
+			{
+				if (item.BehaviorInstance is BasicBehavior behavior && behavior.Loaded)
+					(behavior as IAfterMotionBehavior)?.AfterMotion(e);
 			}
 		}
 

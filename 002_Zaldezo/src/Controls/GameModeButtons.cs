@@ -1,0 +1,11 @@
+namespace Zaldezo.Controls
+{
+	/// <summary>
+	/// The buttons the GUI shows in a game mode.
+	/// </summary>
+	public enum GameModeButtons
+	{
+		None,
+		ExitMode
+	}
+}

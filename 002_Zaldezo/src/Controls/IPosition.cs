@@ -1,0 +1,9 @@
+using Moon.Framework.Mathematics;
+
+namespace Zaldezo.Controls
+{
+	public interface IPosition
+	{
+		Vector GetPosition();
+	}
+}

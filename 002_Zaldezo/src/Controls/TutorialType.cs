@@ -1,0 +1,9 @@
+namespace Zaldezo.Controls
+{
+	public enum TutorialType
+	{
+		Tap,
+		OwlGun,
+		Ventil
+	}
+}

@@ -1,0 +1,18 @@
+using Moon.Framework.Core;
+using Moon.Framework.Objects.Behaviors;
+
+namespace Zaldezo.Players
+{
+	[GenerateBooster]
+	public class WolfAnimatorOptions : BasicNativeDataModel, IPlayerTalkAimator
+	{
+		[MoonTypeConverter("AnimationName")]
+		public string AnimationWalk { get; set; }
+
+		[MoonTypeConverter("AnimationName")]
+		public string AnimationRun { get; set; }
+
+		[MoonTypeConverter("AnimationName")]
+		public string AnimationNameTalk { get; set; }
+	}
+}
