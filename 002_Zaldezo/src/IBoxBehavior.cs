@@ -1,6 +1,6 @@
 using Moon.Framework.Mathematics;
 
-namespace Zaldezo.Controls
+namespace Zaldezo
 {
 	public interface IBoxBehavior
 	{

@@ -1,4 +1,4 @@
-namespace Zaldezo.Controls
+namespace Zaldezo
 {
 	/// <summary>
 	/// A mode in which the hero works a device (a valve, the owl gun) in place of walking.

@@ -1,6 +1,6 @@
 using Moon.Framework.Mathematics;
 
-namespace Zaldezo.Controls
+namespace Zaldezo
 {
 	/// <summary>
 	/// An owl shot by the owl gun.

@@ -1,6 +1,6 @@
 using Moon.Framework.Mathematics;
 
-namespace Zaldezo.Gui
+namespace Zaldezo
 {
 	public interface IGamepadBehavior
 	{
