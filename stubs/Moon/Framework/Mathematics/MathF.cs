@@ -8,6 +8,7 @@ namespace Moon.Framework.Mathematics
 		public const float PI = (float)Math.PI;
 		public const float PIOver2 = (float)(Math.PI / 2);
 		public const float M2PI = (float)(Math.PI * 2);
+		public const float M90DegreeInRadians = (float)(Math.PI / 2);
 
 		private static readonly Random _random = new Random();
 

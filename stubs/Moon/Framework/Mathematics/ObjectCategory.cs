@@ -18,6 +18,9 @@ namespace Moon.Framework.Mathematics
 		Cannonball = 1 << 7,
 		Category5 = 1 << 8,
 		Obstacles = 1 << 9,
+		PlayerWithCollider = 1 << 10,
+		Monkey = 1 << 11,
+		PlayerCollideBounds = 1 << 12,
 		All = ~0
 	}
 }

@@ -9,6 +9,11 @@ namespace Moon.Framework.Mathematics
 		public float y;
 		public float z;
 
+		public Vector(Vector xy, float z)
+			: this(xy.x, xy.y, z)
+		{
+		}
+
 		public Vector(float x, float y, float z = 0)
 		{
 			this.x = x;
@@ -35,6 +40,11 @@ namespace Moon.Framework.Mathematics
 		}
 
 		public static readonly Vector Empty = new Vector(0, 0, 0);
+		/// <summary>
+		/// The scale that leaves an object as it is.
+		/// </summary>
+		public static readonly Vector EmptyScale = new Vector(1, 1, 1);
+
 		public static readonly Vector NegativeInfinity = new Vector(float.NegativeInfinity, float.NegativeInfinity, float.NegativeInfinity);
 		public static readonly Vector AxisX = new Vector(1, 0, 0);
 		public static readonly Vector AxisY = new Vector(0, 1, 0);
@@ -94,6 +104,14 @@ namespace Moon.Framework.Mathematics
 			return new Vector(y, -x, z);
 		}
 
+		/// <summary>
+		/// <paramref name="v"/> mirrored about the line whose unit normal is <paramref name="normal"/>.
+		/// </summary>
+		public static Vector Reflect(Vector v, Vector normal)
+		{
+			return v - normal * (2 * DotProduct(v, normal));
+		}
+
 		public static Vector Abs(Vector v)
 		{
 			return new Vector(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z));
@@ -126,6 +144,7 @@ namespace Moon.Framework.Mathematics
 		public static Vector operator *(float k, Vector a) => a * k;
 		public static Vector operator *(Vector a, Vector b) => new Vector(a.x * b.x, a.y * b.y, a.z * b.z);
 		public static Vector operator *(Vector a, Matrix m) => m.Transform(a);
+		public static Vector operator -(Vector a, float k) => new Vector(a.x - k, a.y - k, a.z - k);
 		public static Vector operator /(Vector a, float k) => new Vector(a.x / k, a.y / k, a.z / k);
 		public static bool operator ==(Vector a, Vector b) => a.x == b.x && a.y == b.y && a.z == b.z;
 		public static bool operator !=(Vector a, Vector b) => !(a == b);

@@ -1,8 +1,13 @@
 // Stand-in for the Moon engine's touch data that a control's handlers receive.
+using Moon.Framework.Mathematics;
+
 namespace Moon.Framework.Objects
 {
 	public class MotionData
 	{
-		public MotionInfo MotionInfo { get; set; }
+		/// <summary>
+		/// Where the touch is, in scene units.
+		/// </summary>
+		public Vector PositionScene { get; set; }
 	}
 }

@@ -13,6 +13,11 @@ namespace Moon.Framework.Script
 
 		public static ScriptCommandState New => new ScriptCommandState();
 
+		/// <summary>
+		/// A state that has already completed.
+		/// </summary>
+		public static ScriptCommandState Empty => new ScriptCommandState { IsExecuting = false };
+
 		public static void Finish(ref ScriptCommandState state)
 		{
 			if (state != null)

@@ -36,6 +36,18 @@ namespace Moon.Framework.Mathematics.Geometry
 			Max = new Vector(System.Math.Max(Max.x, point.x), System.Math.Max(Max.y, point.y), System.Math.Max(Max.z, point.z));
 		}
 
+		/// <summary>
+		/// Grows the bounds to hold every point of <paramref name="polylines"/>.
+		/// </summary>
+		public void Test(Vector[][] polylines)
+		{
+			foreach (var points in polylines)
+			{
+				foreach (var point in points)
+					Test(point);
+			}
+		}
+
 		public bool ContainsXY(Vector point)
 		{
 			return point.x >= Min.x && point.x <= Max.x && point.y >= Min.y && point.y <= Max.y;

@@ -15,6 +15,15 @@ namespace Moon.Framework.Mathematics.Geometry
 				Length += (points[i] - points[i - 1]).GetLengthXY();
 		}
 
+		/// <summary>
+		/// The points joined by straight segments (the detail of the curve is not needed), back to
+		/// the first when <paramref name="closed"/>.
+		/// </summary>
+		public SplineGeometry(List<Vector> points, float tension, int detail, bool closed)
+			: this(closed && points.Count > 0 ? new List<Vector>(points) { points[0] } : points, tension)
+		{
+		}
+
 		public float Length { get; }
 
 		public Vector GetPointByDist(float distance)

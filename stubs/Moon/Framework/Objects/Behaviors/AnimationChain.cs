@@ -13,6 +13,7 @@ namespace Moon.Framework.Objects.Behaviors
 		private int _index;
 		private float _time;
 		private float _from;
+		private float _secondFrom;
 		private bool _manual;
 		private Ticker _ticker;
 		private ScriptCommandState _state;
@@ -30,6 +31,15 @@ namespace Moon.Framework.Objects.Behaviors
 		}
 
 		/// <summary>
+		/// Appends a move of the object's X and Y to (<paramref name="x"/>, <paramref name="y"/>).
+		/// </summary>
+		public AnimationChain AddPosition2DAnimation(float duration, Ease ease, float x, float y)
+		{
+			_steps.Add(new Step { Animation = new XAnimation(), Duration = duration, Ease = ease, Value = x, Second = new YAnimation(), SecondValue = y });
+			return this;
+		}
+
+		/// <summary>
 		/// Plays the chain on <paramref name="target"/>; it advances with the target's scene frames
 		/// unless the caller drives it with Update.
 		/// </summary>
@@ -40,7 +50,7 @@ namespace Moon.Framework.Objects.Behaviors
 			_time = 0;
 			IsExecuting = _steps.Count > 0;
 			if (IsExecuting)
-				_from = _steps[0].Animation.GetValue(target);
+				TakeStart();
 			var scene = target?.Scene;
 			if (IsExecuting && scene != null)
 			{
@@ -85,6 +95,7 @@ namespace Moon.Framework.Objects.Behaviors
 				var step = _steps[_index];
 				var share = step.Duration > 0 ? MathF.Saturate(_time / step.Duration) : 1;
 				step.Animation.SetValue(_target, MathF.Lerp(_from, step.Value, step.Ease.Interpolate(share)));
+				step.Second?.SetValue(_target, MathF.Lerp(_secondFrom, step.SecondValue, step.Ease.Interpolate(share)));
 				if (share < 1)
 					return;
 				_time -= step.Duration;
@@ -94,8 +105,16 @@ namespace Moon.Framework.Objects.Behaviors
 					Finish();
 					return;
 				}
-				_from = _steps[_index].Animation.GetValue(_target);
+				TakeStart();
 			}
+		}
+
+		private void TakeStart()
+		{
+			var step = _steps[_index];
+			_from = step.Animation.GetValue(_target);
+			if (step.Second != null)
+				_secondFrom = step.Second.GetValue(_target);
 		}
 
 		private void Finish()
@@ -115,6 +134,21 @@ namespace Moon.Framework.Objects.Behaviors
 			public float Duration;
 			public Ease Ease;
 			public float Value;
+			public IChainAnimation Second;
+			public float SecondValue;
+		}
+
+		private class XAnimation : IChainAnimation
+		{
+			public float GetValue(VisualObject target)
+			{
+				return target.PositionX;
+			}
+
+			public void SetValue(VisualObject target, float value)
+			{
+				target.PositionX = value;
+			}
 		}
 
 		private class Ticker : Models.Abstracts.BasicObject

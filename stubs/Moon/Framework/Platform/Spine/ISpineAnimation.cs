@@ -3,5 +3,9 @@ namespace Moon.Framework.Platform.Spine
 {
 	public interface ISpineAnimation
 	{
+		/// <summary>
+		/// Length in seconds.
+		/// </summary>
+		float Duration { get; }
 	}
 }

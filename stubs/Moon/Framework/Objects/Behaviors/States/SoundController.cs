@@ -3,6 +3,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Moon.Framework.Objects.Models.Abstracts;
+using Moon.Framework.Script;
 
 namespace Moon.Framework.Objects.Behaviors.States
 {
@@ -37,6 +38,27 @@ namespace Moon.Framework.Objects.Behaviors.States
 			foreach (var voice in _sounds.Where(IsVoice))
 				voice.Stop();
 			Find(source)?.Play(false);
+		}
+
+		/// <summary>
+		/// Whether a sound of the source named <paramref name="name"/> is kept.
+		/// </summary>
+		public bool ContainsKey(string name)
+		{
+			return _sounds.Any(s => s.Source?.Name == name);
+		}
+
+		/// <summary>
+		/// Plays the voice of the source named <paramref name="name"/> over the others stopped; the
+		/// state runs while it plays.
+		/// </summary>
+		public ScriptCommandState PlayVoice(string name)
+		{
+			var voice = _sounds.FirstOrDefault(s => s.Source?.Name == name);
+			if (voice == null)
+				return ScriptCommandState.Empty;
+			PlayVoice(voice.Source);
+			return new ScriptCommandState { IsExecuting = voice.IsPlaying };
 		}
 
 		public void FillActualVoices(List<ISoundSource> voices)

@@ -6,7 +6,10 @@ namespace Moon.Framework.Objects.Behaviors.States
 {
 	public static class SoundSourceFactory
 	{
-		public static ISoundSource CreateSoundSource(VisualObject source, SoundType type = SoundType.Sound)
+		/// <summary>
+		/// The sound of an object or of a sound component.
+		/// </summary>
+		public static ISoundSource CreateSoundSource(INamed source, SoundType type = SoundType.Sound)
 		{
 			return source == null ? null : new SilentSoundSource(source, type);
 		}

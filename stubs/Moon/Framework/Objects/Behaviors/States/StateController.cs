@@ -37,12 +37,12 @@ namespace Moon.Framework.Objects.Behaviors.States
 			AddState(new T());
 		}
 
-		public bool HasState<T>() where T : AnimationStateBase
+		public bool HasState<T>()
 		{
 			return _states.ContainsKey(typeof(T));
 		}
 
-		public void SetState<T>() where T : AnimationStateBase
+		public void SetState<T>()
 		{
 			SetState<T>(0);
 		}
@@ -50,7 +50,7 @@ namespace Moon.Framework.Objects.Behaviors.States
 		/// <summary>
 		/// Makes the state of type T current, its animation started at <paramref name="time"/>.
 		/// </summary>
-		public void SetState<T>(float time) where T : AnimationStateBase
+		public void SetState<T>(float time)
 		{
 			if (!_states.TryGetValue(typeof(T), out var state))
 				throw new InvalidOperationException("No state " + typeof(T).Name);

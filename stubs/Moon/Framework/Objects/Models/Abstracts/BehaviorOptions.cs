@@ -3,5 +3,9 @@ namespace Moon.Framework.Objects.Models.Abstracts
 {
 	public class BehaviorOptions
 	{
+		/// <summary>
+		/// The scene or object these options belong to.
+		/// </summary>
+		public object Sender { get; set; }
 	}
 }

@@ -5,6 +5,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Moon.Framework.Mathematics;
 using Moon.Framework.Mathematics.Geometry;
+using Moon.Framework.Objects.Behaviors;
 using Moon.Framework.Objects.Models.Components.Animations;
 using Moon.Framework.Objects.Models.Components.Physics;
 using Moon.Framework.Objects.Models.Components.Transformations;
@@ -13,10 +14,11 @@ using Moon.Framework.Physics.Portable;
 
 namespace Moon.Framework.Objects.Models.Abstracts
 {
-	public class VisualObject : Item, INamed
+	public class VisualObject : Item, INamed, IBasicSceneObject
 	{
 		private BasicScene _scene;
 		private object _behaviorInstance;
+		private object _behaviorOptions;
 		private TranslateAnimation _translateAnimation;
 		private ScaleAnimation _scaleAnimation;
 		private AlphaAnimation _alphaAnimation;
@@ -51,7 +53,19 @@ namespace Moon.Framework.Objects.Models.Abstracts
 		public float Height { get; set; }
 
 		public bool UserInteractions { get; set; }
-		public object BehaviorOptions { get; set; }
+		/// <summary>
+		/// The options of the behaviour that drives this object; options set here know their sender.
+		/// </summary>
+		public object BehaviorOptions
+		{
+			get => _behaviorOptions;
+			set
+			{
+				_behaviorOptions = value;
+				if (value is BehaviorOptions options)
+					options.Sender = this;
+			}
+		}
 
 		public TranslateAnimation TranslateAnimation => _translateAnimation ?? (_translateAnimation = new TranslateAnimation { Owner = this });
 		public ScaleAnimation ScaleAnimation => _scaleAnimation ?? (_scaleAnimation = new ScaleAnimation { Owner = this });

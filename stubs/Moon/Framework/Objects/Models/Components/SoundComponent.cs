@@ -1,8 +1,10 @@
 // Stand-in for the Moon engine's sound component of an object: no sound is output; it keeps
 // whether it plays.
+using Moon.Framework.Objects.Models.Abstracts;
+
 namespace Moon.Framework.Objects.Models.Components
 {
-	public class SoundComponent : BasicComponent
+	public class SoundComponent : BasicComponent, INamed
 	{
 		public bool IsPlaying { get; private set; }
 

@@ -16,7 +16,11 @@ namespace Moon.Framework.Objects.Models.Entities
 
 		public bool IgnoreLighting { get; set; }
 
+		public float PivotX { get; set; }
+
 		public float PivotY { get; set; }
+
+		public float PivotZ { get; set; }
 
 		public void SetMeshData(RenderVertexModel[] vertices, ushort[] indices)
 		{

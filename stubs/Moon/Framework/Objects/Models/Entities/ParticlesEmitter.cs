@@ -10,6 +10,11 @@ namespace Moon.Framework.Objects.Models.Entities
 
 		public int Restarts { get; private set; }
 
+		/// <summary>
+		/// The spline the particles are emitted along.
+		/// </summary>
+		public Spline Path { get; set; }
+
 		public void Execute()
 		{
 			IsExecuting = true;

@@ -13,7 +13,7 @@ namespace Moon.Framework.Objects.Models.Entities
 {
 	public class Skeleton : VisualObject
 	{
-		public event EventHandler<AnimationEventArgs> AnimationEventFired;
+		public EventHandler<AnimationEventArgs> AnimationEventFired;
 
 		public Dictionary<string, Vector> Bones { get; } = new Dictionary<string, Vector>();
 

@@ -223,7 +223,7 @@ namespace Moon.Framework.Objects.Models.Scenes
 				foreach (var control in items.OfType<VisualControl>())
 				{
 					if (control.DownHandler != null && control.UserInteractions && control.Visible && control.GetBounds().ContainsXY(e.MotionInfo.PositionScene))
-						control.DownHandler(control, new MotionData { MotionInfo = e.MotionInfo });
+						control.DownHandler(control, new MotionData { PositionScene = e.MotionInfo.PositionScene });
 				}
 			}
 			foreach (var item in items)

@@ -26,6 +26,15 @@ namespace Moon.Framework.Objects.Models.Components.Animations
 		public bool Executing { get; private set; }
 
 		/// <summary>
+		/// How fast the clip plays against its frames (its Speed).
+		/// </summary>
+		public float TimeScale
+		{
+			get { return Speed; }
+			set { Speed = value; }
+		}
+
+		/// <summary>
 		/// Share of the animation played, 0 to 1 (from the end when reversed).
 		/// </summary>
 		public float Progress

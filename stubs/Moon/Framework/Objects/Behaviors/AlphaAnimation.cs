@@ -1,9 +1,9 @@
 // Stand-in for the Moon engine's fade tween: from the object's alpha to a target alpha.
 using Moon.Framework.Mathematics;
-using Moon.Framework.Objects.Behaviors;
 using Moon.Framework.Objects.Models.Abstracts;
+using Moon.Framework.Objects.Models.Components.Animations;
 
-namespace Moon.Framework.Objects.Models.Components.Animations
+namespace Moon.Framework.Objects.Behaviors
 {
 	public class AlphaAnimation : BasicAnimation, IChainAnimation
 	{
