@@ -1,13 +1,23 @@
 // Example host: does the Moon engine's part for the plug-in parts. It loads every registrator,
 // then runs the commands given, separated by ';', keeping state from one to the next:
 //   script <Function> [args...]   calls one script function and prints its results.
+//   behaviour <key> [--frames N] [--touch x,y@frame ...] [--event EventDataX[:Field=value,...]@frame ...]
+//                                 creates the behaviour by its key on a scene, runs N frames with
+//                                 the touches (window pixels) and events, and prints what changed.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Moon.Framework.Mathematics;
 using Moon.Framework.Objects;
 using Moon.Framework.Objects.Models;
+using Moon.Framework.Objects.Models.Abstracts;
+using Moon.Framework.Objects.Models.Entities;
+using Moon.Framework.Objects.Models.Events;
+using Moon.Framework.Objects.Models.Scenes;
+using Moon.Framework.Objects.Models.Scripting;
 using Moon.Framework.Objects.Models.ScriptFunctions;
 
 namespace MoonHost
@@ -29,9 +39,15 @@ namespace MoonHost
 			foreach (var command in commands)
 			{
 				var words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+				if (words[0] == "behaviour" && words.Length >= 2)
+				{
+					if (!RunBehaviour(package, words))
+						return 1;
+					continue;
+				}
 				if (words[0] != "script" || words.Length < 2)
 				{
-					Console.Error.WriteLine("usage: MoonHost script <Function> [args...] [; script ...]");
+					Console.Error.WriteLine("usage: MoonHost script <Function> [args...] | behaviour <key> [--frames N] [--touch x,y@frame ...] [--event EventDataX[:Field=value,...]@frame ...] [; ...]");
 					return 2;
 				}
 
@@ -43,6 +59,124 @@ namespace MoonHost
 					Console.WriteLine($"  {pair.Key} = {pair.Value}");
 			}
 			return 0;
+		}
+
+		/// <summary>
+		/// A touch at frame f goes down before that frame and is lifted (up, then a tap) before the
+		/// next; an event is raised before its frame.
+		/// </summary>
+		private static bool RunBehaviour(DataPackage package, string[] words)
+		{
+			var frames = 60;
+			var inputs = new List<Tuple<int, Action<BasicScene>>>();
+			for (var i = 2; i + 1 < words.Length; i += 2)
+			{
+				var at = words[i + 1].LastIndexOf('@');
+				var frame = at < 0 ? 1 : int.Parse(words[i + 1].Substring(at + 1));
+				var what = at < 0 ? words[i + 1] : words[i + 1].Substring(0, at);
+				if (words[i] == "--frames")
+				{
+					frames = int.Parse(words[i + 1]);
+				}
+				else if (words[i] == "--touch")
+				{
+					var xy = what.Split(',').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+					var position = new Vector(xy[0], xy[1]);
+					inputs.Add(Tuple.Create<int, Action<BasicScene>>(frame, scene => scene.Motion(MotionType.Down, position)));
+					inputs.Add(Tuple.Create<int, Action<BasicScene>>(frame + 1, scene =>
+					{
+						scene.Motion(MotionType.Up, position);
+						scene.Motion(MotionType.Touch, position);
+					}));
+				}
+				else if (words[i] == "--event")
+				{
+					var data = CreateEvent(what);
+					var rise = typeof(BehaviorEventsManager).GetMethod("RiseEvent").MakeGenericMethod(data.GetType());
+					inputs.Add(Tuple.Create<int, Action<BasicScene>>(frame, scene => rise.Invoke(scene.BehaviorEventsManager, new[] { data })));
+				}
+			}
+
+			var sender = BehaviorsData.CreateBehavior(words[1]);
+			if (sender == null)
+			{
+				Console.Error.WriteLine("no behaviour registered as " + words[1]);
+				return false;
+			}
+			var gameScene = new GameScene { Name = "scene", Package = package, Camera = sender as Camera ?? new Camera() };
+			package.CurrentScene = gameScene;
+			var layer = new Layer { Name = "layer" };
+			gameScene.Layers.Add(layer);
+			layer.AddObject(sender);
+			var frameNumber = 0;
+			var lastEvents = new Dictionary<Type, Tuple<int, string>>();
+			gameScene.BehaviorEventsManager.EventRaised += data =>
+			{
+				// An event raised again, the same, on the next frame is not printed again.
+				var text = Describe(data);
+				if (!lastEvents.TryGetValue(data.GetType(), out var previous) || previous.Item2 != text || previous.Item1 < frameNumber - 1)
+					Console.WriteLine($"  frame {frameNumber}: event {text}");
+				lastEvents[data.GetType()] = Tuple.Create(frameNumber, text);
+			};
+			Action<Event> risen = e => Console.WriteLine($"  frame {frameNumber}: script event {e.Name}");
+			Event.Risen += risen;
+			Console.WriteLine($"> behaviour {words[1]}: {sender.BehaviorInstance.GetType().FullName} on a {sender.GetType().Name}");
+			string last = null;
+			try
+			{
+				for (frameNumber = 1; frameNumber <= frames; frameNumber++)
+				{
+					foreach (var input in inputs.Where(t => t.Item1 == frameNumber))
+						input.Item2(gameScene);
+					gameScene.Update(1 / 60f);
+					var state = ((BasicBehavior)sender.BehaviorInstance).StateController?.CurrentState?.GetType().Name ?? "-";
+					var texts = new[] { sender }.Concat(sender.Childs).OfType<TextItem>().Select(t => $" text {t.Name}=\"{t.Text}\"");
+					var now = FormattableString.Invariant($"position ({sender.AbsolutePosition.x:0.#}, {sender.AbsolutePosition.y:0.#}) visible {sender.Visible} alpha {sender.ColorA:0.##} state {state}") + string.Concat(texts);
+					if (now != last)
+						Console.WriteLine($"  frame {frameNumber}: {now}");
+					last = now;
+				}
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine($"  frame {frameNumber}: {e.GetType().Name}: {e.Message}");
+				Console.WriteLine("    " + e.StackTrace?.Split('\n').FirstOrDefault()?.Trim());
+				return false;
+			}
+			finally
+			{
+				Event.Risen -= risen;
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// A new event data object named by its type, with the fields given as Field=value.
+		/// </summary>
+		private static object CreateEvent(string text)
+		{
+			var parts = text.Split(':', 2);
+			var type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).First(t => t.Name == parts[0]);
+			var constructor = type.GetConstructors().OrderBy(c => c.GetParameters().Length).First();
+			var data = constructor.Invoke(new object[constructor.GetParameters().Length]);
+			foreach (var assignment in parts.Length > 1 ? parts[1].Split(',') : new string[0])
+			{
+				var pair = assignment.Split('=', 2);
+				var member = type.GetMember(pair[0]).First();
+				var memberType = (member as FieldInfo)?.FieldType ?? ((PropertyInfo)member).PropertyType;
+				var value = memberType.IsEnum ? Enum.Parse(memberType, pair[1]) : Convert.ChangeType(pair[1], memberType, CultureInfo.InvariantCulture);
+				if (member is FieldInfo field)
+					field.SetValue(data, value);
+				else
+					((PropertyInfo)member).SetValue(data, value);
+			}
+			return data;
+		}
+
+		private static string Describe(object data)
+		{
+			var fields = data.GetType().GetFields().Where(f => !f.IsStatic).Select(f => FormattableString.Invariant($"{f.Name}={f.GetValue(data)}"));
+			return data.GetType().Name + " " + string.Join(" ", fields);
 		}
 
 		private static IEnumerable<IBeahviorsRegistrator> LoadRegistrators()

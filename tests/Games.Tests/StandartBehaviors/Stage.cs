@@ -48,6 +48,24 @@ namespace Games.Tests.StandartBehaviors
         }
 
         /// <summary>
+        /// The behaviour registered under <paramref name="key"/>, created by the engine on a new
+        /// sender at <paramref name="position"/> in the layer.
+        /// </summary>
+        public VisualObject Create(string key, Vector position)
+        {
+            new global::StandartBehaviors.BehaviorsRegistrator().Register();
+            var sender = BehaviorsData.CreateBehavior(key);
+            Layer.AddObject(sender);
+            sender.AbsolutePosition = position;
+            return sender;
+        }
+
+        public static TOptions Options<TOptions>(VisualObject sender)
+        {
+            return (TOptions)sender.BehaviorOptions;
+        }
+
+        /// <summary>
         /// Puts <paramref name="behavior"/> with <paramref name="options"/> on <paramref name="sender"/>.
         /// </summary>
         public T Attach<T>(VisualObject sender, T behavior, object options) where T : BasicBehavior

@@ -40,5 +40,22 @@ namespace Moon.Framework.Platform
 		{
 			_factory = factory;
 		}
+
+		public static PlatformFactory Factory => _factory;
+
+		/// <summary>
+		/// Set by a game; the platform calls it to make the backend, with the package or null.
+		/// </summary>
+		public static Action<Objects.Models.DataPackage> BackendInitializer { get; set; }
+
+		/// <summary>
+		/// The backend the game made last.
+		/// </summary>
+		public static Backend.BackendFactory Backend { get; private set; }
+
+		public static void InitBackend(Backend.BackendFactory factory)
+		{
+			Backend = factory;
+		}
 	}
 }

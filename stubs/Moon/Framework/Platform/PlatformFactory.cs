@@ -14,5 +14,13 @@ namespace Moon.Framework.Platform
 		public Context Context { get; }
 
 		public bool LocalPath { get; }
+
+		/// <summary>
+		/// The device's id, which keys the app on this device.
+		/// </summary>
+		public string CreateApplicationPlatformKey()
+		{
+			return Android.Provider.Settings.Secure.GetString(Context?.ContentResolver, Android.Provider.Settings.Secure.AndroidId);
+		}
 	}
 }

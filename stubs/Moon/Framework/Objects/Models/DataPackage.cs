@@ -10,6 +10,8 @@ namespace Moon.Framework.Objects.Models
 	{
 		public bool PlayMode { get; set; }
 
+		public PackageOptions Options { get; set; }
+
 		public BasicScene CurrentScene { get; set; }
 
 		public VariablesCollection Variables { get; } = new VariablesCollection();

@@ -14,6 +14,8 @@ namespace Moon.Framework.Objects.Behaviors.States
 		public AnimationStateController(TBehavior behavior, bool forceLazy)
 		{
 			Behavior = behavior;
+			if (behavior is Models.Scripting.BasicBehavior owner)
+				owner.StateController = this;
 			AnimationController = new AnimationController(behavior);
 		}
 

@@ -11,9 +11,15 @@ namespace Moon.Framework.Objects.Models.Events
 
 		public int RiseCount { get; private set; }
 
+		/// <summary>
+		/// Told of each script event raised.
+		/// </summary>
+		public static event System.Action<Event> Risen;
+
 		public ScriptCommandState Rise(object sender, Dictionary<string, object> parameters = null, ScriptParametersMode mode = ScriptParametersMode.None)
 		{
 			RiseCount++;
+			Risen?.Invoke(this);
 			return new ScriptCommandState { IsExecuting = false };
 		}
 	}

@@ -1,11 +1,12 @@
 // Stand-in for the Moon engine's scene: layers of objects, lookup, camera, time scale, variables
 // and services; one frame updates behaviours, update objects, physics and queued one-time actions,
-// and touches are handed to the behaviours outside the blocked area.
+// and touches are handed to the behaviours and the controls under them, outside the blocked area.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Moon.Framework.Engine.Graphics;
+using Moon.Framework.Mathematics;
 using Moon.Framework.Mathematics.Geometry;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Components;
@@ -204,6 +205,30 @@ namespace Moon.Framework.Objects.Models.Scenes
 				if (item.BehaviorInstance is BasicBehavior behavior && behavior.Loaded)
 					(behavior as IMotionBehavior)?.Motion(e);
 			}
+			if (e.MotionInfo?.Type != MotionType.Up)
+				return;
+			var data = new MotionData { PositionScene = e.MotionInfo.PositionScene };
+			foreach (var control in AllObjects().OfType<VisualControl>().ToArray())
+			{
+				if (control.UserInteractions && control.Visible && control.GetBounds().ContainsXY(data.PositionScene))
+					control.UpHandler?.Invoke(control, data);
+			}
+		}
+
+		/// <summary>
+		/// A touch of <paramref name="type"/> at <paramref name="positionWindow"/> (window pixels),
+		/// placed in the scene through the camera.
+		/// </summary>
+		public void Motion(MotionType type, Vector positionWindow)
+		{
+			var info = new MotionInfo
+			{
+				Type = type,
+				PositionWindow = positionWindow,
+				PositionWindowScaled = positionWindow,
+				PositionScene = ApplyedCamera.ViewPortToScene(positionWindow)
+			};
+			Motion(new MotionArgs { MotionInfo = info, MotionInfos = { info } });
 		}
 
 		public class LayersCollection : Collection<Layer>

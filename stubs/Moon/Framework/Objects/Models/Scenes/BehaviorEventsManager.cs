@@ -19,8 +19,14 @@ namespace Moon.Framework.Objects.Models.Scenes
 				_listeners.Add(listener);
 		}
 
+		/// <summary>
+		/// Told of each event raised.
+		/// </summary>
+		public event Action<object> EventRaised;
+
 		public void RiseEvent<T>(T data)
 		{
+			EventRaised?.Invoke(data);
 			_last[typeof(T)] = Tuple.Create(++_sequence, (object)data);
 			foreach (var listener in _listeners.OfType<IBehaviorEventListener<T>>().ToArray())
 				listener.EventRised(new BehaviorEventArgs<T> { Data = data });

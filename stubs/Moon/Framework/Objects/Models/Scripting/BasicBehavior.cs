@@ -16,5 +16,10 @@ namespace Moon.Framework.Objects.Models.Scripting
 		/// Set by the scene once Load has run.
 		/// </summary>
 		public bool Loaded { get; internal set; }
+
+		/// <summary>
+		/// The state controller made for this behaviour, if any.
+		/// </summary>
+		public Behaviors.States.StateController StateController { get; internal set; }
 	}
 }
