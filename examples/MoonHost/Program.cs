@@ -19,6 +19,8 @@ using Moon.Framework.Objects.Models.Events;
 using Moon.Framework.Objects.Models.Scenes;
 using Moon.Framework.Objects.Models.Scripting;
 using Moon.Framework.Objects.Models.ScriptFunctions;
+using Moon.Framework.Platform;
+using Moon.Framework.Platform.Analytics;
 
 namespace MoonHost
 {
@@ -26,7 +28,9 @@ namespace MoonHost
 	{
 		public static int Main(string[] args)
 		{
-			var package = new DataPackage();
+			MoonContext.Platform = new PlatformImplementation();
+			PlatformFacade.Analytics = new PrintedAnalytics();
+			var package = new DataPackage { PlayMode = true };
 			foreach (var registrator in LoadRegistrators())
 			{
 				registrator.Register();
@@ -109,16 +113,16 @@ namespace MoonHost
 			gameScene.Layers.Add(layer);
 			layer.AddObject(sender);
 			var frameNumber = 0;
-			var lastEvents = new Dictionary<Type, Tuple<int, string>>();
+			var lastEvents = new Dictionary<Type, int>();
 			gameScene.BehaviorEventsManager.EventRaised += data =>
 			{
-				// An event raised again, the same, on the next frame is not printed again.
-				var text = Describe(data);
-				if (!lastEvents.TryGetValue(data.GetType(), out var previous) || previous.Item2 != text || previous.Item1 < frameNumber - 1)
-					Console.WriteLine($"  frame {frameNumber}: event {text}");
-				lastEvents[data.GetType()] = Tuple.Create(frameNumber, text);
+				// An event raised on every frame is printed when it starts.
+				if (!lastEvents.TryGetValue(data.GetType(), out var previous) || previous < frameNumber - 1)
+					Console.WriteLine($"  frame {frameNumber}: event {Describe(data)}");
+				lastEvents[data.GetType()] = frameNumber;
 			};
-			Action<Event> risen = e => Console.WriteLine($"  frame {frameNumber}: script event {e.Name}");
+			Action<Event> risen = e => Console.WriteLine($"  frame {frameNumber}: script event {e.Name} "
+				+ string.Join(" ", (e.LastParameters ?? new Dictionary<string, object>()).Select(p => $"{p.Key}={p.Value}")));
 			Event.Risen += risen;
 			Console.WriteLine($"> behaviour {words[1]}: {sender.BehaviorInstance.GetType().FullName} on a {sender.GetType().Name}");
 			string last = null;
@@ -140,7 +144,7 @@ namespace MoonHost
 			catch (Exception e)
 			{
 				Console.WriteLine($"  frame {frameNumber}: {e.GetType().Name}: {e.Message}");
-				Console.WriteLine("    " + e.StackTrace?.Split('\n').FirstOrDefault()?.Trim());
+				Console.WriteLine(e.StackTrace);
 				return false;
 			}
 			finally
@@ -173,10 +177,36 @@ namespace MoonHost
 			return data;
 		}
 
+		/// <summary>
+		/// The event's type and its fields that hold more than their type's default.
+		/// </summary>
 		private static string Describe(object data)
 		{
-			var fields = data.GetType().GetFields().Where(f => !f.IsStatic).Select(f => FormattableString.Invariant($"{f.Name}={f.GetValue(data)}"));
-			return data.GetType().Name + " " + string.Join(" ", fields);
+			var fields = data.GetType().GetFields().Where(f => !f.IsStatic)
+				.Select(f => Tuple.Create(f.Name, f.GetValue(data)))
+				.Where(f => f.Item2 != null && !f.Item2.Equals(f.Item2.GetType().IsValueType ? Activator.CreateInstance(f.Item2.GetType()) : null))
+				.Select(f => f.Item1 + "=" + (f.Item2 is float x ? x.ToString("0.##", CultureInfo.InvariantCulture) : f.Item2 is object[] a ? string.Join(",", a) : f.Item2));
+			return string.Join(" ", new[] { data.GetType().Name }.Concat(fields));
+		}
+
+		/// <summary>
+		/// The platform's analytics service: prints each event.
+		/// </summary>
+		private class PrintedAnalytics : IAnalytics
+		{
+			public void Event(string name, Dictionary<string, string> attributes = null, Dictionary<string, float> metrics = null)
+			{
+				var values = (attributes ?? new Dictionary<string, string>()).Select(p => $"{p.Key}={p.Value}");
+				Console.WriteLine($"  analytics {name} {string.Join(" ", values)}");
+			}
+
+			public void LoadScene(string name)
+			{
+			}
+
+			public void Purchase(string currency, float price, string productId)
+			{
+			}
 		}
 
 		private static IEnumerable<IBeahviorsRegistrator> LoadRegistrators()

@@ -60,6 +60,15 @@ namespace Games.Tests.StandartBehaviors
             return sender;
         }
 
+        /// <summary>
+        /// A touch at the scene point <paramref name="x"/>, <paramref name="y"/> (the camera is at
+        /// the origin, in the middle of the 1280 x 720 window).
+        /// </summary>
+        public void Touch(MotionType type, float x, float y)
+        {
+            Scene.Motion(type, new Vector(x + 640, y + 360));
+        }
+
         public static TOptions Options<TOptions>(VisualObject sender)
         {
             return (TOptions)sender.BehaviorOptions;

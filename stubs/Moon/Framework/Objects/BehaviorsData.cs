@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using Moon.Framework.Core;
 using Moon.Framework.Objects.Models.Abstracts;
+using Moon.Framework.Objects.Models.Components.Animations;
 using Moon.Framework.Objects.Models.Entities;
 using Moon.Framework.Objects.Models.Scripting;
 
@@ -77,8 +78,9 @@ namespace Moon.Framework.Objects
 
 		/// <summary>
 		/// Options as the editor leaves them: [MoonDefaultValue] where the property holds its type's
-		/// default; a blank object, a child of the sender, for each scene object the options name;
-		/// internal and nested ("ClassCreater") options created and filled the same way.
+		/// default; a blank object, a child of the sender, for each scene object the options name
+		/// (by its converter, editor or native data); internal and nested ("ClassCreater") options
+		/// created and filled the same way.
 		/// </summary>
 		private static void FillDefaults(object options, VisualObject sender)
 		{
@@ -88,7 +90,9 @@ namespace Moon.Framework.Objects
 					continue;
 				var type = property.PropertyType;
 				var value = property.GetValue(options);
-				var converters = property.GetCustomAttributes<MoonTypeConverterAttribute>().Select(c => c.Converter).ToArray();
+				var converters = property.GetCustomAttributes<MoonTypeConverterAttribute>().Select(c => c.Converter)
+					.Concat(property.GetCustomAttributes<MoonTypeEditorAttribute>().Select(e => e.Editor)).ToArray();
+				var nativeData = property.GetCustomAttribute<MoonNativeDataAttribute>();
 				var defaultValue = property.GetCustomAttribute<MoonDefaultValueAttribute>();
 				var nested = property.Name == "InternalOptions" || converters.Contains("ClassCreater");
 				if (defaultValue != null && Equals(value, type.IsValueType ? Activator.CreateInstance(type) : null))
@@ -96,13 +100,12 @@ namespace Moon.Framework.Objects
 					property.SetValue(options, Parse(defaultValue.Value, type));
 				}
 				else if (value == null && typeof(VisualObject).IsAssignableFrom(type) && !type.IsAbstract
-					&& (converters.Contains("CustomObject") || converters.Contains("VisualObject")))
+					&& (nativeData != null || converters.Intersect(new[] { "CustomObject", "VisualObject", "CustomVisualObject" }).Any()))
 				{
 					var blank = (VisualObject)Activator.CreateInstance(type);
 					blank.Name = property.Name;
-					var nativeData = property.GetCustomAttribute<MoonNativeDataAttribute>();
 					if (nativeData != null)
-						blank.NativeDataModel = Activator.CreateInstance(nativeData.Type);
+						blank.NativeDataModel = BlankNativeData(nativeData.Type, blank);
 					sender.Childs.Add(blank);
 					property.SetValue(options, blank);
 				}
@@ -113,6 +116,24 @@ namespace Moon.Framework.Objects
 				if (nested && value != null)
 					FillDefaults(value, sender);
 			}
+		}
+
+		/// <summary>
+		/// The object's data model, each animation it names a blank placeholder animation on the
+		/// object, named after the property.
+		/// </summary>
+		private static object BlankNativeData(Type type, VisualObject owner)
+		{
+			var data = Activator.CreateInstance(type);
+			foreach (var property in type.GetProperties(BindingFlags.Public | BindingFlags.Instance))
+			{
+				if (property.PropertyType != typeof(string) || property.GetSetMethod() == null || property.GetValue(data) != null
+					|| !property.GetCustomAttributes<MoonTypeConverterAttribute>().Any(c => c.Converter == "AnimationName"))
+					continue;
+				owner.Components.Add(new SkeletonAnimation { Name = property.Name });
+				property.SetValue(data, property.Name);
+			}
+			return data;
 		}
 
 		private static object Parse(string text, Type type)

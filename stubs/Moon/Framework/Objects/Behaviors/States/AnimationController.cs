@@ -16,6 +16,8 @@ namespace Moon.Framework.Objects.Behaviors.States
 
 		public void SetAnimationScale(string name, float scale)
 		{
+			if (name == null)
+				return;
 			_scales[name] = scale;
 			var animation = Find(name);
 			if (animation != null)

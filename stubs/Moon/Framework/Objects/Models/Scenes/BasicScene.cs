@@ -1,6 +1,7 @@
 // Stand-in for the Moon engine's scene: layers of objects, lookup, camera, time scale, variables
-// and services; one frame updates behaviours, update objects, physics and queued one-time actions,
-// and touches are handed to the behaviours and the controls under them, outside the blocked area.
+// and services; one frame updates behaviours, update objects, physics and queued one-time actions;
+// touches are handed to the behaviours and to the controls and GUI areas under them, outside the
+// blocked area, and gestures to the behaviours.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -10,6 +11,7 @@ using Moon.Framework.Mathematics;
 using Moon.Framework.Mathematics.Geometry;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Components;
+using Moon.Framework.Objects.Models.Entities.CustomObjects.Gui;
 using Moon.Framework.Objects.Models.Scripting;
 using Moon.Framework.Physics.Portable;
 
@@ -151,7 +153,7 @@ namespace Moon.Framework.Objects.Models.Scenes
 		public Layer FindLayerByPath(string path)
 		{
 			VisualObject current = null;
-			foreach (var part in path.Split('/'))
+			foreach (var part in (path ?? "").Split('/'))
 			{
 				var items = current == null ? Layers.Cast<VisualObject>() : current.Childs;
 				current = items.FirstOrDefault(l => l.Name == part);
@@ -205,13 +207,34 @@ namespace Moon.Framework.Objects.Models.Scenes
 				if (item.BehaviorInstance is BasicBehavior behavior && behavior.Loaded)
 					(behavior as IMotionBehavior)?.Motion(e);
 			}
-			if (e.MotionInfo?.Type != MotionType.Up)
+			if (e.MotionInfo == null)
 				return;
-			var data = new MotionData { PositionScene = e.MotionInfo.PositionScene };
-			foreach (var control in AllObjects().OfType<VisualControl>().ToArray())
+			var type = e.MotionInfo.Type;
+			var position = e.MotionInfo.PositionScene;
+			foreach (var item in AllObjects().Where(o => o.UserInteractions && o.Visible && o.GetBounds().ContainsXY(position)).ToArray())
 			{
-				if (control.UserInteractions && control.Visible && control.GetBounds().ContainsXY(data.PositionScene))
-					control.UpHandler?.Invoke(control, data);
+				if (item is VisualControl control && type == MotionType.Up)
+					control.UpHandler?.Invoke(control, new MotionData { PositionScene = position });
+				if (!(item is GuiArea area))
+					continue;
+				if (type == MotionType.Down)
+					area.GuiAreaDownHandler?.Invoke(position);
+				else if (type == MotionType.Move)
+					area.GuiAreaMoveHandler?.Invoke(position);
+				else if (type == MotionType.Up)
+					area.GuiAreaUpHandler?.Invoke(position);
+			}
+		}
+
+		/// <summary>
+		/// Hands recognised gestures to every loaded behaviour that takes them.
+		/// </summary>
+		public void Gesture(GestureArgs e)
+		{
+			foreach (var item in AllObjects().ToArray())
+			{
+				if (item.BehaviorInstance is BasicBehavior behavior && behavior.Loaded)
+					(behavior as IGesturesBehavior)?.Gesture(e);
 			}
 		}
 
