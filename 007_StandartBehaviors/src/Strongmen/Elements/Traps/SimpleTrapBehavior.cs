@@ -50,10 +50,9 @@ namespace StandartBehaviors.Strongmen.Elements.Traps
                 if (_timer == null)
                     return;
 
+                _timer = null;
                 if (_sensor.IsActive)
                     Damage();
-
-                _timer = null;
             }, Options.InternalOptions.DamagePeriod);
         }
 
