@@ -1,5 +1,6 @@
 // Stand-in for the Moon engine's sound factory: a silent sound of no length, so it has played
 // through as soon as it starts, unless it loops (then it plays until it is stopped).
+using System;
 using Moon.Framework.Objects.Models.Abstracts;
 
 namespace Moon.Framework.Objects.Behaviors.States
@@ -10,6 +11,11 @@ namespace Moon.Framework.Objects.Behaviors.States
 		{
 			return source == null ? null : new SilentSoundSource(source, type);
 		}
+
+		/// <summary>
+		/// Told of the object of each sound that is played.
+		/// </summary>
+		public static event Action<INamed> Played;
 
 		private class SilentSoundSource : ISoundSource
 		{
@@ -31,6 +37,7 @@ namespace Moon.Framework.Objects.Behaviors.States
 			{
 				IsPlaying = looped;
 				Percent = looped ? 0 : 1;
+				Played?.Invoke(Source);
 			}
 
 			public void Stop()
