@@ -1,4 +1,5 @@
 using Moon.Framework.Mathematics;
+using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Entities;
 using StandartBehaviors.Strongmen;
 using StandartBehaviors.Strongmen.Gui;
@@ -11,28 +12,18 @@ namespace Games.Tests.StandartBehaviors
     public class CoinTests
     {
         private readonly Stage _stage = new Stage();
-        private readonly TextItem _text = new TextItem { Name = "coins" };
+        private readonly TextItem _text;
 
         public CoinTests()
         {
-            var gui = _stage.Add<Dummy>("gui_coins", new Vector(0, 300));
-            gui.Childs.Add(_text);
-            _stage.Attach(gui, new GuiCoinsBehavior(), new GuiCoinsBehaviorSharedOptions
-            {
-                InternalOptions = new GuiCoinsBehaviorInternalOptions { Text = _text, Image = gui }
-            });
+            var gui = _stage.Create("StandartBehaviors.Strongmen.Gui.GuiCoinsBehavior", new Vector(0, 300));
+            _text = Stage.Options<GuiCoinsBehaviorSharedOptions>(gui).InternalOptions.Text;
         }
 
-        private Dummy Coin(Vector position)
+        private VisualObject Coin(Vector position)
         {
-            var coin = _stage.Add<Dummy>("coin", position);
-            var animations = new Dummy { NativeDataModel = new BasicPowerUpAnimationOptions { AnimationNameIdle = "spin" } };
-            coin.Childs.Add(animations);
-            Stage.Animation(animations, "spin", 0.5f);
-            _stage.Attach(coin, new CoinBehavior(), new CoinBehaviorSharedOptions
-            {
-                InternalOptions = new CoinBehaviorInternalOptions { AnimationsContatainerObject = animations, SensorRadius = 16 }
-            });
+            var coin = _stage.Create("StandartBehaviors.Strongmen.PowerUps.CoinBehavior", position);
+            Stage.Options<CoinBehaviorSharedOptions>(coin).InternalOptions.SensorRadius = 16;
             return coin;
         }
 

@@ -15,7 +15,8 @@ namespace Games.Tests.StandartBehaviors
 
         public EnemyTests()
         {
-            var pirate = _stage.Add<Dummy>("pirate", Vector.Empty);
+            var pirate = _stage.Create("StandartBehaviors.Strongmen.StaticEnemyBehavior", Vector.Empty);
+            pirate.Name = "pirate";
             _skeleton = new Skeleton
             {
                 Name = "skeleton",
@@ -33,18 +34,13 @@ namespace Games.Tests.StandartBehaviors
             pirate.Childs.Add(_skeleton);
             foreach (var name in new[] { "idle", "prepare", "ready", "to_idle", "attack", "defeat", "fire" })
                 Stage.Animation(_skeleton, name, name == "attack" ? 1f : 0.2f);
-            _stage.Attach(pirate, new StaticEnemyBehavior(), new StaticEnemyBehaviorSharedOptions
-            {
-                InternalOptions = new StaticEnemyBehaviorInternalOptions
-                {
-                    Skeleton = _skeleton,
-                    RangedSensorRadius = 300,
-                    MeleeSensorRadius = 60,
-                    DamageRecieverRadius = 40,
-                    AttackRadius = 80,
-                    DefeatFadeDuration = 0.2f
-                }
-            });
+            var options = Stage.Options<StaticEnemyBehaviorSharedOptions>(pirate).InternalOptions;
+            options.Skeleton = _skeleton;
+            options.RangedSensorRadius = 300;
+            options.MeleeSensorRadius = 60;
+            options.DamageRecieverRadius = 40;
+            options.AttackRadius = 80;
+            options.DefeatFadeDuration = 0.2f;
             SharedData.LevelPiratesKilled = 0;
         }
 
@@ -117,7 +113,7 @@ namespace Games.Tests.StandartBehaviors
         [Fact]
         public void RunningEnemyChargesThePlayerInRangeAttacksOnceAndStopsWhenDefeated()
         {
-            var runner = _stage.Add<Dummy>("runner", new Vector(0, 300));
+            var runner = _stage.Create("StandartBehaviors.Strongmen.RunningEnemyBehavior", new Vector(0, 300));
             var skeleton = new Skeleton
             {
                 NativeDataModel = new RunningEnemyOptions { AnimationNameIdle = "idle", AnimationNameGetRady = "ready", AnimationNameRun = "run", AnimationNameDefeat = "defeat" }
@@ -125,13 +121,13 @@ namespace Games.Tests.StandartBehaviors
             runner.Childs.Add(skeleton);
             foreach (var name in new[] { "idle", "ready", "run", "defeat" })
                 Stage.Animation(skeleton, name, 0.2f);
-            _stage.Attach(runner, new RunningEnemyBehavior(), new RunningEnemyBehaviorSharedOptions
-            {
-                InternalOptions = new RunningEnemyBehaviorInternalOptions
-                {
-                    EnemySkeleton = skeleton, FixtureRadius = 30, RangedSensorRadius = 300, AttackRadius = 60, RunVelocity = 200, DamageRecieverRadius = 30
-                }
-            });
+            var options = Stage.Options<RunningEnemyBehaviorSharedOptions>(runner).InternalOptions;
+            options.EnemySkeleton = skeleton;
+            options.FixtureRadius = 30;
+            options.RangedSensorRadius = 300;
+            options.AttackRadius = 60;
+            options.RunVelocity = 200;
+            options.DamageRecieverRadius = 30;
             var player = _stage.Player(new Vector(-250, 300));
             var attacks = 0;
 

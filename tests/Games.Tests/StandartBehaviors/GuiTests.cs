@@ -16,7 +16,7 @@ namespace Games.Tests.StandartBehaviors
         public void LivesShowOneSpriteLessForEachHit()
         {
             var stage = new Stage();
-            var gui = stage.Add<Dummy>("gui_lives", Vector.Empty);
+            var gui = stage.Create("StandartBehaviors.Strongmen.Gui.GuiLivesBehavior", Vector.Empty);
             var lives = new SpriteItem[3];
             for (var i = 0; i < 3; i++)
             {
@@ -25,10 +25,10 @@ namespace Games.Tests.StandartBehaviors
                 lives[i].Components.Add(new SpriteImage { Name = "full" });
                 gui.Childs.Add(lives[i]);
             }
-            stage.Attach(gui, new GuiLivesBehavior(), new GuiLivesBehaviorSharedOptions
-            {
-                InternalOptions = new GuiLivesBehaviorInternalOptions { Live0 = lives[0], Live1 = lives[1], Live2 = lives[2] }
-            });
+            var options = Stage.Options<GuiLivesBehaviorSharedOptions>(gui).InternalOptions;
+            options.Live0 = lives[0];
+            options.Live1 = lives[1];
+            options.Live2 = lives[2];
 
             var health = Constants.StartHealth;
             foreach (var expected in new[] { "full full full", "full full empty", "full empty empty", "empty empty empty" })
@@ -50,7 +50,7 @@ namespace Games.Tests.StandartBehaviors
             SharedData.LevelCoinsCount = 70;
             SharedData.LevelPiratesCount = 2;
             SharedData.LevelPiratesKilled = 2;
-            var results = stage.Add<Dummy>("results", Vector.Empty);
+            var results = stage.Create("StandartBehaviors.Strongmen.Gui.GuiScoreBehavior", Vector.Empty);
             var coins = new TextItem { Name = "coins" };
             var next = new Dummy { Name = "next" };
             var stars = new[] { new SpriteItem(), new SpriteItem(), new SpriteItem() };
@@ -58,14 +58,14 @@ namespace Games.Tests.StandartBehaviors
                 results.Childs.Add(star);
             results.Childs.Add(coins);
             results.Childs.Add(next);
-            stage.Attach(results, new GuiScoreBehavior(), new GuiScoreBehaviorSharedOptios
-            {
-                InternalOptions = new GuiScoreBehaviorInternalOptions
-                {
-                    Star0 = stars[0], Star1 = stars[1], Star2 = stars[2], CoinText = coins, Button1 = next,
-                    CoinsAnimationVelocity = 100, StarsAnimationTime = 0.3f
-                }
-            });
+            var options = Stage.Options<GuiScoreBehaviorSharedOptios>(results).InternalOptions;
+            options.Star0 = stars[0];
+            options.Star1 = stars[1];
+            options.Star2 = stars[2];
+            options.CoinText = coins;
+            options.Button1 = next;
+            options.CoinsAnimationVelocity = 100;
+            options.StarsAnimationTime = 0.3f;
 
             stage.Frames(20);
             Assert.False(next.Visible);

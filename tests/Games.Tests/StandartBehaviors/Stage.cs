@@ -75,16 +75,6 @@ namespace Games.Tests.StandartBehaviors
         }
 
         /// <summary>
-        /// Puts <paramref name="behavior"/> with <paramref name="options"/> on <paramref name="sender"/>.
-        /// </summary>
-        public T Attach<T>(VisualObject sender, T behavior, object options) where T : BasicBehavior
-        {
-            sender.BehaviorOptions = options;
-            sender.BehaviorInstance = behavior;
-            return behavior;
-        }
-
-        /// <summary>
         /// The player's body: a dynamic circle of the player's category, at rest.
         /// </summary>
         public Dummy Player(Vector position)

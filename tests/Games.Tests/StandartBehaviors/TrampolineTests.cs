@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Moon.Framework.Mathematics;
+using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Entities;
 using StandartBehaviors.Strongmen;
 using StandartBehaviors.Strongmen.Misc;
@@ -13,7 +14,7 @@ namespace Games.Tests.StandartBehaviors
     {
         private readonly Stage _stage = new Stage();
         private readonly Dummy _animator = new Dummy { Name = "animator" };
-        private readonly TrampolineBehavior _trampoline = new TrampolineBehavior();
+        private TrampolineBehavior _trampoline;
 
         private void Build(bool enabled)
         {
@@ -27,13 +28,13 @@ namespace Games.Tests.StandartBehaviors
             };
             foreach (var name in new[] { "idle_on", "idle_off", "enable", "disable", "jump" })
                 Stage.Animation(_animator, name, 0.2f);
-            var pad = _stage.Add<Dummy>("trampoline", Vector.Empty);
+            var pad = _stage.Create("StandartBehaviors.Strongmen.Misc.TrampolineBehavior", Vector.Empty);
             pad.Childs.Add(_animator);
-            _stage.Attach(pad, _trampoline, new TrampolineBehaviorSharedOptions
-            {
-                Enabled = enabled,
-                InternalOptions = new TrampolineBehaviorInternalOptions { Animator = _animator, JumpVelocity = 12 }
-            });
+            _trampoline = (TrampolineBehavior)pad.BehaviorInstance;
+            var options = Stage.Options<TrampolineBehaviorSharedOptions>(pad);
+            options.Enabled = enabled;
+            options.InternalOptions.Animator = _animator;
+            options.InternalOptions.JumpVelocity = 12;
         }
 
         /// <summary>
@@ -49,13 +50,14 @@ namespace Games.Tests.StandartBehaviors
         /// <summary>
         /// The arcade hero on flat ground at x = <paramref name="x"/>, running right.
         /// </summary>
-        private Dummy Hero(float x)
+        private VisualObject Hero(float x)
         {
             var ground = _stage.Add<Dummy>("ground", Vector.Empty);
             ground.AddPolygonFixture("ground", new List<Vector> { new Vector(-1000, -100), new Vector(3000, -100), new Vector(3000, 0), new Vector(-1000, 0) },
                 ObjectCategory.Ground, ObjectCategory.All, true);
             ground.CreateCollider();
-            var hero = _stage.Add<Dummy>("Hero", new Vector(x, 0));
+            var hero = _stage.Create("StandartBehaviors.Strongmen.PlayerArcadeBehavior", new Vector(x, 0));
+            hero.Name = "Hero";
             var skeleton = new Skeleton
             {
                 NativeDataModel = new PlayerArcadeBehaviorOptions
@@ -67,14 +69,15 @@ namespace Games.Tests.StandartBehaviors
             hero.Childs.Add(skeleton);
             foreach (var name in new[] { "idle", "run", "land", "up", "down", "attack", "damage", "defeat" })
                 Stage.Animation(skeleton, name, 0.5f);
-            _stage.Attach(hero, new PlayerArcadeBehavior(), new PlayerArcadeBehaviorSharedOptions
-            {
-                InternalOptions = new PlayerArcadeBehaviorInternalOptions
-                {
-                    AnimationsContatainerObject = skeleton, RunVelocity = 3, RunMinVelocity = 1, RunAccelerationTime = 1,
-                    JumpVelocityY = 8, GravityDown = -30, GravityUp = -30, OnGroundsSensor = 5, LandingDistance = 10
-                }
-            });
+            var options = Stage.Options<PlayerArcadeBehaviorSharedOptions>(hero).InternalOptions;
+            options.AnimationsContatainerObject = skeleton;
+            options.RunVelocity = 3;
+            options.RunMinVelocity = 1;
+            options.RunAccelerationTime = 1;
+            options.JumpVelocityY = 8;
+            options.GravityDown = options.GravityUp = -30;
+            options.OnGroundsSensor = 5;
+            options.LandingDistance = 10;
             return hero;
         }
 

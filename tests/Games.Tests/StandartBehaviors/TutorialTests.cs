@@ -10,22 +10,23 @@ namespace Games.Tests.StandartBehaviors
     public class TutorialTests
     {
         private readonly Stage _stage = new Stage();
-        private readonly TextItem _hint = new TextItem { Name = "hint", Visible = false };
+        private readonly TextItem _hint;
         private readonly Dummy _player;
 
         public TutorialTests()
         {
             _player = _stage.Player(new Vector(-300, 0));
-            var tutorial = _stage.Add<Dummy>("tutorial", Vector.Empty);
-            _stage.Attach(tutorial, new TutorialBehavior(), new TutorialBehaviorSharedOptions
-            {
-                Text = "Tap the left half to punch",
-                Action = UserAction.LeftTap,
-                InternalOptions = new TutorialBehaviorInternalOptions { Radius = 50, SlowMotion = 0.1f, TextObject = _hint }
-            });
+            var options = Stage.Options<TutorialBehaviorSharedOptions>(_stage.Create("StandartBehaviors.Strongmen.Misc.TutorialBehavior", Vector.Empty));
+            options.Text = "Tap the left half to punch";
+            options.Action = UserAction.LeftTap;
+            options.InternalOptions.Radius = 50;
+            options.InternalOptions.SlowMotion = 0.1f;
+            _hint = options.InternalOptions.TextObject;
+            _hint.Visible = false;
             _stage.Frames(2);
             _player.AbsolutePosition = new Vector(-40, 0);
-            _stage.Frames(2);
+            // The hint shows once the fader has faded in, in slow motion.
+            _stage.Frames(20);
         }
 
         private void PlayerReports(EventDataPlayerChangePosition data)
@@ -33,7 +34,8 @@ namespace Games.Tests.StandartBehaviors
             data.PlayerPositionX = -40;
             data.IsOnGround = true;
             _stage.Scene.BehaviorEventsManager.RiseEvent(data);
-            _stage.Frames(2);
+            // Long enough for the fader to fade out once the tutorial ends.
+            _stage.Frames(20);
         }
 
         [Fact]
