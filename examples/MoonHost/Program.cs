@@ -144,7 +144,7 @@ namespace MoonHost
 			catch (Exception e)
 			{
 				Console.WriteLine($"  frame {frameNumber}: {e.GetType().Name}: {e.Message}");
-				Console.WriteLine(e.StackTrace);
+				Console.WriteLine("    " + e.StackTrace?.Split('\n').FirstOrDefault()?.Trim());
 				return false;
 			}
 			finally
