@@ -47,7 +47,11 @@ namespace Games.Tests.StandartBehaviors
             ambience.Childs.Add(birds);
             ambience.Childs.Add(wind);
             var played = new List<string>();
-            System.Action<INamed> listen = source => played.Add(source.Name);
+            System.Action<INamed> listen = source =>
+            {
+                if (source == birds || source == wind)
+                    played.Add(source.Name);
+            };
             SoundSourceFactory.Played += listen;
             try
             {
