@@ -48,13 +48,30 @@ namespace Games.Tests.StandartBehaviors
         }
 
         /// <summary>
-        /// Puts <paramref name="behavior"/> with <paramref name="options"/> on <paramref name="sender"/>.
+        /// The behaviour registered under <paramref name="key"/>, created by the engine on a new
+        /// sender at <paramref name="position"/> in the layer.
         /// </summary>
-        public T Attach<T>(VisualObject sender, T behavior, object options) where T : BasicBehavior
+        public VisualObject Create(string key, Vector position)
         {
-            sender.BehaviorOptions = options;
-            sender.BehaviorInstance = behavior;
-            return behavior;
+            new global::StandartBehaviors.BehaviorsRegistrator().Register();
+            var sender = BehaviorsData.CreateBehavior(key);
+            Layer.AddObject(sender);
+            sender.AbsolutePosition = position;
+            return sender;
+        }
+
+        /// <summary>
+        /// A touch at the scene point <paramref name="x"/>, <paramref name="y"/> (the camera is at
+        /// the origin, in the middle of the 1280 x 720 window).
+        /// </summary>
+        public void Touch(MotionType type, float x, float y)
+        {
+            Scene.Motion(type, new Vector(x + 640, y + 360));
+        }
+
+        public static TOptions Options<TOptions>(VisualObject sender)
+        {
+            return (TOptions)sender.BehaviorOptions;
         }
 
         /// <summary>
