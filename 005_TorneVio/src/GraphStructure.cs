@@ -1,5 +1,4 @@
 using Moon.Framework.Core;
-using Moon.Framework.Core.PlatformFeatures;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Script.NativeExecutor.GraphsModels.GraphNodes;
 

@@ -1,19 +1,10 @@
 using TorneVio;
 using Moon.Framework.Core;
-using Moon.Framework.Graphics.Drawers;
 using Moon.Framework.Objects.Models.Abstracts;
-using Moon.Framework.Context;
-using Moon.Framework.Input;
-using Moon.Framework.Input.Events;
 using Moon.Framework.Mathematics;
-using Moon.Framework.MathHelpers;
-using Moon.Framework.Core.PlatformFeatures;
 using Moon.Framework.Engine.StaticSerialization;
 using Moon.Framework.Objects.Models.Events;
 using Moon.Framework.Script.NativeExecutor.GraphsModels.GraphNodes;
-using Moon.Framework.Objects.Diagnostics;
-using Moon.Framework.Engine.ContentLoader;
-using Moon.Framework.Drawers;
 
 namespace TorneVio
 {

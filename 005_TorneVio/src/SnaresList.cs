@@ -1,5 +1,4 @@
 using Moon.Framework.Core;
-using Moon.Framework.Garbage;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Script.NativeExecutor.GraphsModels.GraphNodes;
 

@@ -7,9 +7,6 @@ namespace TorneVio
     using Moon.Framework.Objects.Models.Components;
     using Moon.Framework.Objects.Models.Components.Animations;
     using Moon.Framework.Objects.Models.Entities;
-    using Moon.Framework.Objects.Models.Scenes.UI;
-    using Moon.Framework.Objects.Models.Scripts;
-    using Moon.Framework.Objects.Models.Scripts.UI;
 
     /// <summary>
     /// Fly state that eats the cutlet off the bread, then flies away while growing, and counts one

@@ -3,7 +3,6 @@ namespace TorneVio
     using Moon.Framework.Mathematics;
     using Moon.Framework.Objects.Models.Components.Animations;
     using Moon.Framework.Objects.Models.Scenes;
-    using Moon.Framework.Objects.Models.Scripts.UI;
 
     /// <summary>
     /// Swatted fly: it spins, slides toward X = -512 and falls faster each frame, then is removed

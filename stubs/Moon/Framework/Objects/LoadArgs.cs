@@ -6,5 +6,7 @@ namespace Moon.Framework.Objects
 	public class LoadArgs
 	{
 		public VisualObject Sender { get; set; }
+
+		public Engine.Content.ContentBundle Content { get; set; }
 	}
 }

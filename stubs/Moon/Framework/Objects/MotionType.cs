@@ -1,4 +1,5 @@
-// Stand-in for the Moon engine's touch phases; DOWN, MOVE and UP are other names of the same values.
+// Stand-in for the Moon engine's touch phases; DOWN, MOVE and UP, and Pressed, Moved, Released and
+// Click (a tap), are other names of the same values.
 namespace Moon.Framework.Objects
 {
 	public enum MotionType
@@ -9,6 +10,10 @@ namespace Moon.Framework.Objects
 		Touch,
 		DOWN = Down,
 		MOVE = Move,
-		UP = Up
+		UP = Up,
+		Pressed = Down,
+		Moved = Move,
+		Released = Up,
+		Click = Touch
 	}
 }

@@ -16,6 +16,8 @@ namespace Moon.Framework.Objects
 
 		public int Frames { get; private set; }
 
+		public Engine.Content.ContentBundle Content { get; } = new Engine.Content.ContentBundle();
+
 		/// <summary>
 		/// Runs the action in the next frame's update; the task completes after it.
 		/// </summary>

@@ -29,6 +29,8 @@ namespace Moon.Framework.Platform
 
 		public static Hands Hands { get; set; }
 
+		public static PlatformEvents.NativeTouchEvents NativeTouchEvents { get; } = new PlatformEvents.NativeTouchEvents();
+
 		public static GameService GameService { get; } = new GameService();
 
 		/// <summary>

@@ -9,6 +9,21 @@ namespace Moon.Framework.Utilities
 
 		public event EventHandler<MessageEventArgs> ErrorHandler;
 
+		/// <summary>
+		/// Told of messages and warnings.
+		/// </summary>
+		public event EventHandler<MessageEventArgs> MessageHandler;
+
+		public void Message(string message)
+		{
+			MessageHandler?.Invoke(this, new MessageEventArgs(LogType.Log, message));
+		}
+
+		public void Warning(string message)
+		{
+			MessageHandler?.Invoke(this, new MessageEventArgs(LogType.Warning, message));
+		}
+
 		public void Error(string message)
 		{
 			ErrorHandler?.Invoke(this, new MessageEventArgs(LogType.Error, message));

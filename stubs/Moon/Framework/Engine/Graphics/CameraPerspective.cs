@@ -20,6 +20,15 @@ namespace Moon.Framework.Engine.Graphics
 
 		public float ViewPortHeight { get; }
 
+		/// <summary>
+		/// The part of the scene the viewport shows.
+		/// </summary>
+		public Mathematics.Geometry.Bounds GetBoundsProjection()
+		{
+			var min = ViewPortToScene(Vector.Empty);
+			return new Mathematics.Geometry.Bounds(min.x, min.y, ViewPortWidth, ViewPortHeight);
+		}
+
 		public Vector SceneToViewPort(Vector point)
 		{
 			var origin = Camera?.AbsolutePosition ?? Vector.Empty;

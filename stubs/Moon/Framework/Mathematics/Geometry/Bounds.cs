@@ -30,6 +30,11 @@ namespace Moon.Framework.Mathematics.Geometry
 			return point.x >= Min.x && point.x <= Max.x && point.y >= Min.y && point.y <= Max.y;
 		}
 
+		public Vector GetSize()
+		{
+			return Max - Min;
+		}
+
 		public Vector GetCenter()
 		{
 			return (Min + Max) / 2;

@@ -14,6 +14,11 @@ namespace Moon.Framework.Objects.Models
 
 		public BasicScene CurrentScene { get; set; }
 
+		/// <summary>
+		/// The scripts shared by every scene of the package.
+		/// </summary>
+		public BasicScene SharedScriptsContainer { get; } = new BasicScene();
+
 		public VariablesCollection Variables { get; } = new VariablesCollection();
 
 		/// <summary>

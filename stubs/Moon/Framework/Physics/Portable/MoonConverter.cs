@@ -6,7 +6,7 @@ namespace Moon.Framework.Physics.Portable
 {
 	public class MoonConverter
 	{
-		public Vector UnScale(Vector2 value)
+		public Vector UnScale(FarseerPhysics.Common.Vector2 value)
 		{
 			return new Vector(value.X, value.Y);
 		}

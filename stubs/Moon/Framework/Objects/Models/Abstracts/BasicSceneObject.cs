@@ -31,6 +31,17 @@ namespace Moon.Framework.Objects.Models.Abstracts
 			return Components.OfType<EntityVariable>().FirstOrDefault(v => v.Name == name)?.Value;
 		}
 
+		/// <summary>
+		/// Sets the object's variable <paramref name="name"/>, adding it if it is missing.
+		/// </summary>
+		public void SetVariable(string name, string value)
+		{
+			var variable = Components.OfType<EntityVariable>().FirstOrDefault(v => v.Name == name);
+			if (variable == null)
+				Components.Add(variable = new EntityVariable { Name = name });
+			variable.Value = value;
+		}
+
 		public class ComponentsCollection : System.Collections.ObjectModel.Collection<BasicComponent>
 		{
 			private readonly BasicSceneObject _owner;

@@ -191,7 +191,7 @@ namespace Moon.Framework.Objects.Models.Abstracts
 		}
 
 		/// <summary>
-		/// A copy of the object (components and children too), added beside it.
+		/// A copy of the object (components, children and a new behaviour of its kind too), added beside it.
 		/// </summary>
 		public VisualObject AddClone()
 		{
@@ -216,6 +216,9 @@ namespace Moon.Framework.Objects.Models.Abstracts
 			clone.Height = Height;
 			clone.NativeDataModel = NativeDataModel;
 			clone.MetaData = MetaData;
+			clone.BehaviorOptions = BehaviorOptions;
+			if (BehaviorInstance != null)
+				clone.BehaviorInstance = System.Activator.CreateInstance(BehaviorInstance.GetType());
 			foreach (var component in Components)
 				clone.Components.Add(component.Clone());
 			foreach (var child in Childs)
@@ -232,6 +235,29 @@ namespace Moon.Framework.Objects.Models.Abstracts
 		{
 			if (!Tags.Contains(tag))
 				Tags.Add(tag);
+		}
+
+		/// <summary>
+		/// Moves the object under <paramref name="parent"/>, keeping its own transform.
+		/// </summary>
+		public void SetParent(VisualObject parent)
+		{
+			parent.Childs.Add(this);
+		}
+
+		/// <summary>
+		/// Bounds of the object's rectangle and those of everything under it.
+		/// </summary>
+		public Bounds GetFullBounds()
+		{
+			var bounds = GetBounds();
+			foreach (var child in Childs)
+			{
+				var inner = child.GetFullBounds();
+				bounds.Test(inner.Min);
+				bounds.Test(inner.Max);
+			}
+			return bounds;
 		}
 
 		public void Remove()

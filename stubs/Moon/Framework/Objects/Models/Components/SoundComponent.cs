@@ -1,5 +1,7 @@
 // Stand-in for the Moon engine's sound component of an object: no sound is output; it keeps
-// whether it plays.
+// whether it plays, and its native instance once loaded.
+using Moon.Framework.Platform.Sound;
+
 namespace Moon.Framework.Objects.Models.Components
 {
 	public class SoundComponent : BasicComponent
@@ -7,11 +9,45 @@ namespace Moon.Framework.Objects.Models.Components
 		public bool IsPlaying { get; private set; }
 
 		/// <summary>
+		/// The platform's instance of the sound, made by Load.
+		/// </summary>
+		public ISoundEffectInstance NativeInstance { get; set; }
+
+		/// <summary>
 		/// Silent and of no length: only a looped sound keeps playing.
 		/// </summary>
 		public void Play(bool looped)
 		{
 			IsPlaying = looped;
+		}
+
+		public void Stop(float fadeTime = 0)
+		{
+			IsPlaying = false;
+		}
+
+		public void Load(LoadArgs e)
+		{
+			NativeInstance = NativeInstance ?? new SilentInstance(this);
+		}
+
+		/// <summary>
+		/// The sound played through the component.
+		/// </summary>
+		private class SilentInstance : ISoundEffectInstance
+		{
+			private readonly SoundComponent _component;
+
+			public SilentInstance(SoundComponent component)
+			{
+				_component = component;
+			}
+
+			public void Play(bool looped)
+			{
+				_component.Play(looped);
+				Utilities.Log.Instance.Message("sound " + _component.Name + " played");
+			}
 		}
 	}
 }

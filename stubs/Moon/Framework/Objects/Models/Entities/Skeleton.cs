@@ -34,6 +34,14 @@ namespace Moon.Framework.Objects.Models.Entities
 			return GetFullTransform().Transform(Bones.TryGetValue(name, out var bone) ? bone : Vector.Empty);
 		}
 
+		/// <summary>
+		/// Starts the skeleton's "Idle" animation, if it has one.
+		/// </summary>
+		public void StartIdle()
+		{
+			Components.OfType<SkeletonAnimation>().FirstOrDefault(a => a.Name == "Idle")?.Start();
+		}
+
 		public void SetSetupSlotsToStartapPose(bool value)
 		{
 			SetupSlotsToStartapPose = value;

@@ -28,5 +28,10 @@ namespace Moon.Framework.Objects.Models.Events
 			Risen?.Invoke(this);
 			return new ScriptCommandState { IsExecuting = false };
 		}
+
+		public ScriptCommandState Rise(object sender, Dictionary<string, object> parameters, Script.NativeExecutor.ScriptParametersMode mode)
+		{
+			return Rise(sender, parameters);
+		}
 	}
 }

@@ -5,6 +5,12 @@ namespace Moon.Framework.Objects.Models.Events
 	{
 		public string Name { get; set; }
 
+		public string ActionName
+		{
+			get => Name;
+			set => Name = value;
+		}
+
 		public Event Event { get; set; }
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Moon engine's scene: layers of objects, lookup, camera, time scale, variables
 // and services; one frame updates behaviours, update objects, physics and queued one-time actions;
-// touches are handed to the behaviours and to the controls and GUI areas under them, outside the
+// the scene's own behaviour runs first; touches are handed to the behaviours and to the controls and GUI areas under them, outside the
 // blocked area, and gestures to the behaviours.
 using System;
 using System.Collections.Generic;
@@ -12,6 +12,7 @@ using Moon.Framework.Mathematics.Geometry;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Components;
 using Moon.Framework.Objects.Models.Entities.CustomObjects.Gui;
+using Moon.Framework.Objects.Models.Events;
 using Moon.Framework.Objects.Models.Scripting;
 using Moon.Framework.Physics.Portable;
 
@@ -24,6 +25,8 @@ namespace Moon.Framework.Objects.Models.Scenes
 		private readonly MoonWorld _world = new MoonWorld();
 		private float _timeScale = 1;
 		private Bounds _motionBounds;
+		private object _behaviorInstance;
+		private readonly List<EventBusItem> _eventBus = new List<EventBusItem>();
 
 		public BasicScene()
 		{
@@ -34,6 +37,30 @@ namespace Moon.Framework.Objects.Models.Scenes
 		public string Name { get; set; }
 
 		public DataPackage Package { get; set; }
+
+		public object BehaviorOptions { get; set; }
+
+		/// <summary>
+		/// The scene's own behaviour; setting it binds the behaviour to this scene.
+		/// </summary>
+		public object BehaviorInstance
+		{
+			get => _behaviorInstance;
+			set
+			{
+				_behaviorInstance = value;
+				if (value is BasicBehavior behavior)
+					behavior.SenderScene = this;
+			}
+		}
+
+		/// <summary>
+		/// The scene's named script events.
+		/// </summary>
+		public List<EventBusItem> GetEventBus()
+		{
+			return _eventBus;
+		}
 
 		public LayersCollection Layers { get; }
 
@@ -137,6 +164,33 @@ namespace Moon.Framework.Objects.Models.Scenes
 				action(item);
 		}
 
+		public void Foreach(Action<BasicObject> action)
+		{
+			foreach (var item in AllObjects().ToArray())
+				action(item);
+		}
+
+		/// <summary>
+		/// Finds an object by the names from its layer down, separated by '\'.
+		/// </summary>
+		public VisualObject FindByPath(string path)
+		{
+			VisualObject current = null;
+			foreach (var part in (path ?? "").Split('\\'))
+			{
+				var items = current == null ? Layers.Cast<VisualObject>() : current.Childs;
+				current = items.FirstOrDefault(l => l.Name == part);
+				if (current == null)
+					return null;
+			}
+			return current;
+		}
+
+		public VisualObject FindObjectByPath(string path)
+		{
+			return FindByPath(path);
+		}
+
 		public VisualObject FindObjectByName(string name)
 		{
 			return AllObjects().FirstOrDefault(o => o.Name == name);
@@ -171,14 +225,13 @@ namespace Moon.Framework.Objects.Models.Scenes
 		{
 			var scaled = time * _timeScale;
 			LastUpdateTime = scaled;
-			foreach (var item in AllObjects().ToArray())
+			var behaviors = AllObjects().Select(o => o.BehaviorInstance).Prepend(BehaviorInstance).OfType<BasicBehavior>().ToArray();
+			foreach (var behavior in behaviors)
 			{
-				if (!(item.BehaviorInstance is BasicBehavior behavior))
-					continue;
 				if (!behavior.Loaded)
 				{
 					behavior.Loaded = true;
-					(behavior as ILoadBehavior)?.Load(new LoadArgs { Sender = item });
+					(behavior as ILoadBehavior)?.Load(new LoadArgs { Sender = behavior.SenderObject });
 				}
 				(behavior as IUpdateBehavior)?.Update(new UpdateArgs { Time = scaled });
 				(behavior as IUpdateFrameBehavior)?.UpdateFrame();
@@ -202,6 +255,8 @@ namespace Moon.Framework.Objects.Models.Scenes
 		{
 			if (_motionBounds != null && e.MotionInfo != null && !_motionBounds.ContainsXY(e.MotionInfo.PositionWindow))
 				return;
+			if (BehaviorInstance is BasicBehavior own && own.Loaded)
+				(own as IMotionBehavior)?.Motion(e);
 			foreach (var item in AllObjects().ToArray())
 			{
 				if (item.BehaviorInstance is BasicBehavior behavior && behavior.Loaded)
@@ -223,6 +278,18 @@ namespace Moon.Framework.Objects.Models.Scenes
 					area.GuiAreaMoveHandler?.Invoke(position);
 				else if (type == MotionType.Up)
 					area.GuiAreaUpHandler?.Invoke(position);
+			}
+		}
+
+		/// <summary>
+		/// The scene unloads: its loaded behaviours that ask are told.
+		/// </summary>
+		public void Unload()
+		{
+			foreach (var item in new object[] { BehaviorInstance }.Concat(AllObjects().Select(o => o.BehaviorInstance)).OfType<BasicBehavior>().ToArray())
+			{
+				if (item.Loaded)
+					(item as IUnloadBehavior)?.Unload(new LoadArgs { Sender = item.SenderObject });
 			}
 		}
 

@@ -6,6 +6,6 @@ namespace Moon.Framework.Objects.Models.Scenes
 {
 	public class GuiScene : BasicScene
 	{
-		public List<EventBusItem> EventBus { get; } = new List<EventBusItem>();
+		public List<EventBusItem> EventBus => GetEventBus();
 	}
 }

@@ -20,6 +20,8 @@ namespace Moon.Framework.Objects.Models.ScriptFunctions
 
 		public DataPackage Package { get; }
 
+		public Scenes.BasicScene Scene => Package?.CurrentScene;
+
 		/// <summary>
 		/// Calls the function named <paramref name="name"/> ("Function" or "Executor.Function").
 		/// <paramref name="args"/> fill the in parameters in order; text is converted to the

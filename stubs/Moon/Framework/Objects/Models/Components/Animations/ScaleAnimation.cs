@@ -8,6 +8,11 @@ namespace Moon.Framework.Objects.Models.Components.Animations
 		private Vector _from;
 		private Vector _to;
 
+		/// <summary>
+		/// Whether the tween runs while its object is hidden; nothing is drawn here, so it always runs.
+		/// </summary>
+		public bool UpdateInvisible { get; set; }
+
 		public void SetScale(Vector target, float duration)
 		{
 			_to = target;

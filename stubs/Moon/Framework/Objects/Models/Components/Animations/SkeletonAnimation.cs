@@ -10,6 +10,10 @@ namespace Moon.Framework.Objects.Models.Components.Animations
 	{
 		private float _lastTime;
 
+		public bool SetupBonesOnStartupPose { get; set; }
+
+		public bool SetupSlotsOnStartupPose { get; set; }
+
 		public List<KeyValuePair<float, string>> Events { get; } = new List<KeyValuePair<float, string>>();
 
 		public void AnimationSetTime(float time)

@@ -1,0 +1,7 @@
+// Stand-in for the Moon engine's editor handle of one item of an options list.
+namespace Moon.Framework.Script.NativeExecutor.GraphsModels.GraphNodes
+{
+	public interface IDynamicProperty
+	{
+	}
+}
