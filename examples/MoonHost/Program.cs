@@ -1,9 +1,15 @@
 // Example host: does the Moon engine's part for the plug-in parts. It loads every registrator,
 // then runs the commands given, separated by ';', keeping state from one to the next:
 //   script <Function> [args...]   calls one script function and prints its results.
-//   behaviour <key> [--frames N] [--touch x,y@frame ...] [--event EventDataX[:Field=value,...]@frame ...]
-//                                 creates the behaviour by its key on a scene, runs N frames with
-//                                 the touches (window pixels) and events, and prints what changed.
+//   behaviour <key> [--frames N] [--touch x,y@frame ...] [--drag x,y>x,y@frame ...]
+//             [--event EventDataX[:Field=value,...]@frame ...] [--script Function[:arg,...]@frame ...]
+//             [--object [gui:]Layer\...\name=Type|key[@x,y[,w,h]][+animation|+snd:sound ...] ...]
+//             [--set option.path=value ...]
+//                                 creates the behaviour by its key on an object in a scene (or on
+//                                 the scene itself), with the objects and option values given, runs
+//                                 N frames with the touches (window pixels), events and script calls,
+//                                 and prints what changed.
+//   An argument @file stands for the commands in the file (lines starting with '#' left out).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -21,6 +27,10 @@ using Moon.Framework.Objects.Models.Scripting;
 using Moon.Framework.Objects.Models.ScriptFunctions;
 using Moon.Framework.Platform;
 using Moon.Framework.Platform.Analytics;
+using Moon.Framework.Platform.Input;
+using Moon.Framework.Utilities;
+using Moon.Framework.Objects.Models.Components;
+using Moon.Framework.Objects.Models.Components.Animations;
 
 namespace MoonHost
 {
@@ -39,19 +49,20 @@ namespace MoonHost
 			}
 
 			var facade = new ScriptFacade(package);
-			var commands = string.Join(" ", args).Split(';', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+			var text = string.Join(" ", args.Select(a => a.StartsWith("@") ? string.Join(" ", File.ReadAllLines(a.Substring(1)).Where(l => !l.TrimStart().StartsWith("#"))) : a));
+			var commands = text.Split(';', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
 			foreach (var command in commands)
 			{
 				var words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 				if (words[0] == "behaviour" && words.Length >= 2)
 				{
-					if (!RunBehaviour(package, words))
+					if (!RunBehaviour(package, facade, words))
 						return 1;
 					continue;
 				}
 				if (words[0] != "script" || words.Length < 2)
 				{
-					Console.Error.WriteLine("usage: MoonHost script <Function> [args...] | behaviour <key> [--frames N] [--touch x,y@frame ...] [--event EventDataX[:Field=value,...]@frame ...] [; ...]");
+					Console.Error.WriteLine("usage: MoonHost script <Function> [args...] | behaviour <key> [--frames N] [--touch x,y@frame ...] [--drag x,y>x,y@frame ...] [--event EventDataX[:Field=value,...]@frame ...] [--script Function[:arg,...]@frame ...] [--object [gui:]path=Type|key[@x,y[,w,h]][+animation|+snd:sound ...] ...] [--set option.path=value ...] [; ...]");
 					return 2;
 				}
 
@@ -67,14 +78,53 @@ namespace MoonHost
 
 		/// <summary>
 		/// A touch at frame f goes down before that frame and is lifted (up, then a tap) before the
-		/// next; an event is raised before its frame.
+		/// next; a drag goes down at frame f, moves over the next five frames and is lifted before
+		/// the one after; touches reach the GUI scene, then the scene, and the platform's native
+		/// touch handler. An event or a script call is made before its frame.
 		/// </summary>
-		private static bool RunBehaviour(DataPackage package, string[] words)
+		private static bool RunBehaviour(DataPackage package, ScriptFacade facade, string[] words)
 		{
+			var gameScene = BehaviorsData.CreateSceneBehavior(words[1]) as GameScene;
+			var sender = gameScene == null ? BehaviorsData.CreateBehavior(words[1]) : null;
+			if (gameScene == null && sender == null)
+			{
+				Console.Error.WriteLine("no behaviour registered as " + words[1]);
+				return false;
+			}
+			if (gameScene == null)
+			{
+				gameScene = new GameScene { Camera = sender as Camera };
+				var layer = new Layer { Name = "layer" };
+				gameScene.Layers.Add(layer);
+				layer.AddObject(sender);
+			}
+			gameScene.Name = "scene";
+			gameScene.Package = package;
+			gameScene.Camera = gameScene.Camera ?? new Camera();
+			package.CurrentScene = gameScene;
+
 			var frames = 60;
 			var inputs = new List<Tuple<int, Action<BasicScene>>>();
 			for (var i = 2; i + 1 < words.Length; i += 2)
 			{
+				if (words[i] == "--object")
+				{
+					AddObject(gameScene, words[i + 1]);
+					continue;
+				}
+				if (words[i] == "--set")
+				{
+					var pair = words[i + 1].Split('=', 2);
+					var name = pair[0].Split('.', '[')[0];
+					var options = sender != null ? sender.BehaviorOptions : gameScene.BehaviorOptions;
+					var target = (object)sender ?? gameScene;
+					var property = target.GetType().GetProperty(name);
+					if (options == null || (options.GetType().GetProperty(name) == null && property != null))
+						property.SetValue(target, Convert.ChangeType(pair[1], property.PropertyType, CultureInfo.InvariantCulture));
+					else
+						BehaviorsData.SetOption(options, pair[0], pair[1], sender ?? gameScene.Layers[0]);
+					continue;
+				}
 				var at = words[i + 1].LastIndexOf('@');
 				var frame = at < 0 ? 1 : int.Parse(words[i + 1].Substring(at + 1));
 				var what = at < 0 ? words[i + 1] : words[i + 1].Substring(0, at);
@@ -84,14 +134,24 @@ namespace MoonHost
 				}
 				else if (words[i] == "--touch")
 				{
-					var xy = what.Split(',').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
-					var position = new Vector(xy[0], xy[1]);
-					inputs.Add(Tuple.Create<int, Action<BasicScene>>(frame, scene => scene.Motion(MotionType.Down, position)));
+					var position = ParsePoint(what);
+					inputs.Add(Tuple.Create<int, Action<BasicScene>>(frame, scene => Touch(gameScene, MotionType.Down, position)));
 					inputs.Add(Tuple.Create<int, Action<BasicScene>>(frame + 1, scene =>
 					{
-						scene.Motion(MotionType.Up, position);
-						scene.Motion(MotionType.Touch, position);
+						Touch(gameScene, MotionType.Up, position);
+						Touch(gameScene, MotionType.Touch, position);
 					}));
+				}
+				else if (words[i] == "--drag")
+				{
+					var ends = what.Split('>').Select(ParsePoint).ToArray();
+					inputs.Add(Tuple.Create<int, Action<BasicScene>>(frame, scene => Touch(gameScene, MotionType.Down, ends[0])));
+					for (var step = 1; step <= 5; step++)
+					{
+						var position = Vector.Lerp(ends[0], ends[1], step / 5f);
+						inputs.Add(Tuple.Create<int, Action<BasicScene>>(frame + step, scene => Touch(gameScene, MotionType.Move, position)));
+					}
+					inputs.Add(Tuple.Create<int, Action<BasicScene>>(frame + 6, scene => Touch(gameScene, MotionType.Up, ends[1])));
 				}
 				else if (words[i] == "--event")
 				{
@@ -99,19 +159,18 @@ namespace MoonHost
 					var rise = typeof(BehaviorEventsManager).GetMethod("RiseEvent").MakeGenericMethod(data.GetType());
 					inputs.Add(Tuple.Create<int, Action<BasicScene>>(frame, scene => rise.Invoke(scene.BehaviorEventsManager, new[] { data })));
 				}
+				else if (words[i] == "--script")
+				{
+					var call = what.Split(':', 2);
+					var arguments = call.Length > 1 ? call[1].Split(',') : new string[0];
+					inputs.Add(Tuple.Create<int, Action<BasicScene>>(frame, scene =>
+					{
+						var result = facade.Call(call[0], arguments, out _);
+						Console.WriteLine($"  frame {frame}: script {call[0]} {string.Join(" ", arguments)}" + (result == null ? "" : " = " + result));
+					}));
+				}
 			}
 
-			var sender = BehaviorsData.CreateBehavior(words[1]);
-			if (sender == null)
-			{
-				Console.Error.WriteLine("no behaviour registered as " + words[1]);
-				return false;
-			}
-			var gameScene = new GameScene { Name = "scene", Package = package, Camera = sender as Camera ?? new Camera() };
-			package.CurrentScene = gameScene;
-			var layer = new Layer { Name = "layer" };
-			gameScene.Layers.Add(layer);
-			layer.AddObject(sender);
 			var frameNumber = 0;
 			var lastEvents = new Dictionary<Type, int>();
 			gameScene.BehaviorEventsManager.EventRaised += data =>
@@ -124,21 +183,34 @@ namespace MoonHost
 			Action<Event> risen = e => Console.WriteLine($"  frame {frameNumber}: script event {e.Name} "
 				+ string.Join(" ", (e.LastParameters ?? new Dictionary<string, object>()).Select(p => $"{p.Key}={p.Value}")));
 			Event.Risen += risen;
-			Console.WriteLine($"> behaviour {words[1]}: {sender.BehaviorInstance.GetType().FullName} on a {sender.GetType().Name}");
+			EventHandler<MessageEventArgs> logged = (o, e) => Console.WriteLine($"  frame {frameNumber}: log {e.Value}");
+			Log.Instance.MessageHandler += logged;
+			var instance = sender?.BehaviorInstance ?? gameScene.BehaviorInstance;
+			Console.WriteLine($"> behaviour {words[1]}: {instance.GetType().FullName} on a {((object)sender ?? gameScene).GetType().Name}");
 			string last = null;
+			var seen = Snapshot(gameScene, sender);
 			try
 			{
 				for (frameNumber = 1; frameNumber <= frames; frameNumber++)
 				{
 					foreach (var input in inputs.Where(t => t.Item1 == frameNumber))
 						input.Item2(gameScene);
+					gameScene.Gui.Update(1 / 60f);
 					gameScene.Update(1 / 60f);
+					var now = Snapshot(gameScene, sender);
+					foreach (var item in now.Where(p => !seen.TryGetValue(p.Key, out var before) || before != p.Value))
+						Console.WriteLine($"  frame {frameNumber}: {(seen.ContainsKey(item.Key) ? "" : "+ ")}{item.Value}");
+					foreach (var item in seen.Where(p => !now.ContainsKey(p.Key)))
+						Console.WriteLine($"  frame {frameNumber}: - {item.Value.Split(' ')[0]}");
+					seen = now;
+					if (sender == null)
+						continue;
 					var state = ((BasicBehavior)sender.BehaviorInstance).StateController?.CurrentState?.GetType().Name ?? "-";
 					var texts = new[] { sender }.Concat(sender.Childs).OfType<TextItem>().Select(t => $" text {t.Name}=\"{t.Text}\"");
-					var now = FormattableString.Invariant($"position ({sender.AbsolutePosition.x:0.#}, {sender.AbsolutePosition.y:0.#}) visible {sender.Visible} alpha {sender.ColorA:0.##} state {state}") + string.Concat(texts);
-					if (now != last)
-						Console.WriteLine($"  frame {frameNumber}: {now}");
-					last = now;
+					var line = FormattableString.Invariant($"position ({sender.AbsolutePosition.x:0.#}, {sender.AbsolutePosition.y:0.#}) visible {sender.Visible} alpha {sender.ColorA:0.##} state {state}") + string.Concat(texts);
+					if (line != last)
+						Console.WriteLine($"  frame {frameNumber}: {line}");
+					last = line;
 				}
 			}
 			catch (Exception e)
@@ -150,8 +222,96 @@ namespace MoonHost
 			finally
 			{
 				Event.Risen -= risen;
+				Log.Instance.MessageHandler -= logged;
 			}
 			return true;
+		}
+
+		private static Vector ParsePoint(string text)
+		{
+			var xy = text.Split(',').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+			return new Vector(xy[0], xy[1]);
+		}
+
+		private static void Touch(GameScene scene, MotionType type, Vector position)
+		{
+			scene.Gui.Motion(type, position);
+			scene.Motion(type, position);
+			if (type != MotionType.Touch)
+				PlatformFacade.NativeTouchEvents.Touch(new TouchArgs { MotionType = type, Position = position });
+		}
+
+		/// <summary>
+		/// Adds an object at its path (in the GUI scene after "gui:"): of an engine type, or the
+		/// sender of a registered behaviour; at its position in its parent, of its size; with
+		/// placeholder animations and silent sounds of the names given. A missing top layer is made.
+		/// </summary>
+		private static void AddObject(GameScene scene, string spec)
+		{
+			var gui = spec.StartsWith("gui:");
+			var target = gui ? scene.Gui : (BasicScene)scene;
+			var pair = (gui ? spec.Substring(4) : spec).Split('=', 2);
+			var parts = pair[1].Split('+');
+			var head = parts[0].Split('@');
+			var item = BehaviorsData.CreateBehavior(head[0]) ?? (VisualObject)Activator.CreateInstance(typeof(VisualObject).Assembly.GetTypes()
+				.First(t => t.Name == head[0] && typeof(VisualObject).IsAssignableFrom(t)));
+			var slash = pair[0].LastIndexOf('\\');
+			item.Name = pair[0].Substring(slash + 1);
+			if (head.Length > 1)
+			{
+				var numbers = head[1].Split(',').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+				item.PositionX = numbers[0];
+				item.PositionY = numbers[1];
+				if (numbers.Length > 3)
+				{
+					item.Width = numbers[2];
+					item.Height = numbers[3];
+				}
+			}
+			foreach (var component in parts.Skip(1))
+			{
+				if (component.StartsWith("snd:"))
+					item.Components.Add(new SoundComponent { Name = component.Substring(4) });
+				else
+					item.Components.Add(new SkeletonAnimation { Name = component, Duration = 0.5f });
+			}
+			if (slash < 0)
+			{
+				target.Layers.Add((Layer)item);
+				return;
+			}
+			var parentPath = pair[0].Substring(0, slash);
+			var parent = target.FindByPath(parentPath);
+			if (parent == null && !parentPath.Contains('\\'))
+				target.Layers.Add((Layer)(parent = new Layer { Name = parentPath }));
+			parent.Childs.Add(item);
+		}
+
+		/// <summary>
+		/// Each object of the scene and its GUI but the sender: its path, absolute position, its
+		/// visibility, scale and rotation where they are not the usual ones, and the animations it plays.
+		/// </summary>
+		private static Dictionary<VisualObject, string> Snapshot(GameScene scene, VisualObject sender)
+		{
+			var result = new Dictionary<VisualObject, string>();
+			void Walk(VisualObject item, string path)
+			{
+				path = path == null ? item.Name : path + "\\" + item.Name;
+				if (item != sender && !(item is Layer))
+				{
+					var position = item.AbsolutePosition;
+					result[item] = FormattableString.Invariant($"{path} ({position.x:0.#}, {position.y:0.#})")
+						+ (item.Visible ? "" : " hidden")
+						+ (item.ScaleX == 1 && item.ScaleY == 1 ? "" : FormattableString.Invariant($" scale {item.ScaleX:0.##}"))
+						+ (item.Rotation == 0 ? "" : FormattableString.Invariant($" rotation {item.Rotation:0.##}"))
+						+ string.Concat(item.Components.OfType<BasicAnimation>().Where(a => a.Executing && !(a is TranslateAnimation || a is ScaleAnimation)).Select(a => " playing " + a.Name));
+				}
+				foreach (var child in item.Childs)
+					Walk(child, path);
+			}
+			foreach (var layer in scene.Layers.Concat(scene.Gui.Layers))
+				Walk(layer, null);
+			return result;
 		}
 
 		/// <summary>

@@ -9,7 +9,9 @@ using Moon.Framework.Core;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Components.Animations;
 using Moon.Framework.Objects.Models.Entities;
+using Moon.Framework.Objects.Models.Scenes;
 using Moon.Framework.Objects.Models.Scripting;
+using Moon.Framework.Script.NativeExecutor.GraphsModels.GraphNodes;
 
 namespace Moon.Framework.Objects
 {
@@ -48,7 +50,7 @@ namespace Moon.Framework.Objects
 		/// </summary>
 		public static VisualObject CreateBehavior(string key)
 		{
-			if (!_behaviors.TryGetValue(key, out var entry))
+			if (!_behaviors.TryGetValue(key, out var entry) || typeof(BasicScene).IsAssignableFrom(SenderType(entry.Item1)))
 				return null;
 			var sender = (VisualObject)Activator.CreateInstance(SenderType(entry.Item1));
 			sender.Name = key.Substring(key.LastIndexOf('.') + 1);
@@ -60,6 +62,36 @@ namespace Moon.Framework.Objects
 			}
 			sender.BehaviorInstance = Activator.CreateInstance(entry.Item1);
 			return sender;
+		}
+
+		/// <summary>
+		/// A new scene of the sender type of the scene behaviour registered under
+		/// <paramref name="key"/>, with the behaviour and default options, and a layer "DefaultLayer"
+		/// that holds the blank objects the options name; null for an unknown key or an object's behaviour.
+		/// </summary>
+		public static BasicScene CreateSceneBehavior(string key)
+		{
+			if (!_behaviors.TryGetValue(key, out var entry) || !typeof(BasicScene).IsAssignableFrom(SenderType(entry.Item1)))
+				return null;
+			var scene = (BasicScene)Activator.CreateInstance(SenderType(entry.Item1));
+			scene.Name = key.Substring(key.LastIndexOf('.') + 1);
+			var layer = new Layer { Name = "DefaultLayer" };
+			scene.Layers.Add(layer);
+			if (entry.Item2 != null)
+				scene.BehaviorOptions = NewOptions(entry.Item2, layer);
+			scene.BehaviorInstance = Activator.CreateInstance(entry.Item1);
+			return scene;
+		}
+
+		/// <summary>
+		/// New options of <paramref name="type"/> as the engine's loader leaves them (see FillDefaults);
+		/// blank objects go under <paramref name="owner"/>.
+		/// </summary>
+		public static object NewOptions(Type type, VisualObject owner)
+		{
+			var options = Activator.CreateInstance(type);
+			FillDefaults(options, owner);
+			return options;
 		}
 
 		private static Type SenderType(Type behavior)
@@ -77,17 +109,31 @@ namespace Moon.Framework.Objects
 		}
 
 		/// <summary>
-		/// Options as the editor leaves them: [MoonDefaultValue] where the property holds its type's
-		/// default; a blank object, a child of the sender, for each scene object the options name
+		/// Options as the editor leaves them: [MoonDefaultValue] where the property (or the field its
+		/// getter reads, for a property with no setter) holds its type's default; empty options lists
+		/// where their fields hold none; a blank object, a child of the sender, for each scene object the options name
 		/// (by its converter, editor or native data); internal and nested ("ClassCreater") options
 		/// created and filled the same way.
 		/// </summary>
 		private static void FillDefaults(object options, VisualObject sender)
 		{
+			foreach (var field in Fields(options.GetType()))
+			{
+				if (field.GetValue(options) == null && IsList(field.FieldType))
+					field.SetValue(options, Activator.CreateInstance(field.FieldType));
+			}
 			foreach (var property in options.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
 			{
-				if (property.GetIndexParameters().Length > 0 || property.GetSetMethod(true) == null)
+				var backingField = property.GetSetMethod(true) == null ? BackingField(property) : null;
+				if (property.GetIndexParameters().Length > 0 || (property.GetSetMethod(true) == null && backingField == null))
 					continue;
+				Action<object> set = v =>
+				{
+					if (backingField != null)
+						backingField.SetValue(options, v);
+					else
+						property.SetValue(options, v);
+				};
 				var type = property.PropertyType;
 				var value = property.GetValue(options);
 				var converters = property.GetCustomAttributes<MoonTypeConverterAttribute>().Select(c => c.Converter)
@@ -97,7 +143,7 @@ namespace Moon.Framework.Objects
 				var nested = property.Name == "InternalOptions" || converters.Contains("ClassCreater");
 				if (defaultValue != null && Equals(value, type.IsValueType ? Activator.CreateInstance(type) : null))
 				{
-					property.SetValue(options, Parse(defaultValue.Value, type));
+					set(Parse(defaultValue.Value, type));
 				}
 				else if (value == null && typeof(VisualObject).IsAssignableFrom(type) && !type.IsAbstract
 					&& (nativeData != null || converters.Intersect(new[] { "CustomObject", "VisualObject", "CustomVisualObject" }).Any()))
@@ -107,15 +153,112 @@ namespace Moon.Framework.Objects
 					if (nativeData != null)
 						blank.NativeDataModel = BlankNativeData(nativeData.Type, blank);
 					sender.Childs.Add(blank);
-					property.SetValue(options, blank);
+					set(blank);
 				}
 				else if (nested && value == null && type.IsClass && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null)
 				{
-					property.SetValue(options, value = Activator.CreateInstance(type));
+					set(value = Activator.CreateInstance(type));
 				}
 				if (nested && value != null)
 					FillDefaults(value, sender);
 			}
+		}
+
+		/// <summary>
+		/// Puts a value of scene data into options, as the engine's loader does: <paramref name="path"/>
+		/// names properties (or the fields they read) separated by '.', and an options list by its
+		/// name or field with the item's index, e.g. "labirinthVersion[0].Graph.graph[1].EndPoint0";
+		/// missing list items and nested options are made as FillDefaults leaves them. The text
+		/// becomes the member's type; an event is a new event of that name.
+		/// </summary>
+		public static void SetOption(object options, string path, string text, VisualObject owner = null)
+		{
+			var target = options;
+			var parts = path.Split('.');
+			for (var i = 0; i < parts.Length; i++)
+			{
+				var bracket = parts[i].IndexOf('[');
+				var name = bracket < 0 ? parts[i] : parts[i].Substring(0, bracket);
+				var type = target.GetType();
+				var field = Fields(type).FirstOrDefault(f => IsList(f.FieldType) && f.FieldType.GetProperty("Name").GetValue(f.GetValue(target)) as string == name)
+					?? (type.GetProperty(name) is PropertyInfo property ? (ReadField(property) is FieldInfo read && IsList(read.FieldType) ? read : null) : null)
+					?? Fields(type).FirstOrDefault(f => f.Name == name || f.Name == "_" + name);
+				var member = (object)type.GetProperty(name) ?? field;
+				if (bracket >= 0)
+				{
+					var list = field.GetValue(target);
+					var index = int.Parse(parts[i].Substring(bracket + 1).TrimEnd(']'), CultureInfo.InvariantCulture);
+					var itemType = list.GetType().GetProperty("ListItems").PropertyType.GetElementType();
+					var add = list.GetType().GetMethod("Add");
+					var items = (Array)list.GetType().GetProperty("ListItems").GetValue(list);
+					for (var n = items.Length; n <= index; n++)
+						add.Invoke(list, new[] { itemType == typeof(string) ? (i == parts.Length - 1 ? text : null) : NewOptions(itemType, owner) });
+					target = ((Array)list.GetType().GetProperty("ListItems").GetValue(list)).GetValue(index);
+					continue;
+				}
+				var valueType = (member as PropertyInfo)?.PropertyType ?? ((FieldInfo)member).FieldType;
+				var backing = member is PropertyInfo p && p.GetSetMethod(true) == null ? BackingField(p) : null;
+				Action<object> set = v =>
+				{
+					if (member is PropertyInfo settable && settable.GetSetMethod(true) != null)
+						settable.SetValue(target, v);
+					else
+						(backing ?? (FieldInfo)member).SetValue(target, v);
+				};
+				if (i == parts.Length - 1)
+				{
+					set(valueType == typeof(Models.Events.Event) ? new Models.Events.Event { Name = text } : Parse(text, valueType));
+					return;
+				}
+				var next = member is PropertyInfo getter ? getter.GetValue(target) : ((FieldInfo)member).GetValue(target);
+				if (next == null)
+					set(next = NewOptions(valueType, owner));
+				target = next;
+			}
+		}
+
+		private static IEnumerable<FieldInfo> Fields(Type type)
+		{
+			for (; type != null; type = type.BaseType)
+			{
+				foreach (var field in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+					yield return field;
+			}
+		}
+
+		private static bool IsList(Type type)
+		{
+			for (; type != null; type = type.BaseType)
+			{
+				if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(ListImplementation<>))
+					return true;
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// The field of this that <paramref name="property"/>'s getter loads first, or null.
+		/// </summary>
+		private static FieldInfo ReadField(PropertyInfo property)
+		{
+			var getter = property.GetGetMethod(true);
+			var code = getter?.GetMethodBody()?.GetILAsByteArray();
+			for (var i = 1; code != null && i + 4 < code.Length; i++)
+			{
+				// ldarg.0, then ldfld with its field token.
+				if (code[i - 1] == 0x02 && code[i] == 0x7B)
+					return getter.Module.ResolveField(BitConverter.ToInt32(code, i + 1));
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The field that a property with no setter returns, or null.
+		/// </summary>
+		private static FieldInfo BackingField(PropertyInfo property)
+		{
+			var field = ReadField(property);
+			return field?.FieldType == property.PropertyType ? field : null;
 		}
 
 		/// <summary>

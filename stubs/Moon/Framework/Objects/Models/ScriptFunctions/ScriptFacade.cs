@@ -1,5 +1,6 @@
 // Stand-in for the Moon engine's script facade: calls a script function by its display name on the
-// registered script executors, with the return value and the out values.
+// registered script executors, with the return value and the out values; an object is named by its
+// name in the current scene.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -91,10 +92,12 @@ namespace Moon.Framework.Objects.Models.ScriptFunctions
 			return member.GetCustomAttribute<MoonDisplayNameAttribute>()?.Name ?? fallback;
 		}
 
-		private static object Convert(object value, Type type)
+		private object Convert(object value, Type type)
 		{
 			if (value == null || type.IsInstanceOfType(value))
 				return value;
+			if (typeof(Abstracts.VisualObject).IsAssignableFrom(type))
+				return Package.CurrentScene?.FindObjectByName(value.ToString());
 			if (type.IsEnum)
 				return Enum.Parse(type, value.ToString(), true);
 			return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
