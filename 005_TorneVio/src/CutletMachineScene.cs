@@ -97,15 +97,13 @@ namespace TorneVio
                 return;
             }
 
-            var targets = this.carriages
-                .Where(carriage => !carriage.Damaged && !this.flies.Any(fly => (fly.BehaviorInstance as Fly).TargetOfAttack == carriage))
-                .ToArray();
-            if (targets.Length == 0)
+            var target = this.carriages
+                .FirstOrDefault(carriage => !carriage.Damaged && !this.flies.Any(fly => (fly.BehaviorInstance as Fly).TargetOfAttack == carriage));
+            if (target == null)
             {
                 return;
             }
 
-            var target = targets[MathF.Random(0, targets.Length - 1)];
             var flyObject = this.flyTemplate.AddClone();
             flyObject.SetParent(target.Sender);
             flyObject.AbsolutePosition = new Vector(MathF.Random(this.Options.FlyMinX, this.Options.FlyMaxX), this.Options.FlyBaseY);
