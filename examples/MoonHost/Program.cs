@@ -8,7 +8,7 @@
 //                                 creates the behaviour by its key on an object in a scene (or on
 //                                 the scene itself), with the objects and option values given, runs
 //                                 N frames with the touches (window pixels), events and script calls,
-//                                 and prints what changed.
+//                                 prints what changed, and unloads the scene.
 //   An argument @file stands for the commands in the file (lines starting with '#' left out).
 using System;
 using System.Collections.Generic;
@@ -39,6 +39,7 @@ namespace MoonHost
 		public static int Main(string[] args)
 		{
 			MoonContext.Platform = new PlatformImplementation();
+			Services.Register(new MoonContext());
 			PlatformFacade.Analytics = new PrintedAnalytics();
 			var package = new DataPackage { PlayMode = true };
 			foreach (var registrator in LoadRegistrators())
@@ -221,6 +222,7 @@ namespace MoonHost
 			}
 			finally
 			{
+				gameScene.Unload();
 				Event.Risen -= risen;
 				Log.Instance.MessageHandler -= logged;
 			}
@@ -244,7 +246,9 @@ namespace MoonHost
 		/// <summary>
 		/// Adds an object at its path (in the GUI scene after "gui:"): of an engine type, or the
 		/// sender of a registered behaviour; at its position in its parent, of its size; with
-		/// placeholder animations and silent sounds of the names given. A missing top layer is made.
+		/// placeholder animations and silent sounds of the names given. A missing top layer is made;
+		/// an object that is there already (such as one the options name) takes the position, size and
+		/// components given.
 		/// </summary>
 		private static void AddObject(GameScene scene, string spec)
 		{
@@ -253,7 +257,8 @@ namespace MoonHost
 			var pair = (gui ? spec.Substring(4) : spec).Split('=', 2);
 			var parts = pair[1].Split('+');
 			var head = parts[0].Split('@');
-			var item = BehaviorsData.CreateBehavior(head[0]) ?? (VisualObject)Activator.CreateInstance(typeof(VisualObject).Assembly.GetTypes()
+			var existing = target.FindByPath(pair[0]);
+			var item = existing ?? BehaviorsData.CreateBehavior(head[0]) ?? (VisualObject)Activator.CreateInstance(typeof(VisualObject).Assembly.GetTypes()
 				.First(t => t.Name == head[0] && typeof(VisualObject).IsAssignableFrom(t)));
 			var slash = pair[0].LastIndexOf('\\');
 			item.Name = pair[0].Substring(slash + 1);
@@ -275,6 +280,8 @@ namespace MoonHost
 				else
 					item.Components.Add(new SkeletonAnimation { Name = component, Duration = 0.5f });
 			}
+			if (existing != null)
+				return;
 			if (slash < 0)
 			{
 				target.Layers.Add((Layer)item);
