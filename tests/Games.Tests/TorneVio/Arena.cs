@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Threading;
 using Moon.Framework.Mathematics;
 using Moon.Framework.Objects;
@@ -24,15 +23,15 @@ namespace Games.Tests.TorneVio
     }
 
     /// <summary>
-    /// A game scene that the engine made for the 005 behaviour registered under a key, with the
-    /// scene data given to it, run frame by frame as the engine runs it.
+    /// A game scene that the engine made for the 005 scene behaviour registered under a key (a
+    /// plain one for an object's behaviour), with the scene data given to it, run frame by frame
+    /// as the engine runs it.
     /// </summary>
     public class Arena
     {
         public readonly DataPackage Package = new DataPackage { PlayMode = true };
         public readonly GameScene Scene;
         public readonly ScriptFacade Scripts;
-        public readonly List<string> Risen = new List<string>();
 
         public Arena(string key)
         {
@@ -63,16 +62,11 @@ namespace Games.Tests.TorneVio
         }
 
         /// <summary>
-        /// A value of the scene data for the behaviour's options; an event is recorded as it rises.
+        /// A value of the scene data for the behaviour's options.
         /// </summary>
         public void Set(string path, string value)
         {
             BehaviorsData.SetOption(Scene.BehaviorOptions, path, value, Scene.Layers[0]);
-        }
-
-        public Moon.Framework.Objects.Models.Events.Event Event(object options, string name)
-        {
-            return (Moon.Framework.Objects.Models.Events.Event)options.GetType().GetProperty(name).GetValue(options);
         }
 
         public object Call(string function, params object[] args)
