@@ -1,5 +1,6 @@
 namespace TorneVio
 {
+    using Moon.Framework.Mathematics;
     using Moon.Framework.Objects;
     using Moon.Framework.Objects.Models.Abstracts;
     using Moon.Framework.Objects.Models.Scenes;
@@ -71,7 +72,7 @@ namespace TorneVio
 
             // The same point over the bread that StateGobble holds the fly at.
             var abs = bread.AbsolutePosition;
-            this.Sender.AbsolutePosition = new Moon.Framework.Mathematics.Vector(Common.lerp(this.x0, abs.X + 20, a), Common.lerp(this.y0, abs.Y + 50, a));
+            this.Sender.AbsolutePosition = new Vector(Common.lerp(this.x0, abs.X + 20, a), Common.lerp(this.y0, abs.Y + 50, a));
             this.Sender.ImmediateRiseTransformChanged();
 
             if (a == 1.0f)
