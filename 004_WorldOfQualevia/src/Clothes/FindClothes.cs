@@ -12,10 +12,8 @@ using Moon.Framework.Objects.Models.Entities.CustomObjects.Gui.UIControl;
 using Moon.Framework.Objects.Models.Scripting;
 using Moon.Framework.Objects.Models.Scripts;
 using Moon.Framework.Script.NativeExecutor;
-using Moon.Framework.Utilities.ExposeData;
 using WorldOfQualevia.Scripts.Behaviors.Shared;
 using Moon.Framework.Objects.Models.Components;
-using Moon.Framework.Utilities.Enums;
 using WorldOfQualevia.Scripts.Behaviors.DragDrop;
 
 namespace WorldOfQualevia.Clothes
@@ -70,7 +68,7 @@ namespace WorldOfQualevia.Clothes
         private VisualObject hitarea;
         private Dummy basket;
 
-        private uint[] pegsColors;
+        private uint[] pegsColors = { 0xFFFFFFFF, 0xFF3030E0, 0xFF30B030, 0xFFE07030, 0xFF30D0F0 };
 
         private Random rand = new Random();
 

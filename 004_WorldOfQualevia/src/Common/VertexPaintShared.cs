@@ -1,6 +1,6 @@
 using Moon.Framework.Core;
 using Moon.Framework.Objects.Behaviors.MeshGrid;
-using Moon.Framework.Objects.Editor.Attributes;
+using Moon.Framework.Engine.StaticSerialization;
 using Moon.Framework.Objects.Models;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Events;

@@ -1,5 +1,4 @@
 using Moon.Framework.Core;
-using Moon.Framework.Objects.Editor.Attributes;
 using Moon.Framework.Objects.Models;
 using Moon.Framework.Objects.Models.Abstracts;
 

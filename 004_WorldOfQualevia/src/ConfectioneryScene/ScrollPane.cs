@@ -6,11 +6,8 @@ using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Entities;
 using Moon.Framework.Objects.Models.Entities.CustomObjects.Gui.UIControl;
 using Moon.Framework.Objects.Models.Scenes;
-using Moon.Framework.Objects.Models.Scenes.CustomObjects;
 using Moon.Framework.Objects.Models.Scripting;
-using Moon.Framework.Objects.Models.Scripting.Animations.Tweening;
 using Moon.Framework.Objects.Models.Scripts;
-using Moon.Framework.Plugins.Gui;
 using Moon.Framework.Script.NativeExecutor.GraphsModels.GraphNodes;
 using Moon.Framework.Engine.StaticSerialization;
 using Moon.Framework.Platform;
@@ -18,7 +15,6 @@ using Moon.Framework.Platform.Input;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Moon.Framework.Objects.Models.Scenes.CustomObjects.Gui;
 
 namespace WorldOfQualevia.ConfectioneryScene
 {

@@ -1,6 +1,5 @@
 using Moon.Framework.Core;
 using Moon.Framework.Engine.StaticSerialization;
-using Moon.Framework.Objects.Editor.Attributes;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Script.NativeExecutor.GraphsModels.GraphNodes;
 

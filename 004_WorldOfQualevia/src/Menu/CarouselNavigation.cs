@@ -2,20 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Moon.Framework.Core;
-using Moon.Framework.Global;
 using Moon.Framework.Mathematics;
 using Moon.Framework.Objects;
 using Moon.Framework.Objects.Models;
 using Moon.Framework.Objects.Models.Abstracts;
-using Moon.Framework.Objects.Models.Collision;
 using Moon.Framework.Objects.Models.Components.Animations;
 using Moon.Framework.Objects.Models.Entities;
 using Moon.Framework.Objects.Models.Events;
-using Moon.Framework.Objects.Models.ScriptGraphFunctions;
 using Moon.Framework.Objects.Models.Scenes;
-using Moon.Framework.Objects.Models.Scenes.Behaviors;
 using Moon.Framework.Objects.Models.Scripting;
-using Moon.Framework.Objects.Models.Viewport;
 using Moon.Framework.Objects.Models.Scripts;
 using Moon.Framework.Utilities;
 
@@ -125,8 +120,9 @@ namespace WorldOfQualevia.Menu {
                 i++;
             }
 
-            // Starts idle and ready for a drag at section 0. manualTurnMax is never assigned in
-            // the code shown here, so it stays 0.
+            // Starts idle and ready for a drag at section 0. A drag past half the step between
+            // sections commits the turn.
+            manualTurnMax = 0.5f * Math.Abs(Options.angleOffset);
             rotationStatus = DISABLED;
             manualRotation = true;
             indexPrevious = indexCurrent = 0;

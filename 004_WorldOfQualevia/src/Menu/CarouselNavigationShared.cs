@@ -2,7 +2,6 @@ using Moon.Framework.Core;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Script.NativeExecutor.GraphsModels.GraphNodes;
 using Moon.Framework.Objects.Models.Events;
-using Moon.Framework.Objects.Models.ScriptGraphFunctions;
 
 namespace WorldOfQualevia.Menu {
   /// <summary>

@@ -8,7 +8,6 @@ using Moon.Framework.Objects.Models.Scripting;
 using Moon.Framework.Objects.Models.Scripts;
 using Moon.Framework.Script.NativeExecutor.GraphsModels.GraphNodes;
 using Moon.Framework.Engine.StaticSerialization;
-using Moon.Framework.Input;
 using Moon.Framework.Mathematics;
 using Moon.Framework.Platform;
 using Moon.Framework.Platform.Input;

@@ -6,16 +6,11 @@ using Moon.Framework.Objects.Models;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Components.Animations;
 using Moon.Framework.Objects.Models.Components;
-using Moon.Framework.Objects.Models.Components.Renders;
 using Moon.Framework.Objects.Models.Entities;
 using Moon.Framework.Objects.Models.Scenes;
-using Moon.Framework.Objects.Models.Scenes.Behaviors;
 using Moon.Framework.Objects.Models.Scripting;
-using Moon.Framework.Objects.Models.Viewport;
 using Moon.Framework.Mathematics;
 using Moon.Framework.Objects.Models.ScriptFunctions;
-using Moon.Framework.Objects.Models.ScriptGraphFunctions;
-using Moon.Framework.Objects.Models.ScriptUtilities;
 
 namespace WorldOfQualevia.Scripting {
   /// <summary>

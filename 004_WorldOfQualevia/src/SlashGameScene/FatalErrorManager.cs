@@ -11,7 +11,6 @@ using Moon.Framework.Objects.Models.Scripts;
 using Moon.Framework.Script.NativeExecutor.GraphsModels.GraphNodes;
 using Moon.Framework.Objects.Models;
 using System.Threading.Tasks;
-using Moon.Framework.Objects.Modules;
 
 namespace WorldOfQualevia.SlashGameScene
 {
@@ -21,7 +20,7 @@ namespace WorldOfQualevia.SlashGameScene
     /// </summary>
     public class FatalErrorManager : PrefabBehavior<FatalErrorManagerShared>, ILoadBehavior
     {
-        List<Prefab> errorSymbolList;
+        List<Prefab> errorSymbolList = new List<Prefab>();
         int errorCounter;
 
         public void Load(LoadArgs e)

@@ -12,7 +12,7 @@ namespace WorldOfQualevia.SlashGameScene
     /// </summary>
     public class MotionTrail : Behavior<MeshSpriteItem, MotionTrailShared>, ILoadBehavior
     {
-        Trail _trail;
+        Trail _trail = new Trail();
 
         public Trail GetTrail()
         {

@@ -13,7 +13,6 @@ using Moon.Framework.Objects.Models.Entities;
 using Moon.Framework.Objects.Models.Scenes;
 using Moon.Framework.Objects.Models.Scripting;
 using Moon.Framework.Objects.Models.Scripts;
-using Moon.Framework.Objects.Modules;
 using Moon.Framework.Platform;
 using Moon.Framework.Platform.Input;
 using Moon.Framework.Script.NativeExecutor.GraphsModels.GraphNodes;
@@ -29,21 +28,21 @@ namespace WorldOfQualevia.SlashGameScene
     {
         GameScene gameScene;
         public FatalErrorManager FEM;
-        List<FlyObject> FlyObjectsList;
+        List<FlyObject> FlyObjectsList = new List<FlyObject>();
         private List<FlyObject> InFly;
         /// <summary>
         /// One entry per basket; each entry is five groups, and each group is the items thrown
         /// together.
         /// </summary>
-        List<List<List<FlyObject>>> listOfSets;
+        List<List<List<FlyObject>>> listOfSets = new List<List<List<FlyObject>>>();
         List<List<FlyObject>> currentQuintuple;
         List<FlyObject> LastSet;
-        List<Prefab> Blots;
+        List<Prefab> Blots = new List<Prefab>();
         List<Prefab> tempBlots;
-        List<Prefab> SlashFlash;
+        List<Prefab> SlashFlash = new List<Prefab>();
         List<Prefab> tempSlashFlash;
-        List<Vector2> positionsX;
-        Dictionary<object, TrailContainer> _trails;
+        List<Vector2> positionsX = new List<Vector2>();
+        Dictionary<object, TrailContainer> _trails = new Dictionary<object, TrailContainer>();
 
         ParticlesEmitter bombExplosion;
 

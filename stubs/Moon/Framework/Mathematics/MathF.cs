@@ -7,6 +7,7 @@ namespace Moon.Framework.Mathematics
 	{
 		public const float PI = (float)Math.PI;
 		public const float PIOver2 = (float)(Math.PI / 2);
+		public const float Pi = PI;
 
 		private static readonly Random _random = new Random();
 
@@ -63,6 +64,24 @@ namespace Moon.Framework.Mathematics
 		public static float Max(float a, float b) => Math.Max(a, b);
 		public static float Sqrt(float value) => (float)Math.Sqrt(value);
 		public static float Sin(float value) => (float)Math.Sin(value);
+		public static float Cos(float value) => (float)Math.Cos(value);
+		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
+
+		/// <summary>
+		/// A shuffled copy of the list.
+		/// </summary>
+		public static System.Collections.Generic.List<T> Randomize<T>(System.Collections.Generic.List<T> list)
+		{
+			var result = new System.Collections.Generic.List<T>(list);
+			for (var i = result.Count - 1; i > 0; i--)
+			{
+				var j = _random.Next(i + 1);
+				var item = result[i];
+				result[i] = result[j];
+				result[j] = item;
+			}
+			return result;
+		}
 		public static float Floor(float value) => (float)Math.Floor(value);
 		public static float Round(float value) => (float)Math.Round(value);
 	}

@@ -1,4 +1,5 @@
-// Stand-in for the Moon engine's touch phases; DOWN, MOVE and UP are other names of the same values.
+// Stand-in for the Moon engine's touch phases; DOWN, MOVE and UP, TouchDown, TouchMove and
+// TouchUp, Begin and End are other names of the same phases.
 namespace Moon.Framework.Objects
 {
 	public enum MotionType
@@ -9,6 +10,11 @@ namespace Moon.Framework.Objects
 		Touch,
 		DOWN = Down,
 		MOVE = Move,
-		UP = Up
+		UP = Up,
+		TouchDown = Down,
+		TouchMove = Move,
+		TouchUp = Up,
+		Begin = Down,
+		End = Up
 	}
 }

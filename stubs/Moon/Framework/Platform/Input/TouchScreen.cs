@@ -11,5 +11,16 @@ namespace Moon.Framework.Platform.Input
 		{
 			return Touches;
 		}
+
+		/// <summary>
+		/// The touches that are down, each under its own key (the touch itself).
+		/// </summary>
+		public Dictionary<object, TouchInfo> GetTouchesDictionary()
+		{
+			var touches = new Dictionary<object, TouchInfo>();
+			foreach (var touch in Touches)
+				touches.Add(touch, touch);
+			return touches;
+		}
 	}
 }

@@ -21,6 +21,7 @@ namespace Moon.Framework.Objects.Models.Abstracts
 		private ScaleAnimation _scaleAnimation;
 		private AlphaAnimation _alphaAnimation;
 		private ColorAnimation _colorAnimation;
+		private RotateAnimation _rotateAnimation;
 
 		public VisualObject()
 		{
@@ -57,6 +58,48 @@ namespace Moon.Framework.Objects.Models.Abstracts
 		public ScaleAnimation ScaleAnimation => _scaleAnimation ?? (_scaleAnimation = new ScaleAnimation { Owner = this });
 		public AlphaAnimation AlphaAnimation => _alphaAnimation ?? (_alphaAnimation = new AlphaAnimation { Owner = this });
 		public ColorAnimation ColorAnimation => _colorAnimation ?? (_colorAnimation = new ColorAnimation { Owner = this });
+		public RotateAnimation RotateAnimation => _rotateAnimation ?? (_rotateAnimation = new RotateAnimation { Owner = this });
+
+		/// <summary>
+		/// The stencil mask the object is drawn through (0: none).
+		/// </summary>
+		public int StencilMask { get; set; }
+
+		/// <summary>
+		/// Fades to <paramref name="alpha"/> over <paramref name="time"/> seconds.
+		/// </summary>
+		public Script.ScriptCommandState SetOpacity(float alpha, float time)
+		{
+			AlphaAnimation.SetAlpha(alpha, time);
+			return AlphaAnimation.StartAsync();
+		}
+
+		/// <summary>
+		/// Scales to <paramref name="x"/>, <paramref name="y"/> over <paramref name="time"/> seconds.
+		/// </summary>
+		public Script.ScriptCommandState SetScale2D(float x, float y, float time)
+		{
+			ScaleAnimation.SetScale(new Vector(x, y, ScaleZ), time);
+			return ScaleAnimation.StartAsync();
+		}
+
+		/// <summary>
+		/// Takes the colour's red, green and blue and keeps its own alpha.
+		/// </summary>
+		public void SetColorRgb(Color color)
+		{
+			Color = new Color(color, Color.A);
+		}
+
+		/// <summary>
+		/// Calls <paramref name="action"/> on the object and on every object under it.
+		/// </summary>
+		public void ForeachVisualObject(System.Action<VisualObject> action)
+		{
+			action(this);
+			foreach (var child in Childs.ToArray())
+				child.ForeachVisualObject(action);
+		}
 
 		/// <summary>
 		/// The behaviour that drives this object; setting it binds the behaviour to this sender.
@@ -401,6 +444,11 @@ namespace Moon.Framework.Objects.Models.Abstracts
 			public VisualObject[] ToArray()
 			{
 				return this.ToList().ToArray();
+			}
+
+			public VisualObject Find(System.Predicate<VisualObject> match)
+			{
+				return this.FirstOrDefault(c => match(c));
 			}
 		}
 	}

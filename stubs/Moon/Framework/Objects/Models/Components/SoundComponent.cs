@@ -9,7 +9,7 @@ namespace Moon.Framework.Objects.Models.Components
 		/// <summary>
 		/// Silent and of no length: only a looped sound keeps playing.
 		/// </summary>
-		public void Play(bool looped)
+		public void Play(bool looped = false)
 		{
 			IsPlaying = looped;
 		}

@@ -21,6 +21,11 @@ namespace Moon.Framework.Objects.Models.Entities
 			IsExecuting = true;
 		}
 
+		public void Start()
+		{
+			Execute();
+		}
+
 		public void Stop()
 		{
 			IsExecuting = false;

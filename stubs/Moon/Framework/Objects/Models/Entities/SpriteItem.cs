@@ -6,5 +6,10 @@ namespace Moon.Framework.Objects.Models.Entities
 	public class SpriteItem : VisualObject
 	{
 		public string SpriteImage { get; set; }
+
+		public void SetSpriteImage(string name)
+		{
+			SpriteImage = name;
+		}
 	}
 }

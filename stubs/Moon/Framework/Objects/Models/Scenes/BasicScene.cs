@@ -1,7 +1,9 @@
 // Stand-in for the Moon engine's scene: layers of objects, lookup, camera, time scale, variables
 // and services; one frame updates behaviours, update objects, physics and queued one-time actions;
 // touches are handed to the behaviours and to the controls and GUI areas under them, outside the
-// blocked area, and gestures to the behaviours.
+// blocked area, and gestures to the behaviours. A scene may carry a behaviour of its own, which
+// loads, updates and takes touches before its objects'; draggable panels follow a held touch and
+// are dropped on their receivers.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -12,6 +14,9 @@ using Moon.Framework.Mathematics.Geometry;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Components;
 using Moon.Framework.Objects.Models.Entities.CustomObjects.Gui;
+using Moon.Framework.Objects.Models.Entities.CustomObjects.Gui.UIControl;
+using Moon.Framework.Platform;
+using Moon.Framework.Platform.Input;
 using Moon.Framework.Objects.Models.Scripting;
 using Moon.Framework.Physics.Portable;
 
@@ -24,6 +29,9 @@ namespace Moon.Framework.Objects.Models.Scenes
 		private readonly MoonWorld _world = new MoonWorld();
 		private float _timeScale = 1;
 		private Bounds _motionBounds;
+		private object _behaviorInstance;
+		private UIPanel _dragged;
+		private Vector _dragFrom;
 
 		public BasicScene()
 		{
@@ -34,6 +42,22 @@ namespace Moon.Framework.Objects.Models.Scenes
 		public string Name { get; set; }
 
 		public DataPackage Package { get; set; }
+
+		public object BehaviorOptions { get; set; }
+
+		/// <summary>
+		/// The scene's own behaviour; setting it binds the behaviour to this scene.
+		/// </summary>
+		public object BehaviorInstance
+		{
+			get => _behaviorInstance;
+			set
+			{
+				_behaviorInstance = value;
+				if (value is BasicBehavior behavior)
+					behavior.SenderScene = this;
+			}
+		}
 
 		public LayersCollection Layers { get; }
 
@@ -142,6 +166,48 @@ namespace Moon.Framework.Objects.Models.Scenes
 			return AllObjects().FirstOrDefault(o => o.Name == name);
 		}
 
+		/// <summary>
+		/// Finds an object by its names from its layer down, separated by '/' or '\'; a path that
+		/// starts below the layers starts at the first object of that name.
+		/// </summary>
+		public VisualObject FindObjectByPath(string path)
+		{
+			var parts = (path ?? "").Split('/', '\\');
+			var current = Layers.FirstOrDefault(l => l.Name == parts[0]) ?? FindObjectByName(parts[0]);
+			for (var i = 1; current != null && i < parts.Length; i++)
+				current = current.Childs.FirstOrDefault(c => c.Name == parts[i]);
+			return current;
+		}
+
+		/// <summary>
+		/// The behaviours of type T on the scene and its objects.
+		/// </summary>
+		public IEnumerable<T> FindBehaviors<T>() where T : class
+		{
+			return new[] { BehaviorInstance }.Concat(AllObjects().Select(o => o.BehaviorInstance)).OfType<T>().ToArray();
+		}
+
+		/// <summary>
+		/// Where a touch of the platform's touch screen is in the scene.
+		/// </summary>
+		public Vector2 GetTouchScenePosition(TouchInfo touch)
+		{
+			var window = new Vector(touch.PercentPosition.x * ViewPortWidth, touch.PercentPosition.y * ViewPortHeight);
+			var scene = ApplyedCamera.ViewPortToScene(window);
+			return new Vector2(scene.x, scene.y);
+		}
+
+		private IEnumerable<BasicBehavior> Behaviors()
+		{
+			if (BehaviorInstance is BasicBehavior own)
+				yield return own;
+			foreach (var item in AllObjects().ToArray())
+			{
+				if (item.BehaviorInstance is BasicBehavior behavior)
+					yield return behavior;
+			}
+		}
+
 		public VisualObject[] FindObjectsByTags(string[] tags)
 		{
 			return AllObjects().Where(o => tags.Any(o.Tags.Contains)).ToArray();
@@ -171,14 +237,12 @@ namespace Moon.Framework.Objects.Models.Scenes
 		{
 			var scaled = time * _timeScale;
 			LastUpdateTime = scaled;
-			foreach (var item in AllObjects().ToArray())
+			foreach (var behavior in Behaviors().ToArray())
 			{
-				if (!(item.BehaviorInstance is BasicBehavior behavior))
-					continue;
 				if (!behavior.Loaded)
 				{
 					behavior.Loaded = true;
-					(behavior as ILoadBehavior)?.Load(new LoadArgs { Sender = item });
+					(behavior as ILoadBehavior)?.Load(new LoadArgs { Sender = behavior.SenderObject });
 				}
 				(behavior as IUpdateBehavior)?.Update(new UpdateArgs { Time = scaled });
 				(behavior as IUpdateFrameBehavior)?.UpdateFrame();
@@ -202,15 +266,13 @@ namespace Moon.Framework.Objects.Models.Scenes
 		{
 			if (_motionBounds != null && e.MotionInfo != null && !_motionBounds.ContainsXY(e.MotionInfo.PositionWindow))
 				return;
-			foreach (var item in AllObjects().ToArray())
-			{
-				if (item.BehaviorInstance is BasicBehavior behavior && behavior.Loaded)
-					(behavior as IMotionBehavior)?.Motion(e);
-			}
+			foreach (var behavior in Behaviors().Where(b => b.Loaded).ToArray())
+				(behavior as IMotionBehavior)?.Motion(e);
 			if (e.MotionInfo == null)
 				return;
 			var type = e.MotionInfo.Type;
 			var position = e.MotionInfo.PositionScene;
+			Drag(type, position);
 			foreach (var item in AllObjects().Where(o => o.UserInteractions && o.Visible && o.GetBounds().ContainsXY(position)).ToArray())
 			{
 				if (item is VisualControl control && type == MotionType.Up)
@@ -223,6 +285,34 @@ namespace Moon.Framework.Objects.Models.Scenes
 					area.GuiAreaMoveHandler?.Invoke(position);
 				else if (type == MotionType.Up)
 					area.GuiAreaUpHandler?.Invoke(position);
+			}
+		}
+
+		/// <summary>
+		/// A touch going down on a draggable panel picks it up; moving carries it; lifting drops it:
+		/// each receiver named in its data under the touch is offered it first, then the drag ends.
+		/// </summary>
+		private void Drag(MotionType type, Vector position)
+		{
+			if (type == MotionType.Down && _dragged == null)
+			{
+				_dragged = AllObjects().OfType<UIPanel>().LastOrDefault(p => p.Draggable && p.UserInteractions && p.Visible && p.GetBounds().ContainsXY(position));
+				_dragFrom = position;
+				_dragged?.CallDragHandler(_dragged.DragStartHandler);
+			}
+			else if (type == MotionType.Move && _dragged != null)
+			{
+				_dragged.AbsolutePosition += new Vector(position.x - _dragFrom.x, position.y - _dragFrom.y);
+				_dragFrom = position;
+			}
+			else if (type == MotionType.Up && _dragged != null)
+			{
+				var panel = _dragged;
+				_dragged = null;
+				var names = (panel.DragReceiversData ?? new object[0]).Cast<dynamic>().Select(r => (string)r.ObjectName).ToArray();
+				if (AllObjects().Any(o => names.Contains(o.Name) && o.GetBounds().ContainsXY(position)))
+					panel.CallDragHandler(panel.DragHandler);
+				panel.CallDragHandler(panel.DragEndHandler);
 			}
 		}
 
@@ -240,10 +330,18 @@ namespace Moon.Framework.Objects.Models.Scenes
 
 		/// <summary>
 		/// A touch of <paramref name="type"/> at <paramref name="positionWindow"/> (window pixels),
-		/// placed in the scene through the camera.
+		/// placed in the scene through the camera; the platform's touch screen, if there is one,
+		/// holds it from down to up.
 		/// </summary>
 		public void Motion(MotionType type, Vector positionWindow)
 		{
+			var touches = PlatformFacade.TouchScreen?.Touches;
+			if (touches != null && type == MotionType.Down)
+				touches.Add(new TouchInfo());
+			if (touches != null && touches.Count > 0)
+				touches[touches.Count - 1].PercentPosition = new Vector(positionWindow.x / ViewPortWidth, positionWindow.y / ViewPortHeight);
+			if (touches != null && touches.Count > 0 && type == MotionType.Up)
+				touches.RemoveAt(touches.Count - 1);
 			var info = new MotionInfo
 			{
 				Type = type,

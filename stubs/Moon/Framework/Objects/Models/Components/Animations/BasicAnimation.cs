@@ -56,7 +56,15 @@ namespace Moon.Framework.Objects.Models.Components.Animations
 		/// </summary>
 		public ScriptCommandState StartAsync()
 		{
-			Start();
+			return StartAsync(0);
+		}
+
+		/// <summary>
+		/// Starts the animation at <paramref name="time"/>; the state completes when it ends.
+		/// </summary>
+		public ScriptCommandState StartAsync(float time)
+		{
+			Start(time);
 			_state = new ScriptCommandState { IsExecuting = true };
 			return _state;
 		}
