@@ -2,8 +2,12 @@
 // then runs the commands given, separated by ';', keeping state from one to the next:
 //   script <Function> [args...]   calls one script function and prints its results.
 //   behaviour <key> [--frames N] [--touch x,y@frame ...] [--event EventDataX[:Field=value,...]@frame ...]
-//                                 creates the behaviour by its key on a scene, runs N frames with
-//                                 the touches (window pixels) and events, and prints what changed.
+//             [--object Type|key:path[@x,y[,w,h]] ...] [--set Option.Path=value ...]
+//             [--drag x0,y0:x1,y1@frame ...] [--script Function[:arg,...]@frame ...] [--watch path ...]
+//                                 creates the behaviour by its key on a scene (or on the scene
+//                                 itself), with the objects and options given, runs N frames with
+//                                 the touches (window pixels), drags, events and script calls, and
+//                                 prints what changed.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -29,6 +33,7 @@ namespace MoonHost
 		public static int Main(string[] args)
 		{
 			MoonContext.Platform = new PlatformImplementation();
+			PlatformFacade.TouchScreen = new Moon.Framework.Platform.Input.TouchScreen();
 			PlatformFacade.Analytics = new PrintedAnalytics();
 			var package = new DataPackage { PlayMode = true };
 			foreach (var registrator in LoadRegistrators())
@@ -45,13 +50,13 @@ namespace MoonHost
 				var words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 				if (words[0] == "behaviour" && words.Length >= 2)
 				{
-					if (!RunBehaviour(package, words))
+					if (!RunBehaviour(package, facade, words))
 						return 1;
 					continue;
 				}
 				if (words[0] != "script" || words.Length < 2)
 				{
-					Console.Error.WriteLine("usage: MoonHost script <Function> [args...] | behaviour <key> [--frames N] [--touch x,y@frame ...] [--event EventDataX[:Field=value,...]@frame ...] [; ...]");
+					Console.Error.WriteLine("usage: MoonHost script <Function> [args...] | behaviour <key> [--frames N] [--touch x,y@frame ...] [--event EventDataX[:Field=value,...]@frame ...] [--object Type|key:path[@x,y[,w,h]] ...] [--set Option.Path=value ...] [--drag x0,y0:x1,y1@frame ...] [--script Function[:arg,...]@frame ...] [--watch path ...] [; ...]");
 					return 2;
 				}
 
@@ -67,15 +72,21 @@ namespace MoonHost
 
 		/// <summary>
 		/// A touch at frame f goes down before that frame and is lifted (up, then a tap) before the
-		/// next; an event is raised before its frame.
+		/// next; a drag goes down before frame f, moves before each of the next 10 frames and is
+		/// lifted before the 11th; an event is raised, and a script function called, before its frame.
 		/// </summary>
-		private static bool RunBehaviour(DataPackage package, string[] words)
+		private static int frameNumber;
+
+		private static bool RunBehaviour(DataPackage package, ScriptFacade facade, string[] words)
 		{
 			var frames = 60;
 			var inputs = new List<Tuple<int, Action<BasicScene>>>();
+			var objects = new List<string>();
+			var settings = new List<string>();
+			var watched = new List<string>();
 			for (var i = 2; i + 1 < words.Length; i += 2)
 			{
-				var at = words[i + 1].LastIndexOf('@');
+				var at = new[] { "--object", "--set", "--watch" }.Contains(words[i]) ? -1 : words[i + 1].LastIndexOf('@');
 				var frame = at < 0 ? 1 : int.Parse(words[i + 1].Substring(at + 1));
 				var what = at < 0 ? words[i + 1] : words[i + 1].Substring(0, at);
 				if (words[i] == "--frames")
@@ -93,6 +104,39 @@ namespace MoonHost
 						scene.Motion(MotionType.Touch, position);
 					}));
 				}
+				else if (words[i] == "--drag")
+				{
+					var ends = what.Split(':').Select(p => p.Split(',').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray()).ToArray();
+					for (var step = 0; step <= 11; step++)
+					{
+						var t = Math.Min(step, 10) / 10f;
+						var position = new Vector(ends[0][0] + (ends[1][0] - ends[0][0]) * t, ends[0][1] + (ends[1][1] - ends[0][1]) * t);
+						var type = step == 0 ? MotionType.Down : step == 11 ? MotionType.Up : MotionType.Move;
+						inputs.Add(Tuple.Create<int, Action<BasicScene>>(frame + step, scene => scene.Motion(type, position)));
+					}
+				}
+				else if (words[i] == "--script")
+				{
+					var call = what.Split(':', 2);
+					var arguments = call.Length > 1 ? call[1].Split(',') : new string[0];
+					inputs.Add(Tuple.Create<int, Action<BasicScene>>(frame, scene =>
+					{
+						var result = facade.Call(call[0], arguments, out var outs);
+						Console.WriteLine($"  frame {frameNumber}: script {call[0]}" + (result != null ? $" = {result}" : ""));
+					}));
+				}
+				else if (words[i] == "--object")
+				{
+					objects.Add(words[i + 1]);
+				}
+				else if (words[i] == "--set")
+				{
+					settings.Add(words[i + 1]);
+				}
+				else if (words[i] == "--watch")
+				{
+					watched.Add(words[i + 1]);
+				}
 				else if (words[i] == "--event")
 				{
 					var data = CreateEvent(what);
@@ -102,17 +146,27 @@ namespace MoonHost
 			}
 
 			var sender = BehaviorsData.CreateBehavior(words[1]);
-			if (sender == null)
-			{
-				Console.Error.WriteLine("no behaviour registered as " + words[1]);
-				return false;
-			}
 			var gameScene = new GameScene { Name = "scene", Package = package, Camera = sender as Camera ?? new Camera() };
 			package.CurrentScene = gameScene;
 			var layer = new Layer { Name = "layer" };
 			gameScene.Layers.Add(layer);
-			layer.AddObject(sender);
-			var frameNumber = 0;
+			if (sender != null)
+			{
+				layer.AddObject(sender);
+			}
+			else if (!BehaviorsData.CreateBehavior(words[1], gameScene))
+			{
+				Console.Error.WriteLine("no behaviour registered as " + words[1]);
+				return false;
+			}
+			foreach (var text in objects)
+				AddObject(gameScene, text);
+			foreach (var text in settings)
+			{
+				var pair = text.Split('=', 2);
+				BehaviorsData.SetOption(sender?.BehaviorOptions ?? gameScene.BehaviorOptions, pair[0], pair[1]);
+			}
+			var behavior = (BasicBehavior)(sender?.BehaviorInstance ?? gameScene.BehaviorInstance);
 			var lastEvents = new Dictionary<Type, int>();
 			gameScene.BehaviorEventsManager.EventRaised += data =>
 			{
@@ -121,11 +175,20 @@ namespace MoonHost
 					Console.WriteLine($"  frame {frameNumber}: event {Describe(data)}");
 				lastEvents[data.GetType()] = frameNumber;
 			};
-			Action<Event> risen = e => Console.WriteLine($"  frame {frameNumber}: script event {e.Name} "
-				+ string.Join(" ", (e.LastParameters ?? new Dictionary<string, object>()).Select(p => $"{p.Key}={p.Value}")));
+			// A script event raised again on the next frame with the same parameters is not printed again.
+			var lastScriptEvents = new Dictionary<string, Tuple<int, string>>();
+			Action<Event> risen = e =>
+			{
+				var text = $"script event {e.Name} " + string.Join(" ", (e.LastParameters ?? new Dictionary<string, object>()).Select(p => FormattableString.Invariant($"{p.Key}={(p.Value is float f ? f.ToString("0.##", CultureInfo.InvariantCulture) : p.Value)}")));
+				if (!lastScriptEvents.TryGetValue(e.Name ?? "", out var previous) || previous.Item2 != text || previous.Item1 < frameNumber - 1)
+					Console.WriteLine($"  frame {frameNumber}: {text}");
+				lastScriptEvents[e.Name ?? ""] = Tuple.Create(frameNumber, text);
+			};
 			Event.Risen += risen;
-			Console.WriteLine($"> behaviour {words[1]}: {sender.BehaviorInstance.GetType().FullName} on a {sender.GetType().Name}");
-			string last = null;
+			EventHandler<Moon.Framework.Utilities.MessageEventArgs> logged = (s, e) => Console.WriteLine($"  frame {frameNumber}: log {e.Value}");
+			Moon.Framework.Utilities.Log.Instance.MessageHandler += logged;
+			Console.WriteLine($"> behaviour {words[1]}: {behavior.GetType().FullName} on a {(sender?.GetType() ?? gameScene.GetType()).Name}");
+			var last = new Dictionary<string, string>();
 			try
 			{
 				for (frameNumber = 1; frameNumber <= frames; frameNumber++)
@@ -133,12 +196,19 @@ namespace MoonHost
 					foreach (var input in inputs.Where(t => t.Item1 == frameNumber))
 						input.Item2(gameScene);
 					gameScene.Update(1 / 60f);
-					var state = ((BasicBehavior)sender.BehaviorInstance).StateController?.CurrentState?.GetType().Name ?? "-";
-					var texts = new[] { sender }.Concat(sender.Childs).OfType<TextItem>().Select(t => $" text {t.Name}=\"{t.Text}\"");
-					var now = FormattableString.Invariant($"position ({sender.AbsolutePosition.x:0.#}, {sender.AbsolutePosition.y:0.#}) visible {sender.Visible} alpha {sender.ColorA:0.##} state {state}") + string.Concat(texts);
-					if (now != last)
-						Console.WriteLine($"  frame {frameNumber}: {now}");
-					last = now;
+					var state = behavior.StateController?.CurrentState?.GetType().Name ?? "-";
+					var shown = watched.Select(path => Tuple.Create(path, gameScene.FindObjectByPath(path)));
+					if (sender != null)
+						shown = new[] { Tuple.Create("", sender) }.Concat(shown);
+					foreach (var item in shown.Where(t => t.Item2 != null))
+					{
+						var texts = new[] { item.Item2 }.Concat(item.Item2.Childs).OfType<TextItem>().Select(t => $" text {t.Name}=\"{t.Text}\"");
+						var now = (item.Item1 == "" ? "" : item.Item1 + ": ") + FormattableString.Invariant($"position ({item.Item2.AbsolutePosition.x:0.#}, {item.Item2.AbsolutePosition.y:0.#}) visible {item.Item2.Visible} alpha {item.Item2.ColorA:0.##}")
+							+ (item.Item1 == "" ? $" state {state}" : "") + string.Concat(texts);
+						if (!last.TryGetValue(item.Item1, out var before) || now != before)
+							Console.WriteLine($"  frame {frameNumber}: {now}");
+						last[item.Item1] = now;
+					}
 				}
 			}
 			catch (Exception e)
@@ -150,8 +220,34 @@ namespace MoonHost
 			finally
 			{
 				Event.Risen -= risen;
+				Moon.Framework.Utilities.Log.Instance.MessageHandler -= logged;
 			}
 			return true;
+		}
+
+		/// <summary>
+		/// Adds an object, Type:path[@x,y[,w,h]]: the type is an engine object type, or the key of
+		/// a registered behaviour (its sender is added); it goes under the object its path names
+		/// (in the layer for a bare name), at x, y from its parent, w by h in size.
+		/// </summary>
+		private static void AddObject(GameScene scene, string text)
+		{
+			var at = text.Split('@');
+			var kind = at[0].Split(':', 2);
+			var numbers = at.Length > 1 ? at[1].Split(',').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray() : new float[0];
+			var item = BehaviorsData.CreateBehavior(kind[0]) ?? (VisualObject)Activator.CreateInstance(
+				typeof(VisualObject).Assembly.GetTypes().First(t => t.Name == kind[0] && typeof(VisualObject).IsAssignableFrom(t)));
+			var slash = kind[1].LastIndexOf('/');
+			item.Name = kind[1].Substring(slash + 1);
+			var parent = slash < 0 ? scene.Layers[0] : scene.FindObjectByPath(kind[1].Substring(0, slash));
+			parent.Childs.Add(item);
+			if (numbers.Length >= 2)
+				item.Transform.Position = new Vector(numbers[0], numbers[1]);
+			if (numbers.Length >= 4)
+			{
+				item.Width = numbers[2];
+				item.Height = numbers[3];
+			}
 		}
 
 		/// <summary>

@@ -1,5 +1,6 @@
 // Stand-in for the Moon engine's behaviour registry: key -> behaviour type and options type, the
-// registered script executors, and a behaviour created by its key with a new sender and default options.
+// registered script executors, and a behaviour created by its key with a new sender (or on a scene)
+// and default options; the loader that writes an option of the scene data into its field.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -9,6 +10,8 @@ using Moon.Framework.Core;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Components.Animations;
 using Moon.Framework.Objects.Models.Entities;
+using Moon.Framework.Objects.Models.Events;
+using Moon.Framework.Objects.Models.Scenes;
 using Moon.Framework.Objects.Models.Scripting;
 
 namespace Moon.Framework.Objects
@@ -48,7 +51,7 @@ namespace Moon.Framework.Objects
 		/// </summary>
 		public static VisualObject CreateBehavior(string key)
 		{
-			if (!_behaviors.TryGetValue(key, out var entry))
+			if (!_behaviors.TryGetValue(key, out var entry) || !typeof(VisualObject).IsAssignableFrom(SenderType(entry.Item1)))
 				return null;
 			var sender = (VisualObject)Activator.CreateInstance(SenderType(entry.Item1));
 			sender.Name = key.Substring(key.LastIndexOf('.') + 1);
@@ -60,6 +63,85 @@ namespace Moon.Framework.Objects
 			}
 			sender.BehaviorInstance = Activator.CreateInstance(entry.Item1);
 			return sender;
+		}
+
+		/// <summary>
+		/// Puts the behaviour registered under <paramref name="key"/>, a scene's behaviour, on
+		/// <paramref name="scene"/> with default options (blank objects go in its first layer); false
+		/// for an unknown key or an object's behaviour.
+		/// </summary>
+		public static bool CreateBehavior(string key, BasicScene scene)
+		{
+			if (!_behaviors.TryGetValue(key, out var entry) || !typeof(BasicScene).IsAssignableFrom(SenderType(entry.Item1)))
+				return false;
+			if (entry.Item2 != null)
+			{
+				var options = Activator.CreateInstance(entry.Item2);
+				FillDefaults(options, scene.Layers.First());
+				scene.BehaviorOptions = options;
+			}
+			scene.BehaviorInstance = Activator.CreateInstance(entry.Item1);
+			return true;
+		}
+
+		/// <summary>
+		/// Writes one value of the scene data: <paramref name="path"/> names the option, through
+		/// nested options and list entries ("List[2].name"; missing entries are added); the value is
+		/// parsed for the option's type.
+		/// </summary>
+		public static void SetOption(object options, string path, string value)
+		{
+			var target = options;
+			var parts = path.Split('.');
+			for (var i = 0; i < parts.Length; i++)
+			{
+				var name = parts[i].Split('[')[0];
+				var property = target.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
+				var field = BackingField(property);
+				if (parts[i].Contains("["))
+				{
+					var list = field.GetValue(target);
+					var index = int.Parse(parts[i].Split('[', ']')[1]);
+					var itemType = list.GetType().GetGenericArguments()[0];
+					while ((int)list.GetType().GetProperty("Count").GetValue(list) <= index)
+					{
+						var item = Activator.CreateInstance(itemType);
+						FillDefaults(item, null);
+						list.GetType().GetMethod("Add").Invoke(list, new[] { item });
+					}
+					target = ((Array)list.GetType().GetProperty("ListItems").GetValue(list)).GetValue(index);
+				}
+				else if (i + 1 < parts.Length)
+				{
+					target = property.GetValue(target);
+				}
+				else if (property.GetSetMethod() != null)
+				{
+					property.SetValue(target, Parse(value, property.PropertyType));
+				}
+				else
+				{
+					field.SetValue(target, Parse(value, property.PropertyType));
+				}
+			}
+		}
+
+		/// <summary>
+		/// The field a property reads: its compiler-made backing field, or the first field of its own
+		/// object that its getter loads.
+		/// </summary>
+		private static FieldInfo BackingField(PropertyInfo property)
+		{
+			var flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			var type = property.DeclaringType;
+			var field = type.GetField("<" + property.Name + ">k__BackingField", flags);
+			var il = property.GetGetMethod(true)?.GetMethodBody()?.GetILAsByteArray() ?? new byte[0];
+			for (var i = 0; field == null && i + 5 < il.Length; i++)
+			{
+				if (il[i] == 0x02 && il[i + 1] == 0x7B)
+					field = type.Module.ResolveField(BitConverter.ToInt32(il, i + 2)) as FieldInfo;
+			}
+			return field;
 		}
 
 		private static Type SenderType(Type behavior)
@@ -84,10 +166,20 @@ namespace Moon.Framework.Objects
 		/// </summary>
 		private static void FillDefaults(object options, VisualObject sender)
 		{
+			foreach (var field in options.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance))
+			{
+				if (field.GetValue(options) == null && field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(Script.NativeExecutor.GraphsModels.GraphNodes.ListImplementation<>))
+					field.SetValue(options, Activator.CreateInstance(field.FieldType));
+			}
 			foreach (var property in options.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
 			{
-				if (property.GetIndexParameters().Length > 0 || property.GetSetMethod(true) == null)
+				if (property.GetIndexParameters().Length > 0)
 					continue;
+				if (property.GetSetMethod(true) == null)
+				{
+					FillReadOnly(options, property, sender);
+					continue;
+				}
 				var type = property.PropertyType;
 				var value = property.GetValue(options);
 				var converters = property.GetCustomAttributes<MoonTypeConverterAttribute>().Select(c => c.Converter)
@@ -119,6 +211,28 @@ namespace Moon.Framework.Objects
 		}
 
 		/// <summary>
+		/// An option that only the loader writes (a get-only property): its default value, an event
+		/// named after it, or its nested options, created and filled.
+		/// </summary>
+		private static void FillReadOnly(object options, PropertyInfo property, VisualObject sender)
+		{
+			var field = BackingField(property);
+			var type = property.PropertyType;
+			if (field == null || field.FieldType != type)
+				return;
+			var value = field.GetValue(options);
+			var defaultValue = property.GetCustomAttribute<MoonDefaultValueAttribute>();
+			if (defaultValue != null && Equals(value, type.IsValueType ? Activator.CreateInstance(type) : null))
+				field.SetValue(options, Parse(defaultValue.Value, type));
+			else if (value == null && type == typeof(Event))
+				field.SetValue(options, new Event { Name = property.Name });
+			else if (value == null && property.GetCustomAttributes<MoonTypeConverterAttribute>().Any(c => c.Converter == "ClassCreater"))
+				field.SetValue(options, value = Activator.CreateInstance(type));
+			if (value != null && property.GetCustomAttributes<MoonTypeConverterAttribute>().Any(c => c.Converter == "ClassCreater"))
+				FillDefaults(value, sender);
+		}
+
+		/// <summary>
 		/// The object's data model, each animation it names a blank placeholder animation on the
 		/// object, named after the property.
 		/// </summary>
@@ -140,6 +254,8 @@ namespace Moon.Framework.Objects
 		{
 			if (type == typeof(string))
 				return text;
+			if (type == typeof(Mathematics.Color))
+				return new Mathematics.Color(Convert.ToUInt32(text, 16));
 			if (type.IsEnum)
 				return Enum.Parse(type, text, true);
 			if (type == typeof(float) || type == typeof(double))
