@@ -2,7 +2,7 @@
 // then runs the commands given, separated by ';', keeping state from one to the next:
 //   script <Function> [args...]   calls one script function and prints its results.
 //   behaviour <key> [--frames N] [--touch x,y@frame ...] [--event EventDataX[:Field=value,...]@frame ...]
-//             [--object Type|key:path[@x,y[,w,h]] ...] [--set Option.Path=value ...]
+//             [--size w,h] [--object Type|key:path[@x,y[,w,h]] ...] [--set Option.Path=value ...]
 //             [--drag x0,y0:x1,y1@frame ...] [--script Function[:arg,...]@frame ...] [--watch path ...]
 //                                 creates the behaviour by its key on a scene (or on the scene
 //                                 itself), with the objects and options given, runs N frames with
@@ -18,6 +18,7 @@ using Moon.Framework.Mathematics;
 using Moon.Framework.Objects;
 using Moon.Framework.Objects.Models;
 using Moon.Framework.Objects.Models.Abstracts;
+using Moon.Framework.Objects.Models.Components;
 using Moon.Framework.Objects.Models.Entities;
 using Moon.Framework.Objects.Models.Events;
 using Moon.Framework.Objects.Models.Scenes;
@@ -56,7 +57,7 @@ namespace MoonHost
 				}
 				if (words[0] != "script" || words.Length < 2)
 				{
-					Console.Error.WriteLine("usage: MoonHost script <Function> [args...] | behaviour <key> [--frames N] [--touch x,y@frame ...] [--event EventDataX[:Field=value,...]@frame ...] [--object Type|key:path[@x,y[,w,h]] ...] [--set Option.Path=value ...] [--drag x0,y0:x1,y1@frame ...] [--script Function[:arg,...]@frame ...] [--watch path ...] [; ...]");
+					Console.Error.WriteLine("usage: MoonHost script <Function> [args...] | behaviour <key> [--frames N] [--touch x,y@frame ...] [--event EventDataX[:Field=value,...]@frame ...] [--size w,h] [--object Type|key:path[@x,y[,w,h]] ...] [--set Option.Path=value ...] [--drag x0,y0:x1,y1@frame ...] [--script Function[:arg,...]@frame ...] [--watch path ...] [; ...]");
 					return 2;
 				}
 
@@ -84,9 +85,10 @@ namespace MoonHost
 			var objects = new List<string>();
 			var settings = new List<string>();
 			var watched = new List<string>();
+			float[] size = null;
 			for (var i = 2; i + 1 < words.Length; i += 2)
 			{
-				var at = new[] { "--object", "--set", "--watch" }.Contains(words[i]) ? -1 : words[i + 1].LastIndexOf('@');
+				var at = new[] { "--object", "--set", "--watch", "--size" }.Contains(words[i]) ? -1 : words[i + 1].LastIndexOf('@');
 				var frame = at < 0 ? 1 : int.Parse(words[i + 1].Substring(at + 1));
 				var what = at < 0 ? words[i + 1] : words[i + 1].Substring(0, at);
 				if (words[i] == "--frames")
@@ -133,6 +135,10 @@ namespace MoonHost
 				{
 					settings.Add(words[i + 1]);
 				}
+				else if (words[i] == "--size")
+				{
+					size = what.Split(',').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+				}
 				else if (words[i] == "--watch")
 				{
 					watched.Add(words[i + 1]);
@@ -153,6 +159,8 @@ namespace MoonHost
 			if (sender != null)
 			{
 				layer.AddObject(sender);
+				sender.Width = size?[0] ?? sender.Width;
+				sender.Height = size?[1] ?? sender.Height;
 			}
 			else if (!BehaviorsData.CreateBehavior(words[1], gameScene))
 			{
@@ -228,18 +236,26 @@ namespace MoonHost
 		/// <summary>
 		/// Adds an object, Type:path[@x,y[,w,h]]: the type is an engine object type, or the key of
 		/// a registered behaviour (its sender is added); it goes under the object its path names
-		/// (in the layer for a bare name), at x, y from its parent, w by h in size.
+		/// (in the layer for a bare name), at x, y from its parent, w by h in size. A component type
+		/// (a sound, an animation) is added to that object, named after the path's last name.
 		/// </summary>
 		private static void AddObject(GameScene scene, string text)
 		{
 			var at = text.Split('@');
 			var kind = at[0].Split(':', 2);
 			var numbers = at.Length > 1 ? at[1].Split(',').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray() : new float[0];
-			var item = BehaviorsData.CreateBehavior(kind[0]) ?? (VisualObject)Activator.CreateInstance(
-				typeof(VisualObject).Assembly.GetTypes().First(t => t.Name == kind[0] && typeof(VisualObject).IsAssignableFrom(t)));
 			var slash = kind[1].LastIndexOf('/');
-			item.Name = kind[1].Substring(slash + 1);
 			var parent = slash < 0 ? scene.Layers[0] : scene.FindObjectByPath(kind[1].Substring(0, slash));
+			var type = typeof(VisualObject).Assembly.GetTypes().FirstOrDefault(t => t.Name == kind[0] && !t.IsAbstract);
+			if (type != null && typeof(BasicComponent).IsAssignableFrom(type))
+			{
+				var component = (BasicComponent)Activator.CreateInstance(type);
+				component.Name = kind[1].Substring(slash + 1);
+				parent.Components.Add(component);
+				return;
+			}
+			var item = BehaviorsData.CreateBehavior(kind[0]) ?? (VisualObject)Activator.CreateInstance(type);
+			item.Name = kind[1].Substring(slash + 1);
 			parent.Childs.Add(item);
 			if (numbers.Length >= 2)
 				item.Transform.Position = new Vector(numbers[0], numbers[1]);

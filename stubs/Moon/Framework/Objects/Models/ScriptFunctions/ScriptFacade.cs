@@ -23,7 +23,7 @@ namespace Moon.Framework.Objects.Models.ScriptFunctions
 		/// <summary>
 		/// Calls the function named <paramref name="name"/> ("Function" or "Executor.Function").
 		/// <paramref name="args"/> fill the in parameters in order; text is converted to the
-		/// parameter's type. The out values come back in <paramref name="outs"/>, by parameter name.
+		/// parameter's type (for an object, text is its path in the current scene). The out values come back in <paramref name="outs"/>, by parameter name.
 		/// </summary>
 		public object Call(string name, object[] args, out Dictionary<string, object> outs)
 		{
@@ -89,10 +89,12 @@ namespace Moon.Framework.Objects.Models.ScriptFunctions
 			return member.GetCustomAttribute<MoonDisplayNameAttribute>()?.Name ?? fallback;
 		}
 
-		private static object Convert(object value, Type type)
+		private object Convert(object value, Type type)
 		{
 			if (value == null || type.IsInstanceOfType(value))
 				return value;
+			if (typeof(Abstracts.VisualObject).IsAssignableFrom(type))
+				return Package?.CurrentScene?.FindObjectByPath(value.ToString());
 			if (type.IsEnum)
 				return Enum.Parse(type, value.ToString(), true);
 			return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
