@@ -38,6 +38,14 @@ namespace Moon.Framework.Mathematics
 		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
 		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
 
+		/// <summary>
+		/// Whether the points are within <paramref name="epsilon"/> of each other on each axis.
+		/// </summary>
+		public static bool Equal(Vector2 a, Vector2 b, float epsilon)
+		{
+			return System.Math.Abs(a.x - b.x) <= epsilon && System.Math.Abs(a.y - b.y) <= epsilon;
+		}
+
 		public override string ToString() => "(" + x + ", " + y + ")";
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Moon engine's behaviour registry: key -> behaviour type and options type, the
-// registered script executors, and a behaviour created by its key with a new sender and default options.
+// registered script executors, and a behaviour created by its key with a new sender (or on a scene)
+// and default options; the loader that writes an option of the scene data into its field.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -9,6 +10,7 @@ using Moon.Framework.Core;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Components.Animations;
 using Moon.Framework.Objects.Models.Entities;
+using Moon.Framework.Objects.Models.Events;
 using Moon.Framework.Objects.Models.Scenes;
 using Moon.Framework.Objects.Models.Scripting;
 using Moon.Framework.Script.NativeExecutor.GraphsModels.GraphNodes;
@@ -75,12 +77,24 @@ namespace Moon.Framework.Objects
 				return null;
 			var scene = (BasicScene)Activator.CreateInstance(SenderType(entry.Item1));
 			scene.Name = key.Substring(key.LastIndexOf('.') + 1);
-			var layer = new Layer { Name = "DefaultLayer" };
-			scene.Layers.Add(layer);
-			if (entry.Item2 != null)
-				scene.BehaviorOptions = NewOptions(entry.Item2, layer);
-			scene.BehaviorInstance = Activator.CreateInstance(entry.Item1);
+			scene.Layers.Add(new Layer { Name = "DefaultLayer" });
+			CreateSceneBehavior(key, scene);
 			return scene;
+		}
+
+		/// <summary>
+		/// Puts the scene behaviour registered under <paramref name="key"/> on
+		/// <paramref name="scene"/> with default options (blank objects go in its first layer);
+		/// false for an unknown key or an object's behaviour.
+		/// </summary>
+		public static bool CreateSceneBehavior(string key, BasicScene scene)
+		{
+			if (!_behaviors.TryGetValue(key, out var entry) || !typeof(BasicScene).IsAssignableFrom(SenderType(entry.Item1)))
+				return false;
+			if (entry.Item2 != null)
+				scene.BehaviorOptions = NewOptions(entry.Item2, scene.Layers.First());
+			scene.BehaviorInstance = Activator.CreateInstance(entry.Item1);
+			return true;
 		}
 
 		/// <summary>
@@ -154,6 +168,10 @@ namespace Moon.Framework.Objects
 						blank.NativeDataModel = BlankNativeData(nativeData.Type, blank);
 					sender.Childs.Add(blank);
 					set(blank);
+				}
+				else if (value == null && type == typeof(Event))
+				{
+					set(new Event { Name = property.Name });
 				}
 				else if (nested && value == null && type.IsClass && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null)
 				{
@@ -283,6 +301,8 @@ namespace Moon.Framework.Objects
 		{
 			if (type == typeof(string))
 				return text;
+			if (type == typeof(Mathematics.Color))
+				return new Mathematics.Color(Convert.ToUInt32(text, 16));
 			if (type.IsEnum)
 				return Enum.Parse(type, text, true);
 			if (type == typeof(float) || type == typeof(double))

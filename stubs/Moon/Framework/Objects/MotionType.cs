@@ -1,5 +1,5 @@
-// Stand-in for the Moon engine's touch phases; DOWN, MOVE and UP, and Pressed, Moved, Released and
-// Click (a tap), are other names of the same values.
+// Stand-in for the Moon engine's touch phases; DOWN, MOVE and UP, Pressed, Moved and Released,
+// TouchDown, TouchMove and TouchUp, Begin and End are other names of the same phases, and Click of a tap.
 namespace Moon.Framework.Objects
 {
 	public enum MotionType
@@ -16,6 +16,11 @@ namespace Moon.Framework.Objects
 		Pressed = Down,
 		Moved = Move,
 		Released = Up,
-		Click = Touch
+		Click = Touch,
+		TouchDown = Down,
+		TouchMove = Move,
+		TouchUp = Up,
+		Begin = Down,
+		End = Up
 	}
 }

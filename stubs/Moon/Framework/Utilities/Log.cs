@@ -1,4 +1,5 @@
-// Stand-in for the Moon engine's log: errors and exceptions are handed to ErrorHandler's subscribers.
+// Stand-in for the Moon engine's log: errors and exceptions are handed to ErrorHandler's subscribers,
+// messages and warnings to MessageHandler's.
 using System;
 
 namespace Moon.Framework.Utilities
