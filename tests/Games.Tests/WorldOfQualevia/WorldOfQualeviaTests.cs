@@ -252,7 +252,9 @@ namespace Games.Tests.WorldOfQualevia
             _board.Touch(MotionType.Down, at.x, at.y);
             _board.Touch(MotionType.Move, 0, -250);
             _board.Touch(MotionType.Up, 0, -250);
-            _board.Frames(150);
+            // Long enough for Mila's idle wait (up to 4 s) to run out too, so the test leaves no
+            // game method waiting.
+            _board.Frames(250);
             Assert.Equal(1, ((FindClothesShared)options).clothesFound.RiseCount);
             Assert.Equal(2, ((FindClothesShared)options).screenBlackOut.RiseCount);
             Assert.False(_board.Scene.FindObjectByName("intention").Visible);

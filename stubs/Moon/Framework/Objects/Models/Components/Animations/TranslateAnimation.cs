@@ -1,4 +1,5 @@
-// Stand-in for the Moon engine's move tween: from where the object is to a target position.
+// Stand-in for the Moon engine's move tween: from where the object is to a target position in its
+// parent (as its transform holds it).
 using Moon.Framework.Mathematics;
 
 namespace Moon.Framework.Objects.Models.Components.Animations
@@ -16,12 +17,12 @@ namespace Moon.Framework.Objects.Models.Components.Animations
 
 		protected override void OnStart()
 		{
-			_from = Owner.AbsolutePosition;
+			_from = Owner.Transform.Position;
 		}
 
 		protected override void Apply()
 		{
-			Owner.AbsolutePosition = Vector.Lerp(_from, _to, Progress);
+			Owner.Transform.Position = Vector.Lerp(_from, _to, Progress);
 		}
 	}
 }
