@@ -409,7 +409,8 @@ namespace Moon.Framework.Objects.Models.Scenes
 		/// </summary>
 		public void Motion(MotionType type, Vector positionWindow)
 		{
-			var touches = PlatformFacade.TouchScreen?.Touches;
+			// The touch screen holds the device's touches once: the GUI scene takes the same touch.
+			var touches = this is GuiScene ? null : PlatformFacade.TouchScreen?.Touches;
 			if (touches != null && type == MotionType.Down)
 				touches.Add(new TouchInfo());
 			if (touches != null && touches.Count > 0)
