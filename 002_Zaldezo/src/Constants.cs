@@ -11,6 +11,8 @@ namespace Zaldezo
 
 		public const int WolfPlayerIndex = 1;
 
+		public const int MonkeyPlayerIndex = 2;
+
 		/// <summary>
 		/// Zaldezo, the wolf and the monkey.
 		/// </summary>

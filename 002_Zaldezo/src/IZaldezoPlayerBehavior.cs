@@ -23,5 +23,7 @@ namespace Zaldezo
 		Vector GetPosition();
 
 		void TerminatePath();
+
+		void PlayVoiceObjectActivated();
 	}
 }

@@ -1,10 +1,6 @@
-using Zaldezo.Events;
 using Zaldezo.Players;
-using Zaldezo.Tools;
-using Moon.Framework.Behaviors.Options;
 using Moon.Framework.Objects;
 using Moon.Framework.Objects.Behaviors.States;
-using Moon.Framework.Objects.Behaviors.States.Animations;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Components.Animations;
 using Moon.Framework.Objects.Models.Scenes;

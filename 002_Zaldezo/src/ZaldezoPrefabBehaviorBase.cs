@@ -57,6 +57,42 @@ namespace Zaldezo
 			Sender.GetLayer().AddObject(child);
 		}
 
+		/// <summary>
+		/// Asks the tutorial pointer to point at this object (moved by <paramref name="offset"/>)
+		/// this frame: only while <paramref name="player"/> (or, if null, any player) is the active
+		/// one, until the tutorial of that type has been done, and for taps only where the game mode
+		/// allows them.
+		/// </summary>
+		public void UpdateTutorial(IZaldezoPlayerBehavior player, Vector offset, Controls.TutorialType type, bool inversed = false)
+		{
+			var scene = SceneGraphBehavior;
+			if (scene?.Tutorial == null || scene.SharedData == null)
+				return;
+			if (player != null && scene.ActualPlayer != player)
+				return;
+			if (scene.SharedData.IsTutorialSubmitted(type))
+				return;
+			if (type == Controls.TutorialType.Tap && scene.GameMode != null && !scene.GameMode.AllowTapTutorial)
+				return;
+			scene.Tutorial.Show(Sender.AbsolutePosition + offset, type, inversed);
+		}
+
+		/// <summary>
+		/// The user has done what the tutorial of this type shows; it is not shown again.
+		/// </summary>
+		public void SubmitTutorial(Controls.TutorialType type)
+		{
+			SceneGraphBehavior?.SharedData?.SubmitTutorial(type, Package);
+		}
+
+		/// <summary>
+		/// The active player says that the object has been switched.
+		/// </summary>
+		public void NotifyObjectActivated()
+		{
+			SceneGraphBehavior?.ActualPlayer?.PlayVoiceObjectActivated();
+		}
+
 		public virtual Vector GetMapObjectPosition()
 		{
 			return Sender.AbsolutePosition;

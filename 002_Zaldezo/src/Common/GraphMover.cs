@@ -109,6 +109,8 @@ namespace Zaldezo.Common
 		{
 			if (_path.Count == 0)
 			{
+				// A standing player rides the node he stands on (a lift's car).
+				_position = _node.Position;
 				CurrentVelocity = 0;
 				Arrive();
 				_notifier.AllowChangePath();

@@ -100,7 +100,7 @@ namespace Zaldezo.Common
 			}
 		}
 
-		private SceneGraphArc AddArc(SceneGraphNode a, SceneGraphNode b, SceneGraphArcType type, object userData = null)
+		public SceneGraphArc AddArc(SceneGraphNode a, SceneGraphNode b, SceneGraphArcType type, object userData = null)
 		{
 			var arc = FindArc(a, b);
 			if (arc != null)

@@ -40,5 +40,18 @@ namespace Zaldezo.Common
 		{
 			return Type == SceneGraphArcType.Walk;
 		}
+
+		/// <summary>
+		/// The end with the smaller x.
+		/// </summary>
+		public SceneGraphNode GetLeft()
+		{
+			return A.Position.x <= B.Position.x ? A : B;
+		}
+
+		public SceneGraphNode GetRight()
+		{
+			return A.Position.x <= B.Position.x ? B : A;
+		}
 	}
 }

@@ -1,4 +1,3 @@
-using Zaldezo.Templates.Sounds;
 using Moon.Framework.Objects.Behaviors.States;
 using Moon.Framework.Objects.Models.Scripting;
 

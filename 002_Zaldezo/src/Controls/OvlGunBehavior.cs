@@ -19,7 +19,6 @@ using Moon.Framework.Mathematics.Geometry;
 using Moon.Framework.Objects.Models.Components.Animations;
 using SceneGraph = Zaldezo.Common.SceneGraph;
 using Moon.Framework.Objects.Behaviors.CameraController;
-using Zaldezo.Backup;
 
 namespace Zaldezo.Controls
 {

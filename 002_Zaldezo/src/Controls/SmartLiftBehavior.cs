@@ -4,7 +4,6 @@ using System.Linq;
 using Zaldezo.Common;
 using Zaldezo.Misc;
 using Moon.Framework.Core;
-using Moon.Framework.Graphics.Data;
 using Moon.Framework.Mathematics;
 using Moon.Framework.Objects;
 using Moon.Framework.Objects.Behaviors;
@@ -15,7 +14,6 @@ using Moon.Framework.Objects.Models.Entities;
 using Moon.Framework.Objects.Models.Events;
 using Moon.Framework.Objects.Models.Scenes;
 using Moon.Framework.Objects.Models.Scripting;
-using Moon.Framework.Objects.Models.Scripting.Interfaces;
 using Moon.Framework.Platform.Rendering;
 using Moon.Framework.Script.NativeExecutor;
 

@@ -1,8 +1,5 @@
-using Zaldezo.Extensions;
 using Zaldezo.Misc;
 using Zaldezo.Players;
-using Zaldezo.Templates.Models;
-using Moon.Framework.Extensions;
 using Moon.Framework.Mathematics;
 using Moon.Framework.Mathematics.Geometry;
 using Moon.Framework.Objects;

@@ -1,13 +1,10 @@
 using Moon.Framework;
 using Moon.Framework.Core;
-using Moon.Framework.Engine.Engine.Abstracts;
-using Moon.Framework.Engine.Engine.Entities;
 using Moon.Framework.Engine.Graphics.Batcher.Indexer;
 using Moon.Framework.Mathematics;
 using Moon.Framework.Mathematics.Geometry;
 using Moon.Framework.Objects;
 using Moon.Framework.Objects.Behaviors;
-using Moon.Framework.Objects.Model;
 using Moon.Framework.Objects.Models;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Entities;
@@ -21,8 +18,6 @@ using Zaldezo.Players;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UIToolkit.Common.Physics;
-using Moon.Framework.Engine.Platform.Rendering;
 
 namespace Zaldezo.Gui
 {

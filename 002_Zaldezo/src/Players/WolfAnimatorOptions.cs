@@ -7,7 +7,16 @@ namespace Zaldezo.Players
 	public class WolfAnimatorOptions : BasicNativeDataModel, IPlayerTalkAimator
 	{
 		[MoonTypeConverter("AnimationName")]
+		public string AnimationIdle { get; set; }
+
+		[MoonTypeConverter("AnimationName")]
 		public string AnimationWalk { get; set; }
+
+		[MoonTypeConverter("AnimationName")]
+		public string AnimationCreep { get; set; }
+
+		[MoonTypeConverter("AnimationName")]
+		public string AnimationJump { get; set; }
 
 		[MoonTypeConverter("AnimationName")]
 		public string AnimationRun { get; set; }

@@ -10,7 +10,6 @@ using Moon.Framework.Mathematics.Geometry;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Platform.Rendering;
 using Moon.Framework.Objects.Models.Entities;
-using Moon.Framework.ResourceManagement.Objects;
 using Moon.Framework.Objects.Behaviors.CameraController;
 using Moon.Framework.Objects.Models.Entities.GraphObjects.Graph;
 using Zaldezo.Common;

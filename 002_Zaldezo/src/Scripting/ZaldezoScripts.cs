@@ -5,6 +5,7 @@ using Moon.Framework.Core;
 using Moon.Framework.Objects.Models;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Components;
+using Moon.Framework.Objects.Models.Entities;
 using Moon.Framework.Objects.Models.Scenes;
 using Moon.Framework.Objects.Models.Scripting;
 using Moon.Framework.Objects.Models.ScriptFunctions;

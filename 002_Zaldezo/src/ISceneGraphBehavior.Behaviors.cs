@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+
+namespace Zaldezo
+{
+	/// <summary>
+	/// The scene's members typed by the level's own behaviours: the hero sets himself in
+	/// Preload, and so do the antagonist, Vasilisa, the tutorial pointers and the enemies.
+	/// </summary>
+	public partial interface ISceneGraphBehavior
+	{
+		Players.ZaldezoBehavior Zaldezo { get; set; }
+
+		Npc.AntagonistBehavior Antagonist { get; set; }
+
+		Npc.VasilisaBehavior Vasilisa { get; set; }
+
+		Misc.TutorialBehavior Tutorial { get; set; }
+
+		Misc.TutorialBehavior GuiTutorial { get; set; }
+
+		List<Enemies.EnemyPatrolBehavior> EnemyPatrol { get; }
+
+		Controls.CameraFocusQueue CameraFocusQueue { get; }
+	}
+}
