@@ -74,13 +74,14 @@ namespace Zaldezo.Controls
 
 	/// <summary>
 	/// A lift's options. While the graph is built the lift gets its own node, the car, joined to
-	/// the walk at each stop of its path; each frame the car goes where the lift is, and only the
-	/// arc to the stop the lift stands at is open, so a player standing on the car rides it.
+	/// the walk node nearest each stop of its path; each frame the car goes where the lift is, and
+	/// only the arc of the stop the lift stands at is open, so a player standing on the car rides it.
 	/// </summary>
 	[GenerateBooster]
 	public class LiftSharedOptions : PrefabBehaviorOptions<LiftInternalOptions>, IGraphModifier, ITriggerIndexBehavior
 	{
 		private readonly List<SceneGraphArc> _stops = new List<SceneGraphArc>();
+		private readonly List<Vector> _stopPositions = new List<Vector>();
 		private int _index;
 
 		/// <summary>
@@ -132,19 +133,25 @@ namespace Zaldezo.Controls
 		{
 			Nodes.Clear();
 			_stops.Clear();
+			_stopPositions.Clear();
 			var spline = string.IsNullOrEmpty(Path) ? null : e.Scene.FindObjectByName(Path) as Spline;
 			if (spline == null)
 				return;
 
 			var path = new Controls.LiftPath(spline, spline.GetFullTransform(true), 0);
 			var stops = path.Nodes.Select(n => e.Builder.Graph.FindNearestNode(path.GetNodePosition(n))).ToList();
-			var car = new SceneGraphNode(path.GetNodePosition(path.Nodes[System.Math.Max(0, System.Math.Min(Index, path.Nodes.Count - 1))]));
+			var start = System.Math.Max(0, System.Math.Min(Index, path.Nodes.Count - 1));
+			var car = new SceneGraphNode(path.GetNodePosition(path.Nodes[start]));
 			e.Builder.Graph.Nodes.Add(car);
 			Nodes.Add(car);
-			foreach (var stop in stops)
+			for (var i = 0; i < stops.Count; i++)
 			{
-				if (stop != null)
-					_stops.Add(e.Builder.Graph.AddArc(car, stop, SceneGraphArcType.Walk, this));
+				if (stops[i] == null)
+					continue;
+				var arc = e.Builder.Graph.AddArc(car, stops[i], SceneGraphArcType.Walk, this);
+				arc.Enabled = i == start;
+				_stops.Add(arc);
+				_stopPositions.Add(path.GetNodePosition(path.Nodes[i]));
 			}
 		}
 
@@ -158,8 +165,8 @@ namespace Zaldezo.Controls
 
 			var car = Nodes[0];
 			car.Position = new Vector(lift.AbsolutePosition.x, lift.AbsolutePosition.y);
-			foreach (var arc in _stops)
-				arc.Enabled = (arc.GetConnection(car).Position - car.Position).GetLengthXY() < Constants.GraphNodesDetail;
+			for (var i = 0; i < _stops.Count; i++)
+				_stops[i].Enabled = Vector.EqualXY(_stopPositions[i], car.Position, 1);
 		}
 	}
 
