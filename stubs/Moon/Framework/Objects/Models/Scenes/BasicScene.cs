@@ -144,6 +144,34 @@ namespace Moon.Framework.Objects.Models.Scenes
 		/// <summary>
 		/// Calls <paramref name="action"/> on every layer, nested ones included, from the top.
 		/// </summary>
+		public Behaviors.InputController.InputTouchController InputTouchController { get; } = new Behaviors.InputController.InputTouchController();
+
+		/// <summary>
+		/// Objects that load lazily are loaded at once; the stand-in loads every object at once.
+		/// </summary>
+		public void ForceUpdateLazy(bool value)
+		{
+		}
+
+		/// <summary>
+		/// Each object of the layers, and with <paramref name="childs"/> their children too.
+		/// </summary>
+		public void ForeachVisualObject(Action<VisualObject> action, bool childs)
+		{
+			foreach (var layer in Layers.ToArray())
+				ForeachVisualObject(layer.Objects.ToArray(), action, childs);
+		}
+
+		private static void ForeachVisualObject(IEnumerable<VisualObject> items, Action<VisualObject> action, bool childs)
+		{
+			foreach (var item in items)
+			{
+				action(item);
+				if (childs)
+					ForeachVisualObject(item.Childs.ToArray(), action, true);
+			}
+		}
+
 		public void ForeachLayer(Action<Layer> action)
 		{
 			foreach (var layer in Layers.Concat(AllObjects().OfType<Layer>()).Distinct().ToArray())

@@ -4,5 +4,10 @@ namespace Moon.Framework.Objects.Models.Scenes
 	public class GameScene : BasicScene
 	{
 		public GuiScene Gui { get; set; } = new GuiScene();
+
+		/// <summary>
+		/// The scene being played: this one.
+		/// </summary>
+		public BasicScene ActualScene => this;
 	}
 }
