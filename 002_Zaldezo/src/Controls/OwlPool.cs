@@ -16,11 +16,6 @@ namespace Zaldezo.Controls
 		private const float LifeTime = 10;
 		private readonly List<Owl> _owls = new List<Owl>();
 
-		public IReadOnlyList<IOwl> Owls
-		{
-			get { return _owls; }
-		}
-
 		public IOwl SpawnOwl(OvlGunBehavior gun, Vector velocity, Vector start)
 		{
 			var owl = new Owl(this, gun, velocity, start);

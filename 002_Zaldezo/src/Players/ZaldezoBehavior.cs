@@ -27,18 +27,13 @@ namespace Zaldezo.Players
 			get { return _box == null; }
 		}
 
-		public BoxBehavior Box
-		{
-			get { return _box; }
-		}
-
 		public float CurrentVelocity
 		{
 			get { return GraphMover.CurrentVelocity; }
 		}
 
 		/// <summary>
-		/// The valve's wheel angle (in quarter turns) the hero's hands follow.
+		/// The angle of the valve wheel the hero turns, as the valve hands it over.
 		/// </summary>
 		public float VentilAngle { get; private set; }
 
