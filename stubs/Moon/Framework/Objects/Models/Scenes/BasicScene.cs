@@ -1,14 +1,17 @@
 // Stand-in for the Moon engine's scene: layers of objects, lookup, camera, time scale, variables
-// and services; one frame updates behaviours, update objects, physics and queued one-time actions,
-// and touches are handed to the behaviours outside the blocked area.
+// and services; one frame updates behaviours, update objects, physics and queued one-time actions;
+// touches are handed to the behaviours and to the controls and GUI areas under them, outside the
+// blocked area, and gestures to the behaviours.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Moon.Framework.Engine.Graphics;
+using Moon.Framework.Mathematics;
 using Moon.Framework.Mathematics.Geometry;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Components;
+using Moon.Framework.Objects.Models.Entities.CustomObjects.Gui;
 using Moon.Framework.Objects.Models.Scripting;
 using Moon.Framework.Physics.Portable;
 
@@ -194,7 +197,7 @@ namespace Moon.Framework.Objects.Models.Scenes
 		public Layer FindLayerByPath(string path)
 		{
 			VisualObject current = null;
-			foreach (var part in path.Split('/'))
+			foreach (var part in (path ?? "").Split('/'))
 			{
 				var items = current == null ? Layers.Cast<VisualObject>() : current.Childs;
 				current = items.FirstOrDefault(l => l.Name == part);
@@ -239,7 +242,7 @@ namespace Moon.Framework.Objects.Models.Scenes
 		/// <summary>
 		/// Hands a touch to every loaded behaviour that takes touches, unless it is blocked: a Down
 		/// first to the handlers of the controls under it, then Motion to each behaviour, then
-		/// AfterMotion.
+		/// AfterMotion; then an Up to the controls under it, and each phase to the GUI areas under it.
 		/// </summary>
 		public void Motion(MotionArgs e)
 		{
@@ -264,6 +267,51 @@ namespace Moon.Framework.Objects.Models.Scenes
 				if (item.BehaviorInstance is BasicBehavior behavior && behavior.Loaded)
 					(behavior as IAfterMotionBehavior)?.AfterMotion(e);
 			}
+			if (e.MotionInfo == null)
+				return;
+			var type = e.MotionInfo.Type;
+			var position = e.MotionInfo.PositionScene;
+			foreach (var item in AllObjects().Where(o => o.UserInteractions && o.Visible && o.GetBounds().ContainsXY(position)).ToArray())
+			{
+				if (item is VisualControl control && type == MotionType.Up)
+					control.UpHandler?.Invoke(control, new MotionData { PositionScene = position });
+				if (!(item is GuiArea area))
+					continue;
+				if (type == MotionType.Down)
+					area.GuiAreaDownHandler?.Invoke(position);
+				else if (type == MotionType.Move)
+					area.GuiAreaMoveHandler?.Invoke(position);
+				else if (type == MotionType.Up)
+					area.GuiAreaUpHandler?.Invoke(position);
+			}
+		}
+
+		/// <summary>
+		/// Hands recognised gestures to every loaded behaviour that takes them.
+		/// </summary>
+		public void Gesture(GestureArgs e)
+		{
+			foreach (var item in AllObjects().ToArray())
+			{
+				if (item.BehaviorInstance is BasicBehavior behavior && behavior.Loaded)
+					(behavior as IGesturesBehavior)?.Gesture(e);
+			}
+		}
+
+		/// <summary>
+		/// A touch of <paramref name="type"/> at <paramref name="positionWindow"/> (window pixels),
+		/// placed in the scene through the camera.
+		/// </summary>
+		public void Motion(MotionType type, Vector positionWindow)
+		{
+			var info = new MotionInfo
+			{
+				Type = type,
+				PositionWindow = positionWindow,
+				PositionWindowScaled = positionWindow,
+				PositionScene = ApplyedCamera.ViewPortToScene(positionWindow)
+			};
+			Motion(new MotionArgs { MotionInfo = info, MotionInfos = { info } });
 		}
 
 		public class LayersCollection : Collection<Layer>
