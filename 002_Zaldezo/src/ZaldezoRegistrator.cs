@@ -6,6 +6,7 @@ using Zaldezo.Gui;
 using Zaldezo.Misc;
 using Zaldezo.Npc;
 using Zaldezo.Players;
+using Zaldezo.Scenes;
 using Zaldezo.Scripting;
 
 namespace Zaldezo
@@ -18,6 +19,8 @@ namespace Zaldezo
 	{
 		public void Register()
 		{
+			BehaviorsData.RegisterBehavior<SceneBehavior, SceneSharedOptions>("Zaldezo.SceneBehavior");
+			BehaviorsData.RegisterBehavior<CutSceneBehavior, CutSceneSharedOptions>("Zaldezo.CutSceneBehavior");
 			BehaviorsData.RegisterBehavior<ZaldezoBehavior, ZaldezoSharedOptions>("Zaldezo.ZaldezoBehavior");
 			BehaviorsData.RegisterBehavior<WolfBehavior, WolfSharedOptions>("Zaldezo.WolfBehavior");
 			BehaviorsData.RegisterBehavior<MonkeyBehavior, MonkeySharedOptions>("Zaldezo.MonkeyBehavior");

@@ -24,6 +24,7 @@ namespace Moon.Framework.Objects.Models.Scenes
 		private readonly MoonWorld _world = new MoonWorld();
 		private float _timeScale = 1;
 		private Bounds _motionBounds;
+		private object _behaviorInstance;
 
 		public BasicScene()
 		{
@@ -40,7 +41,19 @@ namespace Moon.Framework.Objects.Models.Scenes
 		/// </summary>
 		public object BehaviorOptions { get; set; }
 
-		public object BehaviorInstance { get; set; }
+		/// <summary>
+		/// The scene's own behaviour; setting it binds the behaviour to this scene.
+		/// </summary>
+		public object BehaviorInstance
+		{
+			get => _behaviorInstance;
+			set
+			{
+				_behaviorInstance = value;
+				if (value is BasicBehavior behavior)
+					behavior.SenderScene = this;
+			}
+		}
 
 		public LayersCollection Layers { get; }
 
@@ -215,14 +228,13 @@ namespace Moon.Framework.Objects.Models.Scenes
 		{
 			var scaled = time * _timeScale;
 			LastUpdateTime = scaled;
-			foreach (var item in AllObjects().ToArray())
+			var behaviors = AllObjects().Select(o => o.BehaviorInstance).Prepend(BehaviorInstance).OfType<BasicBehavior>().ToArray();
+			foreach (var behavior in behaviors)
 			{
-				if (!(item.BehaviorInstance is BasicBehavior behavior))
-					continue;
 				if (!behavior.Loaded)
 				{
 					behavior.Loaded = true;
-					(behavior as ILoadBehavior)?.Load(new LoadArgs { Sender = item });
+					(behavior as ILoadBehavior)?.Load(new LoadArgs { Sender = behavior.SenderObject });
 				}
 				(behavior as IUpdateBehavior)?.Update(new UpdateArgs { Time = scaled });
 				(behavior as IUpdateFrameBehavior)?.UpdateFrame();

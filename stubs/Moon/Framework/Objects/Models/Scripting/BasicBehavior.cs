@@ -1,4 +1,4 @@
-// Stand-in for the Moon engine's behaviour base: the object it drives, its scene and package.
+// Stand-in for the Moon engine's behaviour base: the object (or scene) it drives, its scene and package.
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Scenes;
 
@@ -8,7 +8,12 @@ namespace Moon.Framework.Objects.Models.Scripting
 	{
 		public VisualObject SenderObject { get; internal set; }
 
-		public BasicScene Scene => SenderObject?.Scene;
+		/// <summary>
+		/// The scene driven by a scene's behaviour.
+		/// </summary>
+		public BasicScene SenderScene { get; internal set; }
+
+		public BasicScene Scene => SenderObject != null ? SenderObject.Scene : SenderScene;
 
 		public DataPackage Package => Scene?.Package;
 
