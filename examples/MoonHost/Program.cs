@@ -3,7 +3,8 @@
 //   script <Function> [args...]   calls one script function and prints its results.
 //   behaviour <key> [--frames N] [--touch x,y@frame ...] [--event EventDataX[:Field=value,...]@frame ...]
 //                                 creates the behaviour by its key on a scene, runs N frames with
-//                                 the touches (window pixels) and events, and prints what changed.
+//                                 the touches (window pixels) and events, and prints what changed;
+//                                 002's behaviours get a level around them (ZaldezoLevel).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -101,17 +102,21 @@ namespace MoonHost
 				}
 			}
 
-			var sender = BehaviorsData.CreateBehavior(words[1]);
+			// 002's behaviours live in a level, which its scene behaviour loads and updates.
+			var sender = ZaldezoLevel.Create(words[1], package, out var gameScene) ?? BehaviorsData.CreateBehavior(words[1]);
 			if (sender == null)
 			{
 				Console.Error.WriteLine("no behaviour registered as " + words[1]);
 				return false;
 			}
-			var gameScene = new GameScene { Name = "scene", Package = package, Camera = sender as Camera ?? new Camera() };
+			if (gameScene == null)
+			{
+				gameScene = new GameScene { Name = "scene", Package = package, Camera = sender as Camera ?? new Camera() };
+				var layer = new Layer { Name = "layer" };
+				gameScene.Layers.Add(layer);
+				layer.AddObject(sender);
+			}
 			package.CurrentScene = gameScene;
-			var layer = new Layer { Name = "layer" };
-			gameScene.Layers.Add(layer);
-			layer.AddObject(sender);
 			var frameNumber = 0;
 			var lastEvents = new Dictionary<Type, int>();
 			gameScene.BehaviorEventsManager.EventRaised += data =>
@@ -155,7 +160,8 @@ namespace MoonHost
 		}
 
 		/// <summary>
-		/// A new event data object named by its type, with the fields given as Field=value.
+		/// A new event data object named by its type, with the fields given as Field=value
+		/// (a list as value|value...).
 		/// </summary>
 		private static object CreateEvent(string text)
 		{
@@ -168,7 +174,10 @@ namespace MoonHost
 				var pair = assignment.Split('=', 2);
 				var member = type.GetMember(pair[0]).First();
 				var memberType = (member as FieldInfo)?.FieldType ?? ((PropertyInfo)member).PropertyType;
-				var value = memberType.IsEnum ? Enum.Parse(memberType, pair[1]) : Convert.ChangeType(pair[1], memberType, CultureInfo.InvariantCulture);
+				// A list of parameters (object[]) is given as its texts separated by '|'.
+				var value = memberType.IsEnum ? Enum.Parse(memberType, pair[1])
+					: memberType == typeof(object[]) ? pair[1].Split('|')
+					: Convert.ChangeType(pair[1], memberType, CultureInfo.InvariantCulture);
 				if (member is FieldInfo field)
 					field.SetValue(data, value);
 				else

@@ -23,6 +23,7 @@ namespace Zaldezo.Controls
 		/// <summary>
 		/// How near a player, box or owl must be to press the button, or the hero to pull the lever.
 		/// </summary>
+		[MoonDefaultValue("100")]
 		public float ActivationRadius { get; set; }
 
 		/// <summary>

@@ -1,11 +1,11 @@
-// Stand-in for the Moon engine's text object: it keeps its text.
+// Stand-in for the Moon engine's text object: it keeps its text, empty until it is given one.
 using Moon.Framework.Objects.Models.Abstracts;
 
 namespace Moon.Framework.Objects.Models.Entities
 {
 	public class TextItem : VisualObject
 	{
-		public string Text { get; set; }
+		public string Text { get; set; } = string.Empty;
 
 		public float[] AlphaMap { get; private set; }
 

@@ -253,7 +253,7 @@ namespace Moon.Framework.Objects.Models.Scenes
 
 		/// <summary>
 		/// Hands a touch to every loaded behaviour that takes touches, unless it is blocked: a Down
-		/// first to the handlers of the controls under it, then Motion to each behaviour, then
+		/// first to the handlers of the controls under it (a control that takes it handles it), then Motion to each behaviour, then
 		/// AfterMotion; then an Up to the controls under it, and each phase to the GUI areas under it.
 		/// </summary>
 		public void Motion(MotionArgs e)
@@ -266,7 +266,11 @@ namespace Moon.Framework.Objects.Models.Scenes
 				foreach (var control in items.OfType<VisualControl>())
 				{
 					if (control.DownHandler != null && control.UserInteractions && control.Visible && control.GetBounds().ContainsXY(e.MotionInfo.PositionScene))
+					{
+						// A control that takes the Down handles it.
 						control.DownHandler(control, new MotionData { PositionScene = e.MotionInfo.PositionScene });
+						e.Handled = true;
+					}
 				}
 			}
 			foreach (var item in items)
