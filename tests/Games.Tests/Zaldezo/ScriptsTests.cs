@@ -173,6 +173,27 @@ namespace Games.Tests.Zaldezo
 		}
 
 		[Fact]
+		public void OneOffButtonIsForcedOnByTheScriptsAndReset()
+		{
+			var button = _level.Add("TriggerButtonBehavior", new Vector(400, 0), "button");
+			var options = _level.Options<TriggerSharedOptions>(button);
+			options.InternalOptions.ОneOff = true;
+			_level.Frames(2);
+			var controller = ((TriggerButtonBehavior)button.BehaviorInstance).GetController();
+			Assert.False(controller.Enabled);
+
+			// Forced once, a one-off button stays on with nothing on it.
+			Call("EnableOneOffButton", button);
+			_level.Frames(30);
+			Assert.True(controller.Enabled);
+
+			Call("ResetOneOffButton", button);
+			_level.Frames(2);
+			Assert.False(controller.Enabled);
+			Assert.Throws<System.Reflection.TargetInvocationException>(() => Call("ResetOneOffButton", _hero));
+		}
+
+		[Fact]
 		public void VasilisaDisappearsAndIsRescued()
 		{
 			var vasilisa = _level.Add("VasilisaBehavior", new Vector(300, 0));
