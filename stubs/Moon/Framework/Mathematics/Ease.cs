@@ -16,6 +16,8 @@ namespace Moon.Framework.Mathematics
 
 		public static readonly Ease Smooth = new Ease(t => t * t * (3 - 2 * t));
 
+		public static readonly Ease SoftSmooth = new Ease(t => t * t * t * (t * (6 * t - 15) + 10));
+
 		public static readonly Ease SmoothQuadric = new Ease(t => t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t));
 
 		public virtual float Interpolate(float t)

@@ -1,6 +1,6 @@
 // Stand-in for the Moon engine's scene: layers of objects, lookup, camera, time scale, variables
 // and services; one frame updates behaviours, update objects, physics and queued one-time actions;
-// touches are handed to the behaviours and to the controls and GUI areas under them, outside the
+// the scene's own behaviour runs first; touches are handed to the behaviours and to the controls and GUI areas under them, outside the
 // blocked area, and gestures to the behaviours.
 using System;
 using System.Collections.Generic;
@@ -12,6 +12,7 @@ using Moon.Framework.Mathematics.Geometry;
 using Moon.Framework.Objects.Models.Abstracts;
 using Moon.Framework.Objects.Models.Components;
 using Moon.Framework.Objects.Models.Entities.CustomObjects.Gui;
+using Moon.Framework.Objects.Models.Events;
 using Moon.Framework.Objects.Models.Scripting;
 using Moon.Framework.Physics.Portable;
 
@@ -25,6 +26,7 @@ namespace Moon.Framework.Objects.Models.Scenes
 		private float _timeScale = 1;
 		private Bounds _motionBounds;
 		private object _behaviorInstance;
+		private readonly List<EventBusItem> _eventBus = new List<EventBusItem>();
 
 		public BasicScene()
 		{
@@ -36,9 +38,6 @@ namespace Moon.Framework.Objects.Models.Scenes
 
 		public DataPackage Package { get; set; }
 
-		/// <summary>
-		/// The scene's own behaviour options and behaviour, as the editor gives them.
-		/// </summary>
 		public object BehaviorOptions { get; set; }
 
 		/// <summary>
@@ -53,6 +52,14 @@ namespace Moon.Framework.Objects.Models.Scenes
 				if (value is BasicBehavior behavior)
 					behavior.SenderScene = this;
 			}
+		}
+
+		/// <summary>
+		/// The scene's named script events.
+		/// </summary>
+		public List<EventBusItem> GetEventBus()
+		{
+			return _eventBus;
 		}
 
 		public LayersCollection Layers { get; }
@@ -157,9 +164,6 @@ namespace Moon.Framework.Objects.Models.Scenes
 				action(item);
 		}
 
-		/// <summary>
-		/// Calls <paramref name="action"/> on every layer, nested ones included, from the top.
-		/// </summary>
 		public Behaviors.InputController.InputTouchController InputTouchController { get; } = new Behaviors.InputController.InputTouchController();
 
 		/// <summary>
@@ -188,10 +192,40 @@ namespace Moon.Framework.Objects.Models.Scenes
 			}
 		}
 
+		/// <summary>
+		/// Calls <paramref name="action"/> on every layer, nested ones included, from the top.
+		/// </summary>
 		public void ForeachLayer(Action<Layer> action)
 		{
 			foreach (var layer in Layers.Concat(AllObjects().OfType<Layer>()).Distinct().ToArray())
 				action(layer);
+		}
+
+		public void Foreach(Action<BasicObject> action)
+		{
+			foreach (var item in AllObjects().ToArray())
+				action(item);
+		}
+
+		/// <summary>
+		/// Finds an object by the names from its layer down, separated by '\'.
+		/// </summary>
+		public VisualObject FindByPath(string path)
+		{
+			VisualObject current = null;
+			foreach (var part in (path ?? "").Split('\\'))
+			{
+				var items = current == null ? Layers.Cast<VisualObject>() : current.Childs;
+				current = items.FirstOrDefault(l => l.Name == part);
+				if (current == null)
+					return null;
+			}
+			return current;
+		}
+
+		public VisualObject FindObjectByPath(string path)
+		{
+			return FindByPath(path);
 		}
 
 		public VisualObject FindObjectByName(string name)
@@ -273,6 +307,8 @@ namespace Moon.Framework.Objects.Models.Scenes
 					}
 				}
 			}
+			if (BehaviorInstance is BasicBehavior own && own.Loaded)
+				(own as IMotionBehavior)?.Motion(e);
 			foreach (var item in items)
 			{
 				if (item.BehaviorInstance is BasicBehavior behavior && behavior.Loaded)
@@ -299,6 +335,18 @@ namespace Moon.Framework.Objects.Models.Scenes
 					area.GuiAreaMoveHandler?.Invoke(position);
 				else if (type == MotionType.Up)
 					area.GuiAreaUpHandler?.Invoke(position);
+			}
+		}
+
+		/// <summary>
+		/// The scene unloads: its loaded behaviours that ask are told.
+		/// </summary>
+		public void Unload()
+		{
+			foreach (var item in new object[] { BehaviorInstance }.Concat(AllObjects().Select(o => o.BehaviorInstance)).OfType<BasicBehavior>().ToArray())
+			{
+				if (item.Loaded)
+					(item as IUnloadBehavior)?.Unload(new LoadArgs { Sender = item.SenderObject });
 			}
 		}
 
