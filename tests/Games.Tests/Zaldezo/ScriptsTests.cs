@@ -106,6 +106,21 @@ namespace Games.Tests.Zaldezo
 		}
 
 		[Fact]
+		public void CameraGoesToTheScriptsTargetAndBackToTheHeroOnRelease()
+		{
+			var target = _level.Add("DoorBehavior", new Vector(500, 100), "target");
+			_level.Frames(2);
+
+			FramesUntilDone((ScriptCommandState)Call("SetCameraTarget", target));
+			Assert.True(Vector.EqualXY(target.AbsolutePosition, _level.Scene.Camera.AbsolutePosition, 1));
+
+			FramesUntilDone((ScriptCommandState)Call("GrabPlayerControl"));
+			FramesUntilDone((ScriptCommandState)Call("ReleasePlayerControl"));
+			_level.Frames(60);
+			Assert.True(Vector.EqualXY(_hero.AbsolutePosition, _level.Scene.Camera.AbsolutePosition, 1));
+		}
+
+		[Fact]
 		public void ScriptsSwitchObjectsAndReadTriggers()
 		{
 			var door = _level.Add("DoorBehavior", new Vector(500, 0), "door");
