@@ -272,6 +272,7 @@ namespace Zaldezo.Controls
 			}
 
 			bool result = IsAvaliable();
+			bool pressed = result;
 
 			if (result)
 			{
@@ -300,7 +301,7 @@ namespace Zaldezo.Controls
 
 				// Pressing again during the countdown returns the button to the plain enabled
 				// state.
-				if (_triggerController.CurrentState is TriggerStateTimerIdle)
+				if (pressed && _triggerController.CurrentState is TriggerStateTimerIdle)
 				{
 					_triggerController.SetState<TriggerStateEnabledIdle>();
 				}

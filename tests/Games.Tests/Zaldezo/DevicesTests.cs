@@ -143,6 +143,7 @@ namespace Games.Tests.Zaldezo
 			Assert.False(zaldezo.FreeHands);
 			level.Tap(new Vector(100, 0));
 			level.Frames(45);
+			Assert.IsType<TriggerStateTimerIdle>(controller.CurrentState);
 			Assert.True(controller.Enabled);
 			Assert.True(((DoorBehavior)door.BehaviorInstance).Enabled);
 			Assert.True(options.InternalOptions.TimerText.Visible);
