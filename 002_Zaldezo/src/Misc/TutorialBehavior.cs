@@ -11,23 +11,15 @@ using Zaldezo.Controls;
 namespace Zaldezo.Misc
 {
 	[GenerateBooster]
-	public class TutorialInternalOptions : PrefabInternalOptions
-	{
-		/// <summary>
-		/// The pointer of the GUI scene (over its buttons), not of the level.
-		/// </summary>
-		public bool Gui { get; set; }
-	}
-
-	[GenerateBooster]
-	public class TutorialSharedOptions : BasicPrefabBehaviorOptions<TutorialInternalOptions>
+	public class TutorialSharedOptions : BasicPrefabBehaviorOptions<PrefabInternalOptions>
 	{
 	}
 
 	/// <summary>
-	/// The tutorial pointer. Each frame the level's objects may ask it to point at them
-	/// (ZaldezoPrefabBehaviorBase.UpdateTutorial); a script may instead hold it on one object until
-	/// the user taps (OverrideTutorialTarget), or close it with a null target.
+	/// The tutorial pointer, of the level or (in the GUI scene) of the GUI. Each frame the level's
+	/// objects may ask it to point at them (ZaldezoPrefabBehaviorBase.UpdateTutorial); a script may
+	/// instead hold it on one object until the user taps (OverrideTutorialTarget), or close it with a
+	/// null target.
 	/// </summary>
 	public class TutorialBehavior : ZaldezoPrefabBehaviorBase<TutorialSharedOptions>, IMotionBehavior
 	{
@@ -41,7 +33,7 @@ namespace Zaldezo.Misc
 
 		public override void Preload()
 		{
-			if (Options.InternalOptions.Gui)
+			if (Scene is GuiScene)
 				SceneGraphBehavior.GuiTutorial = this;
 			else
 				SceneGraphBehavior.Tutorial = this;

@@ -15,7 +15,7 @@ namespace Games.Tests.Zaldezo
 		{
 			var level = new Level().Walk(new Vector(0, 0), new Vector(600, 0));
 			level.Add("ZaldezoBehavior", new Vector(20, 0));
-			var pad = level.Add("GamepadBehavior", new Vector(100, 100));
+			var pad = level.Add("GamepadBehavior", new Vector(100, 100), layer: level.Gui);
 			var options = level.Options<GamepadBehaviorSharedOptions>(pad).InternalOptions;
 			options.Radius = 80;
 			options.Sensivity = 0.02f;
@@ -37,6 +37,30 @@ namespace Games.Tests.Zaldezo
 			level.Touch(MotionType.MultiMove, new Vector(100, 300));
 			Assert.Equal(Vector.Empty, gamepad.Direction);
 			Assert.True(level.Graph.CameraController.TouchController.InputEnabled);
+		}
+
+		[Fact]
+		public void GuiTutorialPointsAtTheGuiButtonUntilATap()
+		{
+			var level = new Level().Walk(new Vector(0, 0), new Vector(600, 0));
+			level.Add("ZaldezoBehavior", new Vector(20, 0));
+			var pointer = level.Add("TutorialBehavior", new Vector(0, 0), layer: level.Gui);
+			var button = new Dummy { Name = "exit" };
+			level.Gui.AddObject(button);
+			button.AbsolutePosition = new Vector(1100, 600);
+			level.Frames(2);
+			Assert.Same(pointer.BehaviorInstance, level.Graph.GuiTutorial);
+			Assert.Null(level.Graph.Tutorial);
+
+			var state = (Moon.Framework.Script.ScriptCommandState)new Moon.Framework.Objects.Models.ScriptFunctions.ScriptFacade(level.Package)
+				.Call("Zaldezo.StartGuiTutorial", new object[] { "exit" }, out _);
+			level.Frames(1);
+			Assert.True(pointer.Visible);
+			Assert.True(Vector.EqualXY(button.AbsolutePosition, pointer.AbsolutePosition));
+
+			level.Tap(new Vector(1100, 600));
+			Assert.False(state.IsExecuting);
+			Assert.False(pointer.Visible);
 		}
 
 		[Fact]

@@ -24,6 +24,7 @@ namespace Games.Tests.Zaldezo
 		public readonly DataPackage Package = new DataPackage { PlayMode = true };
 		public readonly GameScene Scene;
 		public readonly Layer Objects = new Layer { Name = "objects" };
+		public readonly Layer Gui = new Layer { Name = "gui" };
 		private readonly Layer _pipes = new Layer { Name = "pipes", LayerType = LayerType.Pipes };
 
 		/// <summary>
@@ -35,6 +36,8 @@ namespace Games.Tests.Zaldezo
 			Package.CurrentScene = Scene;
 			Scene.Layers.Add(_pipes);
 			Scene.Layers.Add(Objects);
+			Scene.Gui.Package = Package;
+			Scene.Gui.Layers.Add(Gui);
 			Scene.BehaviorOptions = cutScene ? (object)new CutSceneSharedOptions() : new SceneSharedOptions();
 			Scene.BehaviorInstance = cutScene ? (object)new CutSceneBehavior() : new SceneBehavior();
 		}
@@ -52,13 +55,13 @@ namespace Games.Tests.Zaldezo
 			return this;
 		}
 
-		public VisualObject Add(string key, Vector position, string name = null)
+		public VisualObject Add(string key, Vector position, string name = null, Layer layer = null)
 		{
 			var sender = BehaviorsData.CreateBehavior("Zaldezo." + key);
 			sender.AbsolutePosition = position;
 			if (name != null)
 				sender.Name = name;
-			Objects.AddObject(sender);
+			(layer ?? Objects).AddObject(sender);
 			return sender;
 		}
 
@@ -80,11 +83,15 @@ namespace Games.Tests.Zaldezo
 		public void Frames(int count)
 		{
 			for (var i = 0; i < count; i++)
+			{
+				Scene.Gui.Update(1 / 60f);
 				Scene.Update(1 / 60f);
+			}
 		}
 
 		public void Touch(MotionType type, Vector position)
 		{
+			Scene.Gui.Motion(new MotionArgs { MotionInfo = new MotionInfo { Type = type, PositionScene = position, PositionGuiScene = position } });
 			Scene.Motion(new MotionArgs { MotionInfo = new MotionInfo { Type = type, PositionScene = position, PositionGuiScene = position } });
 		}
 

@@ -174,21 +174,21 @@ namespace Moon.Framework.Objects.Models.Scenes
 		}
 
 		/// <summary>
-		/// Each object of the layers, and with <paramref name="childs"/> their children too.
+		/// Each object of the layers and their children; a game scene with <paramref name="gui"/>
+		/// also those of its GUI scene.
 		/// </summary>
-		public void ForeachVisualObject(Action<VisualObject> action, bool childs)
+		public virtual void ForeachVisualObject(Action<VisualObject> action, bool gui)
 		{
 			foreach (var layer in Layers.ToArray())
-				ForeachVisualObject(layer.Objects.ToArray(), action, childs);
+				ForeachVisualObject(layer.Objects.ToArray(), action);
 		}
 
-		private static void ForeachVisualObject(IEnumerable<VisualObject> items, Action<VisualObject> action, bool childs)
+		private static void ForeachVisualObject(IEnumerable<VisualObject> items, Action<VisualObject> action)
 		{
 			foreach (var item in items)
 			{
 				action(item);
-				if (childs)
-					ForeachVisualObject(item.Childs.ToArray(), action, true);
+				ForeachVisualObject(item.Childs.ToArray(), action);
 			}
 		}
 

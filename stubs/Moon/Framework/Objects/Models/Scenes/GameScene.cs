@@ -9,5 +9,12 @@ namespace Moon.Framework.Objects.Models.Scenes
 		/// The scene being played: this one.
 		/// </summary>
 		public BasicScene ActualScene => this;
+
+		public override void ForeachVisualObject(System.Action<Abstracts.VisualObject> action, bool gui)
+		{
+			base.ForeachVisualObject(action, gui);
+			if (gui)
+				Gui?.ForeachVisualObject(action, false);
+		}
 	}
 }
