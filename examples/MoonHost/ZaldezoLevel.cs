@@ -32,6 +32,7 @@ namespace MoonHost
 				return null;
 
 			scene = new GameScene { Name = "level", Package = package, Camera = new Camera() };
+			scene.Gui.Package = package;
 			var pipes = new Layer { Name = "pipes", LayerType = LayerType.Pipes };
 			var floor = new Spline { Name = "floor" };
 			floor.Points.AddRange(new[] { new Vector(-800, 0), new Vector(800, 0) });
