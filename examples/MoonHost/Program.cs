@@ -21,6 +21,7 @@ using Moon.Framework.Mathematics;
 using Moon.Framework.Objects;
 using Moon.Framework.Objects.Models;
 using Moon.Framework.Objects.Models.Abstracts;
+using Moon.Framework.Objects.Models.Components;
 using Moon.Framework.Objects.Models.Entities;
 using Moon.Framework.Objects.Models.Events;
 using Moon.Framework.Objects.Models.Scenes;
@@ -41,6 +42,7 @@ namespace MoonHost
 		{
 			MoonContext.Platform = new PlatformImplementation();
 			Services.Register(new MoonContext());
+			PlatformFacade.TouchScreen = new Moon.Framework.Platform.Input.TouchScreen();
 			PlatformFacade.Analytics = new PrintedAnalytics();
 			var package = new DataPackage { PlayMode = true };
 			foreach (var registrator in LoadRegistrators())
@@ -112,6 +114,10 @@ namespace MoonHost
 
 			var frames = 60;
 			var inputs = new List<Tuple<int, Action<BasicScene>>>();
+			var objects = new List<string>();
+			var settings = new List<string>();
+			var watched = new List<string>();
+			float[] size = null;
 			for (var i = 2; i + 1 < words.Length; i += 2)
 			{
 				if (words[i] == "--object")
@@ -187,8 +193,15 @@ namespace MoonHost
 					Console.WriteLine($"  frame {frameNumber}: event {Describe(data)}");
 				lastEvents[data.GetType()] = frameNumber;
 			};
-			Action<Event> risen = e => Console.WriteLine($"  frame {frameNumber}: script event {e.Name} "
-				+ string.Join(" ", (e.LastParameters ?? new Dictionary<string, object>()).Select(p => $"{p.Key}={p.Value}")));
+			// A script event raised again on the next frame with the same parameters is not printed again.
+			var lastScriptEvents = new Dictionary<string, Tuple<int, string>>();
+			Action<Event> risen = e =>
+			{
+				var text = $"script event {e.Name} " + string.Join(" ", (e.LastParameters ?? new Dictionary<string, object>()).Select(p => FormattableString.Invariant($"{p.Key}={(p.Value is float f ? f.ToString("0.##", CultureInfo.InvariantCulture) : p.Value)}")));
+				if (!lastScriptEvents.TryGetValue(e.Name ?? "", out var previous) || previous.Item2 != text || previous.Item1 < frameNumber - 1)
+					Console.WriteLine($"  frame {frameNumber}: {text}");
+				lastScriptEvents[e.Name ?? ""] = Tuple.Create(frameNumber, text);
+			};
 			Event.Risen += risen;
 			EventHandler<MessageEventArgs> logged = (o, e) => Console.WriteLine($"  frame {frameNumber}: log {e.Value}");
 			Log.Instance.MessageHandler += logged;

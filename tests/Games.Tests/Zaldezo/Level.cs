@@ -83,10 +83,7 @@ namespace Games.Tests.Zaldezo
 		public void Frames(int count)
 		{
 			for (var i = 0; i < count; i++)
-			{
-				Scene.Gui.Update(1 / 60f);
 				Scene.Update(1 / 60f);
-			}
 		}
 
 		public void Touch(MotionType type, Vector position)

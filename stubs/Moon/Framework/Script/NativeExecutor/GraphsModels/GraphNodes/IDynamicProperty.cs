@@ -3,5 +3,6 @@ namespace Moon.Framework.Script.NativeExecutor.GraphsModels.GraphNodes
 {
 	public interface IDynamicProperty
 	{
+		object Value { get; }
 	}
 }

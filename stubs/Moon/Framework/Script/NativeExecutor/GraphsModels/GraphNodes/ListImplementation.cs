@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Moon.Framework.Script.NativeExecutor.GraphsModels.GraphNodes
 {
-	public class ListImplementation<T>
+	public class ListImplementation<T> : IDynamicProperties
 	{
 		private readonly List<T> _items = new List<T>();
 
@@ -23,19 +23,27 @@ namespace Moon.Framework.Script.NativeExecutor.GraphsModels.GraphNodes
 
 		public int Count => _items.Count;
 
+		public IDynamicProperty GetProperty(int index)
+		{
+			return new Property(_items[index]);
+		}
+
+		/// <summary>
+		/// The loader adds each entry of the scene data.
+		/// </summary>
 		public void Add(T item)
 		{
 			_items.Add(item);
 		}
 
-		public IDynamicProperty GetProperty(int index)
+		private class Property : IDynamicProperty
 		{
-			return new Item { Value = _items[index] };
-		}
+			public Property(object value)
+			{
+				Value = value;
+			}
 
-		private class Item : IDynamicProperty
-		{
-			public T Value;
+			public object Value { get; }
 		}
 	}
 }
