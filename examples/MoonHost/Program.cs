@@ -10,6 +10,7 @@
 //                                 N frames with the touches (window pixels), events and script calls,
 //                                 prints what changed, and unloads the scene.
 //   An argument @file stands for the commands in the file (lines starting with '#' left out).
+//   002's behaviours get a level around them (ZaldezoLevel).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -87,8 +88,13 @@ namespace MoonHost
 		/// </summary>
 		private static bool RunBehaviour(DataPackage package, ScriptFacade facade, string[] words)
 		{
-			var gameScene = BehaviorsData.CreateSceneBehavior(words[1]) as GameScene;
-			var sender = gameScene == null ? BehaviorsData.CreateBehavior(words[1]) : null;
+			// 002's behaviours live in a level, which its scene behaviour loads and updates.
+			var sender = ZaldezoLevel.Create(words[1], package, out var gameScene);
+			if (sender == null)
+			{
+				gameScene = BehaviorsData.CreateSceneBehavior(words[1]) as GameScene;
+				sender = gameScene == null ? BehaviorsData.CreateBehavior(words[1]) : null;
+			}
 			if (gameScene == null && sender == null)
 			{
 				Console.Error.WriteLine("no behaviour registered as " + words[1]);
@@ -335,7 +341,8 @@ namespace MoonHost
 		}
 
 		/// <summary>
-		/// A new event data object named by its type, with the fields given as Field=value.
+		/// A new event data object named by its type, with the fields given as Field=value
+		/// (a list as value|value...).
 		/// </summary>
 		private static object CreateEvent(string text)
 		{
@@ -348,7 +355,10 @@ namespace MoonHost
 				var pair = assignment.Split('=', 2);
 				var member = type.GetMember(pair[0]).First();
 				var memberType = (member as FieldInfo)?.FieldType ?? ((PropertyInfo)member).PropertyType;
-				var value = memberType.IsEnum ? Enum.Parse(memberType, pair[1]) : Convert.ChangeType(pair[1], memberType, CultureInfo.InvariantCulture);
+				// A list of parameters (object[]) is given as its texts separated by '|'.
+				var value = memberType.IsEnum ? Enum.Parse(memberType, pair[1])
+					: memberType == typeof(object[]) ? pair[1].Split('|')
+					: Convert.ChangeType(pair[1], memberType, CultureInfo.InvariantCulture);
 				if (member is FieldInfo field)
 					field.SetValue(data, value);
 				else

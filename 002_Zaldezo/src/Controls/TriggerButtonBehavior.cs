@@ -1,8 +1,5 @@
-using Zaldezo.Extensions;
 using Zaldezo.Misc;
 using Zaldezo.Players;
-using Zaldezo.Templates.Models;
-using Moon.Framework.Extensions;
 using Moon.Framework.Mathematics;
 using Moon.Framework.Mathematics.Geometry;
 using Moon.Framework.Objects;
@@ -275,6 +272,7 @@ namespace Zaldezo.Controls
 			}
 
 			bool result = IsAvaliable();
+			bool pressed = result;
 
 			if (result)
 			{
@@ -303,7 +301,7 @@ namespace Zaldezo.Controls
 
 				// Pressing again during the countdown returns the button to the plain enabled
 				// state.
-				if (_triggerController.CurrentState is TriggerStateTimerIdle)
+				if (pressed && _triggerController.CurrentState is TriggerStateTimerIdle)
 				{
 					_triggerController.SetState<TriggerStateEnabledIdle>();
 				}

@@ -5,6 +5,7 @@ namespace Moon.Framework.Script.NativeExecutor
 	{
 		None,
 		Block,
-		Dictionary
+		Dictionary,
+		ProtocolWithLegacy
 	}
 }

@@ -171,6 +171,34 @@ namespace Moon.Framework.Objects.Models.Scenes
 				action(item);
 		}
 
+		public Behaviors.InputController.InputTouchController InputTouchController { get; } = new Behaviors.InputController.InputTouchController();
+
+		/// <summary>
+		/// Objects that load lazily are loaded at once; the stand-in loads every object at once.
+		/// </summary>
+		public void ForceUpdateLazy(bool value)
+		{
+		}
+
+		/// <summary>
+		/// Each object of the layers and their children; a game scene with <paramref name="gui"/>
+		/// also those of its GUI scene.
+		/// </summary>
+		public virtual void ForeachVisualObject(Action<VisualObject> action, bool gui)
+		{
+			foreach (var layer in Layers.ToArray())
+				ForeachVisualObject(layer.Objects.ToArray(), action);
+		}
+
+		private static void ForeachVisualObject(IEnumerable<VisualObject> items, Action<VisualObject> action)
+		{
+			foreach (var item in items)
+			{
+				action(item);
+				ForeachVisualObject(item.Childs.ToArray(), action);
+			}
+		}
+
 		/// <summary>
 		/// Calls <paramref name="action"/> on every layer, nested ones included, from the top.
 		/// </summary>
@@ -302,7 +330,7 @@ namespace Moon.Framework.Objects.Models.Scenes
 
 		/// <summary>
 		/// Hands a touch to every loaded behaviour that takes touches, unless it is blocked: a Down
-		/// first to the handlers of the controls under it, then Motion to each behaviour, then
+		/// first to the handlers of the controls under it (a control that takes it handles it), then Motion to each behaviour, then
 		/// AfterMotion; then an Up to the controls under it, and each phase to the GUI areas under it.
 		/// </summary>
 		public void Motion(MotionArgs e)
@@ -315,7 +343,11 @@ namespace Moon.Framework.Objects.Models.Scenes
 				foreach (var control in items.OfType<VisualControl>())
 				{
 					if (control.DownHandler != null && control.UserInteractions && control.Visible && control.GetBounds().ContainsXY(e.MotionInfo.PositionScene))
+					{
+						// A control that takes the Down handles it.
 						control.DownHandler(control, new MotionData { PositionScene = e.MotionInfo.PositionScene });
+						e.Handled = true;
+					}
 				}
 			}
 			if (BehaviorInstance is BasicBehavior own && own.Loaded)

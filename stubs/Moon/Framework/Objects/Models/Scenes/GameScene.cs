@@ -14,5 +14,17 @@ namespace Moon.Framework.Objects.Models.Scenes
 			Gui?.Update(time);
 			Scripts.Script.Advance(time * GetTimeScale());
 		}
+
+		/// <summary>
+		/// The scene being played: this one.
+		/// </summary>
+		public BasicScene ActualScene => this;
+
+		public override void ForeachVisualObject(System.Action<Abstracts.VisualObject> action, bool gui)
+		{
+			base.ForeachVisualObject(action, gui);
+			if (gui)
+				Gui?.ForeachVisualObject(action, false);
+		}
 	}
 }
