@@ -2,6 +2,7 @@
 // registered script executors, and a behaviour created by its key with a new sender (or on a scene)
 // and default options; the loader that writes an option of the scene data into its field.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -19,7 +20,8 @@ namespace Moon.Framework.Objects
 {
 	public static class BehaviorsData
 	{
-		private static readonly Dictionary<string, Tuple<Type, Type>> _behaviors = new Dictionary<string, Tuple<Type, Type>>();
+		// The parts may register from several threads while scenes already run (the tests do).
+		private static readonly ConcurrentDictionary<string, Tuple<Type, Type>> _behaviors = new ConcurrentDictionary<string, Tuple<Type, Type>>();
 		private static readonly List<object> _scriptExecutors = new List<object>();
 
 		/// <summary>
@@ -27,7 +29,14 @@ namespace Moon.Framework.Objects
 		/// </summary>
 		public static IReadOnlyDictionary<string, Tuple<Type, Type>> Behaviors => _behaviors;
 
-		public static IReadOnlyList<object> ScriptExecutors => _scriptExecutors;
+		public static IReadOnlyList<object> ScriptExecutors
+		{
+			get
+			{
+				lock (_scriptExecutors)
+					return _scriptExecutors.ToArray();
+			}
+		}
 
 		public static void RegisterBehavior<TBehavior, TOptions>(string key)
 		{
@@ -41,8 +50,11 @@ namespace Moon.Framework.Objects
 
 		public static void RegisterScriptExecutor(object executor)
 		{
-			if (!_scriptExecutors.Contains(executor))
-				_scriptExecutors.Add(executor);
+			lock (_scriptExecutors)
+			{
+				if (!_scriptExecutors.Contains(executor))
+					_scriptExecutors.Add(executor);
+			}
 		}
 	
 		/// <summary>
