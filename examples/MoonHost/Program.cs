@@ -3,12 +3,14 @@
 //   script <Function> [args...]   calls one script function and prints its results.
 //   behaviour <key> [--frames N] [--touch x,y@frame ...] [--drag x,y>x,y@frame ...]
 //             [--event EventDataX[:Field=value,...]@frame ...] [--script Function[:arg,...]@frame ...]
-//             [--object [gui:]Layer\...\name=Type|key[@x,y[,w,h]][+animation|+snd:sound ...] ...]
+//             [--gesture [LEFT|RIGHT|UP,...]@frame ...]
+//             [--object [gui:]Layer\...\name=Type|key[@x,y[,w,h]][+animation|+snd:sound|+transform:animation
+//                       |+pt:x,y|+sensor:name@x,y,w,h|+fixture:name@x,y,w,h ...] ...]
 //             [--set option.path=value ...]
 //                                 creates the behaviour by its key on an object in a scene (or on
 //                                 the scene itself), with the objects and option values given, runs
-//                                 N frames with the touches (window pixels), events and script calls,
-//                                 prints what changed, and unloads the scene.
+//                                 N frames with the touches (window pixels), events, gestures and
+//                                 script calls, prints what changed, and unloads the scene.
 //   An argument @file stands for the commands in the file (lines starting with '#' left out).
 //   002's behaviours get a level around them (ZaldezoLevel).
 using System;
@@ -66,7 +68,7 @@ namespace MoonHost
 				}
 				if (words[0] != "script" || words.Length < 2)
 				{
-					Console.Error.WriteLine("usage: MoonHost script <Function> [args...] | behaviour <key> [--frames N] [--touch x,y@frame ...] [--drag x,y>x,y@frame ...] [--event EventDataX[:Field=value,...]@frame ...] [--script Function[:arg,...]@frame ...] [--object [gui:]path=Type|key[@x,y[,w,h]][+animation|+snd:sound ...] ...] [--set option.path=value ...] [; ...]");
+					Console.Error.WriteLine("usage: MoonHost script <Function> [args...] | behaviour <key> [--frames N] [--touch x,y@frame ...] [--drag x,y>x,y@frame ...] [--event EventDataX[:Field=value,...]@frame ...] [--script Function[:arg,...]@frame ...] [--gesture [LEFT|RIGHT|UP,...]@frame ...] [--object [gui:]path=Type|key[@x,y[,w,h]][+animation|+snd:sound|+transform:animation|+pt:x,y|+sensor:name@x,y,w,h|+fixture:name@x,y,w,h ...] ...] [--set option.path=value ...] [; ...]");
 					return 2;
 				}
 
@@ -84,7 +86,7 @@ namespace MoonHost
 		/// A touch at frame f goes down before that frame and is lifted (up, then a tap) before the
 		/// next; a drag goes down at frame f, moves over the next five frames and is lifted before
 		/// the one after; touches reach the GUI scene, then the scene, and the platform's native
-		/// touch handler. An event or a script call is made before its frame.
+		/// touch handler. An event, a gesture or a script call is made before its frame.
 		/// </summary>
 		private static bool RunBehaviour(DataPackage package, ScriptFacade facade, string[] words)
 		{
@@ -172,6 +174,12 @@ namespace MoonHost
 					var rise = typeof(BehaviorEventsManager).GetMethod("RiseEvent").MakeGenericMethod(data.GetType());
 					inputs.Add(Tuple.Create<int, Action<BasicScene>>(frame, scene => rise.Invoke(scene.BehaviorEventsManager, new[] { data })));
 				}
+				else if (words[i] == "--gesture")
+				{
+					var gesture = new GestureArgs();
+					gesture.Gestures.AddRange(what.Split(',', StringSplitOptions.RemoveEmptyEntries).Select(Enum.Parse<Gestures>));
+					inputs.Add(Tuple.Create<int, Action<BasicScene>>(frame, scene => scene.Gesture(gesture)));
+				}
 				else if (words[i] == "--script")
 				{
 					var call = what.Split(':', 2);
@@ -227,7 +235,8 @@ namespace MoonHost
 						continue;
 					var state = ((BasicBehavior)sender.BehaviorInstance).StateController?.CurrentState?.GetType().Name ?? "-";
 					var texts = new[] { sender }.Concat(sender.Childs).OfType<TextItem>().Select(t => $" text {t.Name}=\"{t.Text}\"");
-					var line = FormattableString.Invariant($"position ({sender.AbsolutePosition.x:0.#}, {sender.AbsolutePosition.y:0.#}) visible {sender.Visible} alpha {sender.ColorA:0.##} state {state}") + string.Concat(texts);
+					var line = FormattableString.Invariant($"position ({sender.AbsolutePosition.x:0.#}, {sender.AbsolutePosition.y:0.#}) visible {sender.Visible} alpha {sender.ColorA:0.##} state {state}") + string.Concat(texts)
+						+ string.Concat(sender.Components.OfType<BasicAnimation>().Where(a => a.Executing).Select(a => " playing " + a.Name));
 					if (line != last)
 						Console.WriteLine($"  frame {frameNumber}: {line}");
 					last = line;
@@ -265,9 +274,10 @@ namespace MoonHost
 		/// <summary>
 		/// Adds an object at its path (in the GUI scene after "gui:"): of an engine type, or the
 		/// sender of a registered behaviour; at its position in its parent, of its size; with
-		/// placeholder animations and silent sounds of the names given. A missing top layer is made;
-		/// an object that is there already (such as one the options name) takes the position, size and
-		/// components given.
+		/// placeholder skeleton and transform animations and silent sounds of the names given, the
+		/// points of a spline or polygon, and box sensors and fixtures (of every category) at their
+		/// offsets, of their sizes. A missing top layer is made; an object that is there already (such
+		/// as one the options name) takes the position, size and components given.
 		/// </summary>
 		private static void AddObject(GameScene scene, string spec)
 		{
@@ -292,30 +302,41 @@ namespace MoonHost
 					item.Height = numbers[3];
 				}
 			}
+			if (existing == null && slash < 0)
+				target.Layers.Add((Layer)item);
+			else if (existing == null)
+			{
+				var parentPath = pair[0].Substring(0, slash);
+				var parent = target.FindByPath(parentPath);
+				if (parent == null && !parentPath.Contains('\\'))
+					target.Layers.Add((Layer)(parent = new Layer { Name = parentPath }));
+				parent.Childs.Add(item);
+			}
+			// Bodies join the scene's world, so the physics comes once the object is in the scene.
 			foreach (var component in parts.Skip(1))
 			{
+				var box = component.Split('@').Skip(1).SelectMany(b => b.Split(',')).Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+				var name = component.Split('@')[0].Substring(component.IndexOf(':') + 1);
 				if (component.StartsWith("snd:"))
-					item.Components.Add(new SoundComponent { Name = component.Substring(4) });
+					item.Components.Add(new SoundComponent { Name = name });
+				else if (component.StartsWith("transform:"))
+					item.Components.Add(new TransformAnimation { Name = name, Duration = 0.5f });
+				else if (component.StartsWith("pt:"))
+					((item as Spline)?.Points ?? ((Polygon)item).Points).Add(ParsePoint(name));
+				else if (component.StartsWith("sensor:"))
+					item.AddRectSensor(name, new Vector(box[0], box[1]), box[2], box[3], ObjectCategory.All);
+				else if (component.StartsWith("fixture:"))
+					item.AddPolygonFixture(name, new[] { new Vector(-1, -1), new Vector(1, -1), new Vector(1, 1), new Vector(-1, 1) }
+						.Select(v => new Vector(box[0] + v.x * box[2] / 2, box[1] + v.y * box[3] / 2)), ObjectCategory.All, ObjectCategory.All, true);
 				else
 					item.Components.Add(new SkeletonAnimation { Name = component, Duration = 0.5f });
 			}
-			if (existing != null)
-				return;
-			if (slash < 0)
-			{
-				target.Layers.Add((Layer)item);
-				return;
-			}
-			var parentPath = pair[0].Substring(0, slash);
-			var parent = target.FindByPath(parentPath);
-			if (parent == null && !parentPath.Contains('\\'))
-				target.Layers.Add((Layer)(parent = new Layer { Name = parentPath }));
-			parent.Childs.Add(item);
 		}
 
 		/// <summary>
 		/// Each object of the scene and its GUI but the sender: its path, absolute position, its
-		/// visibility, scale and rotation where they are not the usual ones, and the animations it plays.
+		/// visibility, scale and rotation where they are not the usual ones, a mesh's extent (its
+		/// vertices' corners), and the animations it plays.
 		/// </summary>
 		private static Dictionary<VisualObject, string> Snapshot(GameScene scene, VisualObject sender)
 		{
@@ -330,6 +351,7 @@ namespace MoonHost
 						+ (item.Visible ? "" : " hidden")
 						+ (item.ScaleX == 1 && item.ScaleY == 1 ? "" : FormattableString.Invariant($" scale {item.ScaleX:0.##}"))
 						+ (item.Rotation == 0 ? "" : FormattableString.Invariant($" rotation {item.Rotation:0.##}"))
+						+ (item is Mesh2D mesh && mesh.Vertices.Length > 0 ? FormattableString.Invariant($" mesh ({mesh.Vertices.Min(v => v.Position.x):0.#}, {mesh.Vertices.Min(v => v.Position.y):0.#})-({mesh.Vertices.Max(v => v.Position.x):0.#}, {mesh.Vertices.Max(v => v.Position.y):0.#})") : "")
 						+ string.Concat(item.Components.OfType<BasicAnimation>().Where(a => a.Executing && !(a is TranslateAnimation || a is ScaleAnimation)).Select(a => " playing " + a.Name));
 				}
 				foreach (var child in item.Childs)
