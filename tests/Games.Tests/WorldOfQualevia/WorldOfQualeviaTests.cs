@@ -209,19 +209,23 @@ namespace Games.Tests.WorldOfQualevia
             Assert.Equal(_board.Call("GetMeshFillRate", sprite), ((VertexPaintShared)sprite.BehaviorOptions).onChanged.LastParameters["fillRate"]);
         }
 
-        [Fact]
-        public void DroppingTheGarmentThatMatchesTheIntentionOnTheBasketRaisesClothesFound()
+        /// <summary>
+        /// The clothes game with five garments hung for a coat; the one that matches the intention.
+        /// </summary>
+        private UIPanel HangCoats()
         {
-            var clothes = _board.SceneBehavior<FindClothes>("WorldOfQualevia.FindClothes");
+            _board.SceneBehavior<FindClothes>("WorldOfQualevia.FindClothes");
             var sound = _board.Add<Dummy>("sound");
             Board.Component<SoundComponent>(sound, "SND_12_010");
+            Board.Component<SoundComponent>(sound, "SND_12_016");
+            Board.Component<TransformAnimation>(_board.Add<Prefab>("Dina"), "fullTrack");
             _board.Add<Dummy>("basket", 0, -250);
             _board.Add<Dummy>("hitarea", 0, -250, 200);
             _board.Add<Dummy>("intention", 500, 250);
             Board.Component<SkeletonAnimation>(_board.Add<Skeleton>("Mila"), "MV_SC40_MILA_DEF");
             var details = new[] { "sleeves", "belt", "collar", "hemline", "buttons", "pockets" };
             var options = _board.Scene.BehaviorOptions;
-            Board.Set(options, "soundSource=sound", "basket=basket", "basketHitarea=hitarea", "intention=intention", "Mila=Mila",
+            Board.Set(options, "soundSource=sound", "basket=basket", "basketHitarea=hitarea", "intention=intention", "Mila=Mila", "Dina=Dina",
                 "clothesGroups._clothesGroup[0].clothesName=coat");
             foreach (var garment in new[] { "intention/coat", "intention/dress", "intention/socks" }
                 .Concat(Enumerable.Range(0, 5).Select(i => "g" + i + "/clothes")))
@@ -244,8 +248,15 @@ namespace Games.Tests.WorldOfQualevia
             _board.Call("FindClothesNextSet", "coat", false);
             _board.Frames(100);
             string Look(string garment) => string.Join(",", details.Select(d => ((SpriteItem)_board.Scene.FindObjectByPath(garment + "/" + d)).SpriteImage));
-            var wanted = Enumerable.Range(0, 5).Select(i => (UIPanel)_board.Scene.FindObjectByName("g" + i))
+            return Enumerable.Range(0, 5).Select(i => (UIPanel)_board.Scene.FindObjectByName("g" + i))
                 .Single(g => Look(g.Name + "/clothes") == Look("intention/coat"));
+        }
+
+        [Fact]
+        public void DroppingTheGarmentThatMatchesTheIntentionOnTheBasketRaisesClothesFound()
+        {
+            var wanted = HangCoats();
+            var options = _board.Scene.BehaviorOptions;
             Assert.True(_board.Scene.FindObjectByName("intention").Visible);
 
             var at = wanted.AbsolutePosition;
@@ -258,6 +269,25 @@ namespace Games.Tests.WorldOfQualevia
             Assert.Equal(1, ((FindClothesShared)options).clothesFound.RiseCount);
             Assert.Equal(2, ((FindClothesShared)options).screenBlackOut.RiseCount);
             Assert.False(_board.Scene.FindObjectByName("intention").Visible);
+        }
+
+        [Fact]
+        public void DroppingAWrongGarmentOnTheBasketPlaysDinasTrackAndSendsItBack()
+        {
+            // Mila's idle loop is an async void that outlives the test, which xunit's context would wait for.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            var wanted = HangCoats();
+            var wrong = Enumerable.Range(0, 5).Select(i => (UIPanel)_board.Scene.FindObjectByName("g" + i)).First(g => g != wanted);
+            var at = wrong.AbsolutePosition;
+            _board.Touch(MotionType.Down, at.x, at.y);
+            _board.Touch(MotionType.Move, 0, -250);
+            _board.Touch(MotionType.Up, 0, -250);
+            _board.Frames(1);
+            Assert.True(_board.Scene.FindObjectByName("Dina").FindComponent<TransformAnimation>("fullTrack").Executing);
+
+            _board.Frames(50);
+            Assert.Equal(at, wrong.AbsolutePosition);
+            Assert.Equal(0, ((FindClothesShared)_board.Scene.BehaviorOptions).clothesFound.RiseCount);
         }
     }
 }
