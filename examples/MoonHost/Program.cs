@@ -4,7 +4,7 @@
 //   behaviour <key> [--frames N] [--touch x,y@frame ...] [--drag x,y>x,y@frame ...]
 //             [--event EventDataX[:Field=value,...]@frame ...] [--script Function[:arg,...]@frame ...]
 //             [--object [gui:]Layer\...\name=Type|key[@x,y[,w,h]][+animation|+snd:sound ...] ...]
-//             [--set option.path=value ...]
+//             [--set [[gui:]Layer\...\name:]option.path=value ...]
 //                                 creates the behaviour by its key on an object in a scene (or on
 //                                 the scene itself), with the objects and option values given, runs
 //                                 N frames with the touches (window pixels), events and script calls,
@@ -17,6 +17,8 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
 using Moon.Framework.Mathematics;
 using Moon.Framework.Objects;
 using Moon.Framework.Objects.Models;
@@ -31,7 +33,6 @@ using Moon.Framework.Platform;
 using Moon.Framework.Platform.Analytics;
 using Moon.Framework.Platform.Input;
 using Moon.Framework.Utilities;
-using Moon.Framework.Objects.Models.Components;
 using Moon.Framework.Objects.Models.Components.Animations;
 
 namespace MoonHost
@@ -40,6 +41,7 @@ namespace MoonHost
 	{
 		public static int Main(string[] args)
 		{
+			SynchronizationContext.SetSynchronizationContext(Loop);
 			MoonContext.Platform = new PlatformImplementation();
 			Services.Register(new MoonContext());
 			PlatformFacade.TouchScreen = new Moon.Framework.Platform.Input.TouchScreen();
@@ -66,12 +68,23 @@ namespace MoonHost
 				}
 				if (words[0] != "script" || words.Length < 2)
 				{
-					Console.Error.WriteLine("usage: MoonHost script <Function> [args...] | behaviour <key> [--frames N] [--touch x,y@frame ...] [--drag x,y>x,y@frame ...] [--event EventDataX[:Field=value,...]@frame ...] [--script Function[:arg,...]@frame ...] [--object [gui:]path=Type|key[@x,y[,w,h]][+animation|+snd:sound ...] ...] [--set option.path=value ...] [; ...]");
+					Console.Error.WriteLine("usage: MoonHost script <Function> [args...] | behaviour <key> [--frames N] [--touch x,y@frame ...] [--drag x,y>x,y@frame ...] [--event EventDataX[:Field=value,...]@frame ...] [--script Function[:arg,...]@frame ...] [--object [gui:]path=Type|key[@x,y[,w,h]][+animation|+snd:sound ...] ...] [--set [[gui:]path:]option.path=value ...] [; ...]");
 					return 2;
 				}
 
-				var result = facade.Call(words[1], words.Skip(2).ToArray<object>(), out var outs);
 				Console.WriteLine($"> {command}");
+				object result;
+				Dictionary<string, object> outs;
+				try
+				{
+					result = facade.Call(words[1], words.Skip(2).ToArray<object>(), out outs);
+					Loop.Failure?.Throw();
+				}
+				catch (Exception e)
+				{
+					PrintError("  ", e);
+					return 1;
+				}
 				if (result != null)
 					Console.WriteLine($"  return = {result}");
 				foreach (var pair in outs)
@@ -109,6 +122,7 @@ namespace MoonHost
 			}
 			gameScene.Name = "scene";
 			gameScene.Package = package;
+			gameScene.Gui.Package = package;
 			gameScene.Camera = gameScene.Camera ?? new Camera();
 			package.CurrentScene = gameScene;
 
@@ -127,15 +141,19 @@ namespace MoonHost
 				}
 				if (words[i] == "--set")
 				{
+					// An object placed with --object is named before the option: [gui:]path:option=value.
 					var pair = words[i + 1].Split('=', 2);
-					var name = pair[0].Split('.', '[')[0];
-					var options = sender != null ? sender.BehaviorOptions : gameScene.BehaviorOptions;
-					var target = (object)sender ?? gameScene;
+					var colon = pair[0].LastIndexOf(':');
+					var owner = colon < 0 ? sender : pair[0].StartsWith("gui:") ? gameScene.Gui.FindByPath(pair[0].Substring(4, colon - 4)) : gameScene.FindByPath(pair[0].Substring(0, colon));
+					var path = pair[0].Substring(colon + 1);
+					var name = path.Split('.', '[')[0];
+					var options = owner != null ? owner.BehaviorOptions : gameScene.BehaviorOptions;
+					var target = (object)owner ?? gameScene;
 					var property = target.GetType().GetProperty(name);
 					if (options == null || (options.GetType().GetProperty(name) == null && property != null))
 						property.SetValue(target, Convert.ChangeType(pair[1], property.PropertyType, CultureInfo.InvariantCulture));
 					else
-						BehaviorsData.SetOption(options, pair[0], pair[1], sender ?? gameScene.Layers[0]);
+						BehaviorsData.SetOption(options, path, pair[1], owner ?? gameScene.Layers[0]);
 					continue;
 				}
 				var at = words[i + 1].LastIndexOf('@');
@@ -168,7 +186,7 @@ namespace MoonHost
 				}
 				else if (words[i] == "--event")
 				{
-					var data = CreateEvent(what);
+					var data = CreateEvent(what, ((object)sender?.BehaviorInstance ?? gameScene.BehaviorInstance).GetType().Assembly);
 					var rise = typeof(BehaviorEventsManager).GetMethod("RiseEvent").MakeGenericMethod(data.GetType());
 					inputs.Add(Tuple.Create<int, Action<BasicScene>>(frame, scene => rise.Invoke(scene.BehaviorEventsManager, new[] { data })));
 				}
@@ -205,6 +223,7 @@ namespace MoonHost
 			Event.Risen += risen;
 			EventHandler<MessageEventArgs> logged = (o, e) => Console.WriteLine($"  frame {frameNumber}: log {e.Value}");
 			Log.Instance.MessageHandler += logged;
+			Log.Instance.ErrorHandler += logged;
 			var instance = sender?.BehaviorInstance ?? gameScene.BehaviorInstance;
 			Console.WriteLine($"> behaviour {words[1]}: {instance.GetType().FullName} on a {((object)sender ?? gameScene).GetType().Name}");
 			string last = null;
@@ -215,8 +234,8 @@ namespace MoonHost
 				{
 					foreach (var input in inputs.Where(t => t.Item1 == frameNumber))
 						input.Item2(gameScene);
-					gameScene.Gui.Update(1 / 60f);
 					gameScene.Update(1 / 60f);
+					Loop.Failure?.Throw();
 					var now = Snapshot(gameScene, sender);
 					foreach (var item in now.Where(p => !seen.TryGetValue(p.Key, out var before) || before != p.Value))
 						Console.WriteLine($"  frame {frameNumber}: {(seen.ContainsKey(item.Key) ? "" : "+ ")}{item.Value}");
@@ -235,8 +254,7 @@ namespace MoonHost
 			}
 			catch (Exception e)
 			{
-				Console.WriteLine($"  frame {frameNumber}: {e.GetType().Name}: {e.Message}");
-				Console.WriteLine("    " + e.StackTrace?.Split('\n').FirstOrDefault()?.Trim());
+				PrintError($"  frame {frameNumber}: ", e);
 				return false;
 			}
 			finally
@@ -244,8 +262,44 @@ namespace MoonHost
 				gameScene.Unload();
 				Event.Risen -= risen;
 				Log.Instance.MessageHandler -= logged;
+				Log.Instance.ErrorHandler -= logged;
 			}
 			return true;
+		}
+
+		/// <summary>
+		/// The error the code raised (not the reflection call's wrapper) and its first stack line.
+		/// </summary>
+		private static void PrintError(string prefix, Exception e)
+		{
+			e = e is TargetInvocationException && e.InnerException != null ? e.InnerException : e;
+			Console.WriteLine($"{prefix}{e.GetType().Name}: {e.Message}");
+			Console.WriteLine("    " + e.StackTrace?.Split('\n').FirstOrDefault()?.Trim());
+		}
+
+		/// <summary>
+		/// The engine's loop: what the behaviours await goes on where it completes, and an error that
+		/// an async void method raises is kept for the loop to raise.
+		/// </summary>
+		private static readonly LoopContext Loop = new LoopContext();
+
+		private class LoopContext : SynchronizationContext
+		{
+			public ExceptionDispatchInfo Failure { get; private set; }
+
+			public override void Post(SendOrPostCallback d, object state)
+			{
+				try
+				{
+					d(state);
+				}
+				catch (Exception e)
+				{
+					Failure = Failure ?? ExceptionDispatchInfo.Capture(e);
+				}
+			}
+
+			public override void Send(SendOrPostCallback d, object state) => Post(d, state);
 		}
 
 		private static Vector ParsePoint(string text)
@@ -315,7 +369,8 @@ namespace MoonHost
 
 		/// <summary>
 		/// Each object of the scene and its GUI but the sender: its path, absolute position, its
-		/// visibility, scale and rotation where they are not the usual ones, and the animations it plays.
+		/// visibility, scale and rotation where they are not the usual ones, a sprite's image, and the
+		/// animations it plays.
 		/// </summary>
 		private static Dictionary<VisualObject, string> Snapshot(GameScene scene, VisualObject sender)
 		{
@@ -330,6 +385,7 @@ namespace MoonHost
 						+ (item.Visible ? "" : " hidden")
 						+ (item.ScaleX == 1 && item.ScaleY == 1 ? "" : FormattableString.Invariant($" scale {item.ScaleX:0.##}"))
 						+ (item.Rotation == 0 ? "" : FormattableString.Invariant($" rotation {item.Rotation:0.##}"))
+						+ (item is SpriteItem sprite && sprite.SpriteImage != null ? " image " + sprite.SpriteImage : "")
 						+ string.Concat(item.Components.OfType<BasicAnimation>().Where(a => a.Executing && !(a is TranslateAnimation || a is ScaleAnimation)).Select(a => " playing " + a.Name));
 				}
 				foreach (var child in item.Childs)
@@ -341,13 +397,13 @@ namespace MoonHost
 		}
 
 		/// <summary>
-		/// A new event data object named by its type, with the fields given as Field=value
-		/// (a list as value|value...).
+		/// A new event data object named by its type (the behaviour's own assembly's first), with the
+		/// fields given as Field=value (a list as value|value...).
 		/// </summary>
-		private static object CreateEvent(string text)
+		private static object CreateEvent(string text, Assembly own)
 		{
 			var parts = text.Split(':', 2);
-			var type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).First(t => t.Name == parts[0]);
+			var type = own.GetTypes().Concat(AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes())).First(t => t.Name == parts[0]);
 			var constructor = type.GetConstructors().OrderBy(c => c.GetParameters().Length).First();
 			var data = constructor.Invoke(new object[constructor.GetParameters().Length]);
 			foreach (var assignment in parts.Length > 1 ? parts[1].Split(',') : new string[0])

@@ -82,7 +82,6 @@ namespace Games.Tests.TorneVio
             {
                 for (var i = 0; i < count; i++)
                 {
-                    Scene.Gui.Update(1 / 60f);
                     Scene.Update(1 / 60f);
                 }
             });

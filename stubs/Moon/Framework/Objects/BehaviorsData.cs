@@ -277,7 +277,7 @@ namespace Moon.Framework.Objects
 			{
 				// ldarg.0, then ldfld with its field token.
 				if (code[i - 1] == 0x02 && code[i] == 0x7B)
-					return getter.Module.ResolveField(BitConverter.ToInt32(code, i + 1));
+					return getter.Module.ResolveField(BitConverter.ToInt32(code, i + 1), property.DeclaringType.GetGenericArguments(), null);
 			}
 			return null;
 		}
