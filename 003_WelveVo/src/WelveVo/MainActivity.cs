@@ -169,8 +169,6 @@ namespace WelveVo
 			RequestWindowFeature(WindowFeatures.NoTitle);
 			Window.SetFlags(WindowManagerFlags.Fullscreen, WindowManagerFlags.Fullscreen);
 
-			TryLoadSettings();
-
 			// Without the expansion file the splash activity downloads it; this activity finishes
 			// and returns, leaving _view null, which the lifecycle handlers check.
 			if (MoonApplication.NeedObbLoading(this))
@@ -233,6 +231,7 @@ namespace WelveVo
 				MoonApplication.InitFacadesConfig = InitFacadesConfig.None;
 				MoonApplication.InitFacadesAndServices(this.ApplicationContext);
 			}
+			TryLoadSettings();
 
 			_view = new MoonView(this);
 			_view.Holder.AddCallback(this);

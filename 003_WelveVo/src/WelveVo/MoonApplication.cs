@@ -72,8 +72,8 @@ namespace WelveVo
 
 		/// <summary>
 		/// Idempotent: the static flag lets this run only once per process, whether it is called
-		/// from the application or the activity. It sets fixed engine defaults, so user preferences
-		/// loaded earlier can be overwritten here.
+		/// from the application or the activity. It sets fixed engine defaults, which the activity's
+		/// saved preferences then override.
 		/// </summary>
 		public static void InitFacadesAndServices(Context context)
 		{

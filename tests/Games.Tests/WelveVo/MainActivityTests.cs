@@ -38,18 +38,9 @@ namespace Games.Tests.WelveVo
         }
 
         [Fact]
-        public void SavedPreferencesReachSettingsAsTheStartUpOrderLeavesThem()
+        public void SavedPreferencesOverrideTheEngineDefaultsAtTheFirstStart()
         {
-            // The first start sets the engine's fixed defaults after reading the preferences; only
-            // multi-touch keeps its saved value.
-            Assert.Equal((0, 1f, 1, false), _app.SettingsAfterFirstStart);
-
-            _app.Start();
-
-            Assert.Equal(2, Settings.Default.MipmapsLevel);
-            Assert.Equal(0.75f, Settings.Default.PostEffectsScale);
-            Assert.Equal(0, Settings.Default.BloomDownsample);
-            Assert.False(Settings.Default.MultiTouch);
+            Assert.Equal((2, 0.75f, 0, false), _app.SettingsAfterFirstStart);
         }
 
         [Fact]
