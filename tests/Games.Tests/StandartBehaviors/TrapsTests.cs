@@ -128,18 +128,31 @@ namespace Games.Tests.StandartBehaviors
             Assert.Contains(barricade.PhisicalBody, world.Bodies);
             Assert.Equal(ObjectCategory.LeftRightObstacle, barricade.PhisicalBody.Fixtures.Single().GetObjectCategory());
 
-            void Hit(float x)
-            {
-                _stage.Scene.BehaviorEventsManager.RiseEvent(new EventDataPlayerCirlceAttack("Hero") { Center = new Vector(x, 0), Radius = 10 });
-                _stage.Frames(1);
-            }
-            Hit(200);
-            Hit(40);
+            Hit(200, 1);
+            Hit(40, 2);
             Assert.False(((BarricadeBehavior)barricade.BehaviorInstance).IsBroken);
-            Hit(40);
+            Hit(40, 3);
             Assert.DoesNotContain(barricade.PhisicalBody, world.Bodies);
             _stage.Frames(30);
             Assert.Equal(0, barricade.ColorA, 2);
+        }
+
+        [Fact]
+        public void BarricadeCountsAnAttackOnceOverTheFramesItLasts()
+        {
+            var barricade = (BarricadeBehavior)_stage.Create("StandartBehaviors.Strongmen.BarricadeBehavior", Vector.Empty).BehaviorInstance;
+            _stage.Frames(1);
+            foreach (var attack in new[] { 1, 1, 1, 2 })
+                Hit(0, attack);
+            Assert.False(barricade.IsBroken);
+            Hit(0, 3);
+            Assert.True(barricade.IsBroken);
+        }
+
+        private void Hit(float x, int attack)
+        {
+            _stage.Scene.BehaviorEventsManager.RiseEvent(new EventDataPlayerCirlceAttack("Hero") { Center = new Vector(x, 0), Radius = 10, AttackIndex = attack });
+            _stage.Frames(1);
         }
     }
 }

@@ -13,6 +13,10 @@ namespace StandartBehaviors.Strongmen.Enemies
     public class BarricadeBehavior : EnemyBehaviorBase<BarricadeBehaviorSharedOptions, BarricadeBehaviorInternalOptions>
     {
         private int _hits;
+        /// <summary>
+        /// The attack counted last: an attack's event is seen on each frame it lasts.
+        /// </summary>
+        private int _attackIndex = -1;
         private ISoundSource _soundDamage;
         private ISoundSource _soundDefeat;
 
@@ -32,8 +36,10 @@ namespace StandartBehaviors.Strongmen.Enemies
 
         public override void HandleDamage()
         {
-            if (IsBroken)
+            var attack = Scene.BehaviorEventsManager.ListenEvent<EventDataPlayerCirlceAttack>(this);
+            if (IsBroken || attack.AttackIndex < 0 || attack.AttackIndex == _attackIndex)
                 return;
+            _attackIndex = attack.AttackIndex;
             _hits--;
             if (!IsBroken)
             {
