@@ -44,6 +44,11 @@ namespace TorneVio
 
         private bool skipOffered = false;
 
+        /// <summary>
+        /// True once the last sandwich is made: the machine and its flies stop.
+        /// </summary>
+        public bool Finished => this.sandwichesLeft <= 0;
+
         public void Load(LoadArgs e)
         {
             this.carriages = new[] { this.Options.Carriage0, this.Options.Carriage1 }

@@ -28,6 +28,11 @@ namespace TorneVio
         /// </summary>
         public Carriage TargetOfAttack { get; set; }
 
+        /// <summary>
+        /// Once the cutlet machine has finished, the fly does nothing.
+        /// </summary>
+        private bool MachineFinished => (this.Scene?.BehaviorInstance as CutletMachineScene)?.Finished == true;
+
         public FlyState State
         {
             get { return this.state; }
@@ -49,6 +54,11 @@ namespace TorneVio
 
         public void Update(UpdateArgs e)
         {
+            if (this.MachineFinished)
+            {
+                return;
+            }
+
             if (this.state != null)
             {
                 this.state.Update(e);
@@ -83,7 +93,7 @@ namespace TorneVio
 
         public void Motion(MotionArgs e)
         {
-            if (this.state != null || e.MotionInfo.Type != MotionType.Pressed)
+            if (this.state != null || this.MachineFinished || e.MotionInfo.Type != MotionType.Pressed)
             {
                 return;
             }

@@ -100,6 +100,12 @@ namespace TorneVio
             {
                 await anim?.StartAsync();
 
+                // A gobble that the machine's finish overtakes ends here: the cutlet stays.
+                if (this.CutletMachineScene.Finished)
+                {
+                    return;
+                }
+
                 // Rewinds the cutlet animation to its first frame once it has played through.
                 Animation.SetTime(anim, 0);
             }

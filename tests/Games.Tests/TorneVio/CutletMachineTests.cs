@@ -106,6 +106,18 @@ namespace Games.Tests.TorneVio
         }
 
         [Fact]
+        public void FliesDoNothingOnceTheMachineHasFinished()
+        {
+            var garnish = _arena.Add<Dummy>("DefaultLayer", "garnish", -200, -300);
+            _arena.Frames(1);
+            _arena.Call("EjectGarnish", garnish);
+            _arena.Frames(150);
+            Assert.Equal(1, Options.OnFinishScene.RiseCount);
+            Assert.True(_cutlets[0].Visible && _cutlets[1].Visible);
+            Assert.Equal(0, _arena.Behavior<CutletMachineScene>().numberOfLostCutlets);
+        }
+
+        [Fact]
         public void TheTimeIsToldEachSecondAndASkipIsOfferedAfterTheDelay()
         {
             _arena.Frames(61);
