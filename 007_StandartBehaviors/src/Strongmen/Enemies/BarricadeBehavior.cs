@@ -14,7 +14,8 @@ namespace StandartBehaviors.Strongmen.Enemies
     {
         private int _hits;
         /// <summary>
-        /// The attack counted last: an attack's event is seen on each frame it lasts.
+        /// The attack counted last: an attack's event is seen on each frame it lasts. The superpower's
+        /// touch (index -1) counts on each frame it lasts.
         /// </summary>
         private int _attackIndex = -1;
         private ISoundSource _soundDamage;
@@ -37,7 +38,7 @@ namespace StandartBehaviors.Strongmen.Enemies
         public override void HandleDamage()
         {
             var attack = Scene.BehaviorEventsManager.ListenEvent<EventDataPlayerCirlceAttack>(this);
-            if (IsBroken || attack.AttackIndex < 0 || attack.AttackIndex == _attackIndex)
+            if (IsBroken || attack.AttackIndex >= 0 && attack.AttackIndex == _attackIndex)
                 return;
             _attackIndex = attack.AttackIndex;
             _hits--;
