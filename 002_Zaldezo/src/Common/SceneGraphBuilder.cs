@@ -21,9 +21,9 @@ namespace Zaldezo.Common
 			_scene = scene;
 		}
 
-		public SceneGraph Graph { get; private set; } = new SceneGraph(0.01f, 1);
+		public SceneGraph Graph { get; private set; } = new SceneGraph(0.05f, 1);
 
-		public SceneGraph RailsGraph { get; private set; } = new SceneGraph(0.01f, 1);
+		public SceneGraph RailsGraph { get; private set; } = new SceneGraph(0.05f, 1);
 
 		/// <summary>
 		/// Counts the numbered triggers while the graph is built.
@@ -36,8 +36,8 @@ namespace Zaldezo.Common
 
 		public void Load()
 		{
-			Graph = new SceneGraph(0.01f, 1);
-			RailsGraph = new SceneGraph(0.01f, 1);
+			Graph = new SceneGraph(0.05f, 1);
+			RailsGraph = new SceneGraph(0.05f, 1);
 			TriggersIndex = 0;
 
 			var owners = new List<KeyValuePair<object, object>> { new KeyValuePair<object, object>(_scene, _scene.BehaviorOptions) };
