@@ -30,7 +30,7 @@ namespace Zaldezo.Common
 
 		IEnumerable<IArc> IArcNode.GetArcs()
 		{
-			return Arcs.Select(a => (IArc) new Arc(this, a.GetConnection(this), a));
+			return Arcs.Where(a => a.Enabled).Select(a => (IArc) new Arc(this, a.GetConnection(this), a));
 		}
 	}
 }
