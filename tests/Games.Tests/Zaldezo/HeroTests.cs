@@ -81,6 +81,33 @@ namespace Games.Tests.Zaldezo
 		}
 
 		[Fact]
+		public void HeroWalksPastALever()
+		{
+			var level = new Level().Walk(new Vector(0, 0), new Vector(600, 0));
+			var hero = level.Add("ZaldezoBehavior", new Vector(50, 0));
+			level.Add("TriggerBehavior", new Vector(200, 0));
+			level.Frames(2);
+			var target = level.Graph.SceneGraph.FindNearestNode(new Vector(500, 0)).Position;
+			level.Tap(new Vector(500, 0));
+			level.Frames(300);
+			Assert.True(Vector.EqualXY(target, hero.AbsolutePosition, 0.5f));
+			Assert.True(target.x > 450);
+		}
+
+		[Fact]
+		public void RaisedBridgeStopsTheHeroAtItsEnd()
+		{
+			var level = new Level().Walk(new Vector(0, 0), new Vector(600, 0));
+			var hero = level.Add("ZaldezoBehavior", new Vector(50, 0));
+			level.Add("BridgeBehavior", new Vector(400, 0));
+			level.Frames(2);
+			level.Tap(new Vector(450, 0));
+			level.Frames(300);
+			// Its span is 300 to 500: the hero stands at 300.
+			Assert.Equal(300, ((ZaldezoBehavior)hero.BehaviorInstance).PlayerNode.Position.x, 1);
+		}
+
+		[Fact]
 		public void WolfJumpsTheGapInItsReach()
 		{
 			var level = new Level()
