@@ -33,7 +33,8 @@ namespace Zaldezo.Controls
 				if (Options.Enabled == value)
 					return;
 				Options.Enabled = value;
-				HandleEnabledChanged(value);
+				if (!IsManual)
+					HandleEnabledChanged(value);
 			}
 		}
 

@@ -62,6 +62,23 @@ namespace Games.Tests.Zaldezo
 		}
 
 		[Fact]
+		public void ManualLiftMovesOneStopEachTimeItsLeverIsPulled()
+		{
+			var level = TwoFloorsWithALift(out _, out var lift);
+			level.Options<LiftSharedOptions>(lift).InternalOptions.Manual = true;
+			var lever = level.Add("TriggerBehavior", new Vector(200, 0));
+			level.Options<TriggerSharedOptions>(lever).ObjectToActivate = "lift";
+			level.Frames(2);
+
+			((TriggerBehavior)lever.BehaviorInstance).RemoteChangeTrigger();
+			level.Frames(120);
+			Assert.Equal(300, lift.AbsolutePosition.y, 1);
+			((TriggerBehavior)lever.BehaviorInstance).RemoteChangeTrigger();
+			level.Frames(120);
+			Assert.Equal(0, lift.AbsolutePosition.y, 1);
+		}
+
+		[Fact]
 		public void ValveTurnedByTheHeroDrivesTheLiftWithinItsRange()
 		{
 			var level = TwoFloorsWithALift(out var hero, out var lift);
