@@ -4,7 +4,8 @@ namespace Zaldezo
 {
 	/// <summary>
 	/// The scene's members typed by the level's own behaviours: the hero sets himself in
-	/// Preload, and so do the antagonist, Vasilisa, the tutorial pointers and the enemies.
+	/// Preload, and so do the tutorial pointers and the enemies; the antagonist and Vasilisa in
+	/// Load, which a cut scene calls too.
 	/// </summary>
 	public partial interface ISceneGraphBehavior
 	{

@@ -38,7 +38,7 @@ namespace Zaldezo.Npc
 
 		public bool Defeated { get; private set; }
 
-		public override void Preload()
+		public override void Load(LoadArgs e)
 		{
 			SceneGraphBehavior.Antagonist = this;
 		}

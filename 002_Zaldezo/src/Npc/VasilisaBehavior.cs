@@ -30,7 +30,7 @@ namespace Zaldezo.Npc
 
 		public bool Rescued { get; private set; }
 
-		public override void Preload()
+		public override void Load(LoadArgs e)
 		{
 			SceneGraphBehavior.Vasilisa = this;
 		}

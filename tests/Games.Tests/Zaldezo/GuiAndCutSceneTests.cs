@@ -64,6 +64,23 @@ namespace Games.Tests.Zaldezo
 		}
 
 		[Fact]
+		public void CutSceneScriptsMoveTheAntagonistAndVasilisa()
+		{
+			var scene = new Level(cutScene: true);
+			var antagonist = scene.Add("AntagonistBehavior", new Vector(0, 0));
+			var vasilisa = scene.Add("VasilisaBehavior", new Vector(100, 0));
+			var spot = scene.Add("DoorBehavior", new Vector(300, 0));
+			scene.Frames(2);
+
+			var facade = new Moon.Framework.Objects.Models.ScriptFunctions.ScriptFacade(scene.Package);
+			facade.Call("Zaldezo.VasilisaDisappear", new object[0], out _);
+			facade.Call("Zaldezo.AnatagonistTeleportTo", new object[] { spot, false }, out _);
+			scene.Frames(60);
+			Assert.False(vasilisa.Visible);
+			Assert.Equal(300, antagonist.AbsolutePosition.x, 1);
+		}
+
+		[Fact]
 		public void CutSceneLoadsLiftsBeforeTheValvesThatDriveThem()
 		{
 			var scene = new Level(cutScene: true);
