@@ -33,8 +33,15 @@ namespace Zaldezo.Misc
 
 		public override void Preload()
 		{
-			if (Scene is GuiScene)
+			if (Scene is GuiScene gui)
+			{
 				SceneGraphBehavior.GuiTutorial = this;
+				var swap = SceneGraphBehavior.SceneSwap;
+				swap.WolfButton = gui.FindObjectByName("WolfButton");
+				swap.ZaldezoButton = gui.FindObjectByName("ZaldezoButton");
+				swap.ExitButton = gui.FindObjectByName("ExitButton");
+				swap.ActionButton = gui.FindObjectByName("ActionButton");
+			}
 			else
 				SceneGraphBehavior.Tutorial = this;
 		}

@@ -3,7 +3,8 @@ using Moon.Framework.Objects.Models.Abstracts;
 namespace Zaldezo.Scenes
 {
 	/// <summary>
-	/// The on-screen buttons that switch the player and leave or act in a game mode.
+	/// The on-screen buttons that switch the player and leave or act in a game mode: the GUI
+	/// scene's objects of those names, which the GUI tutorial, pointing at them, finds as the level loads.
 	/// </summary>
 	public class SceneSwap
 	{
