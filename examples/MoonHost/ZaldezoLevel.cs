@@ -58,13 +58,15 @@ namespace MoonHost
 		}
 
 		/// <summary>
-		/// The behaviour's drawing (its options' Animator) takes taps, 100 by 100 about the object,
-		/// as a level's drawings do; the blank one keeps its data and placeholder animations.
+		/// The behaviour's own box (its options' Box, as the owl gun's), or else its drawing (its
+		/// options' Animator), takes taps, 100 by 100 about the object, as a level's drawings do;
+		/// the blank one keeps its data and placeholder animations.
 		/// </summary>
 		private static void Tappable(VisualObject sender)
 		{
 			var options = sender.BehaviorOptions?.GetType().GetProperty("InternalOptions")?.GetValue(sender.BehaviorOptions);
-			var property = options?.GetType().GetProperty("Animator");
+			var property = new[] { "Box", "Animator" }.Select(n => options?.GetType().GetProperty(n))
+				.FirstOrDefault(p => p != null && p.PropertyType == typeof(VisualObject));
 			if (!(property?.GetValue(options) is VisualObject blank) || blank is VisualControl)
 				return;
 			var control = new VisualControl { Name = blank.Name, Width = 100, Height = 100, NativeDataModel = blank.NativeDataModel };
