@@ -103,6 +103,7 @@ namespace MoonHost
 		{
 			// 002's behaviours live in a level, which its scene behaviour loads and updates.
 			var sender = ZaldezoLevel.Create(words[1], package, out var gameScene);
+			var level = gameScene != null;
 			if (sender == null)
 			{
 				gameScene = BehaviorsData.CreateSceneBehavior(words[1]) as GameScene;
@@ -202,6 +203,8 @@ namespace MoonHost
 				}
 			}
 
+			if (level)
+				ZaldezoLevel.TakeTaps(gameScene);
 			var frameNumber = 0;
 			var lastEvents = new Dictionary<Type, int>();
 			gameScene.BehaviorEventsManager.EventRaised += data =>

@@ -32,7 +32,6 @@ namespace MoonHost
 				return null;
 
 			scene = new GameScene { Name = "level", Package = package, Camera = new Camera() };
-			scene.Gui.Package = package;
 			var pipes = new Layer { Name = "pipes", LayerType = LayerType.Pipes };
 			var floor = new Spline { Name = "floor" };
 			floor.Points.AddRange(new[] { new Vector(-800, 0), new Vector(800, 0) });
@@ -53,8 +52,17 @@ namespace MoonHost
 				return hero;
 			var sender = BehaviorsData.CreateBehavior(key);
 			objects.AddObject(sender);
-			Tappable(sender);
 			return sender;
+		}
+
+		/// <summary>
+		/// Each object of the level's objects layer, the behaviour's and those placed with --object,
+		/// takes taps.
+		/// </summary>
+		public static void TakeTaps(GameScene scene)
+		{
+			foreach (var item in scene.FindByPath("objects").Childs.ToArray())
+				Tappable(item);
 		}
 
 		/// <summary>
