@@ -32,7 +32,6 @@ namespace MoonHost
 				return null;
 
 			scene = new GameScene { Name = "level", Package = package, Camera = new Camera() };
-			scene.Gui.Package = package;
 			var pipes = new Layer { Name = "pipes", LayerType = LayerType.Pipes };
 			var floor = new Spline { Name = "floor" };
 			floor.Points.AddRange(new[] { new Vector(-800, 0), new Vector(800, 0) });
@@ -53,18 +52,29 @@ namespace MoonHost
 				return hero;
 			var sender = BehaviorsData.CreateBehavior(key);
 			objects.AddObject(sender);
-			Tappable(sender);
 			return sender;
 		}
 
 		/// <summary>
-		/// The behaviour's drawing (its options' Animator) takes taps, 100 by 100 about the object,
-		/// as a level's drawings do; the blank one keeps its data and placeholder animations.
+		/// Each object of the level's objects layer, the behaviour's and those placed with --object,
+		/// takes taps.
+		/// </summary>
+		public static void TakeTaps(GameScene scene)
+		{
+			foreach (var item in scene.FindByPath("objects").Childs.ToArray())
+				Tappable(item);
+		}
+
+		/// <summary>
+		/// The behaviour's own box (its options' Box, as the owl gun's), or else its drawing (its
+		/// options' Animator), takes taps, 100 by 100 about the object, as a level's drawings do;
+		/// the blank one keeps its data and placeholder animations.
 		/// </summary>
 		private static void Tappable(VisualObject sender)
 		{
 			var options = sender.BehaviorOptions?.GetType().GetProperty("InternalOptions")?.GetValue(sender.BehaviorOptions);
-			var property = options?.GetType().GetProperty("Animator");
+			var property = new[] { "Box", "Animator" }.Select(n => options?.GetType().GetProperty(n))
+				.FirstOrDefault(p => p != null && p.PropertyType == typeof(VisualObject));
 			if (!(property?.GetValue(options) is VisualObject blank) || blank is VisualControl)
 				return;
 			var control = new VisualControl { Name = blank.Name, Width = 100, Height = 100, NativeDataModel = blank.NativeDataModel };
