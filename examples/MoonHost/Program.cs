@@ -131,10 +131,6 @@ namespace MoonHost
 
 			var frames = 60;
 			var inputs = new List<Tuple<int, Action<BasicScene>>>();
-			var objects = new List<string>();
-			var settings = new List<string>();
-			var watched = new List<string>();
-			float[] size = null;
 			for (var i = 2; i + 1 < words.Length; i += 2)
 			{
 				if (words[i] == "--object")
