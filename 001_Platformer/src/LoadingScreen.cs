@@ -156,6 +156,7 @@ internal class LoadingScreen : GameScreen {
                 Color color = Color.White * TransitionAlpha;
 
                 spriteBatch.Begin();
+                spriteBatch.DrawString(font, "LOADING...", textPosition, color);
                 spriteBatch.End();
 
             }
