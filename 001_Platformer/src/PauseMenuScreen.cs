@@ -72,10 +72,10 @@ namespace Platformer
                     PublicStats.gameStats.SaveStats();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 //this error occurs when a level is quit emidiatly
-                throw new Exception("BLAH");
+                System.Diagnostics.Debug.WriteLine(ex);
             }
 
             // Goes back to the main menu through the loading screen, then stops music.
