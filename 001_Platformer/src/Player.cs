@@ -270,6 +270,7 @@ namespace Platformer
 
 			isAlive = true;
             bottom = true;
+            GravityAcceleration = Math.Abs(GravityAcceleration);
 			sprite.PlayAnimation(idleAnimation);
 		}
 

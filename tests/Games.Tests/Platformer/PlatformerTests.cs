@@ -182,6 +182,26 @@ namespace Games.Tests.Platformer
         }
 
         [Fact]
+        public void ARunnerKilledUpsideDownComesBackRunningOnTheFloor()
+        {
+            _game.Run(() =>
+            {
+                _game.Reset(LevelTypes.Basics);
+                Level level = PreloadLevel.Level;
+                RunLevel(120, new KeyboardState(Keys.C), () => !level.Player2.Bottom);
+
+                level.OnPlayerKilled(null);
+                level.StartNewLife();
+                float y = level.Player2.Position.Y;
+                RunLevel(30, new KeyboardState(), () => false);
+
+                Assert.True(level.Player2.Bottom);
+                Assert.True(level.Player2.IsOnGround);
+                Assert.Equal(y, level.Player2.Position.Y, 1);
+            });
+        }
+
+        [Fact]
         public void EnemyKillsAndTheGameplayScreenRespawnsTheRunners()
         {
             _game.Run(() =>
