@@ -157,6 +157,7 @@ namespace Platformer
                 intColor, 0, origin, scale, SpriteEffects.None, 0);
 
             spriteBatch.End();
+            blank.Dispose();
         }
 
         private void drawRibbons(SpriteBatch spriteBatch)
