@@ -90,9 +90,9 @@ namespace Zaldezo.Controls
             // The four corners are added in winding order with UVs (0,0), (0,1) across the tail
             // and (1,1), (1,0) across the head. Callers rely on four vertices per arrow.
             quads.Add(new RenderVertexModel(center - forward * scale - normal * scale, color, 0, 0));
-            quads.Add(new RenderVertexModel(center - forward * scale + normal * scale, color, 1, 0));
+            quads.Add(new RenderVertexModel(center - forward * scale + normal * scale, color, 0, 1));
             quads.Add(new RenderVertexModel(center + forward * scale + normal * scale, colorEnd, 1, 1));
-            quads.Add(new RenderVertexModel(center + forward * scale - normal * scale, colorEnd, 0, 1));
+            quads.Add(new RenderVertexModel(center + forward * scale - normal * scale, colorEnd, 1, 0));
         }
 
         /// <summary>
