@@ -116,12 +116,12 @@ namespace Zaldezo.Controls
 		}
 
 		/// <summary>
-		/// Script-driven toggle. IsExecuting is cleared only by the focus completion callback,
-		/// which also restores player movement.
+		/// Script-driven toggle. IsExecuting is set only while a focus runs and is cleared by the
+		/// focus completion callback, which also restores player movement.
 		/// </summary>
 		public ScriptCommandState RemoteChangeTrigger()
 		{
-			ScriptCommandState state = new ScriptCommandState { IsExecuting = true };
+			ScriptCommandState state = new ScriptCommandState { IsExecuting = false };
 
 			// Options.Enabled is kept equal to the controller state on every toggle.
 			_triggerController.Enabled = Options.Enabled = !_triggerController.Enabled;
@@ -137,6 +137,7 @@ namespace Zaldezo.Controls
 					ObjectEnabled = objectEnabled;
 
 					PlayersMovement = false;
+					state.IsExecuting = true;
 
 					// updateCameraFocused is false, so a scripted toggle does not use up a
 					// FocusOnce camera move.

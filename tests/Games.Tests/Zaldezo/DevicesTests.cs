@@ -79,6 +79,16 @@ namespace Games.Tests.Zaldezo
 		}
 
 		[Fact]
+		public void AScriptedPullOfALeverLinkedToNothingIsDoneAtOnce()
+		{
+			var level = TwoFloorsWithALift(out _, out _);
+			var lever = level.Add("TriggerBehavior", new Vector(200, 0));
+			level.Frames(2);
+
+			Assert.False(((TriggerBehavior)lever.BehaviorInstance).RemoteChangeTrigger().IsExecuting);
+		}
+
+		[Fact]
 		public void ValveTurnedByTheHeroDrivesTheLiftWithinItsRange()
 		{
 			var level = TwoFloorsWithALift(out var hero, out var lift);
