@@ -414,7 +414,7 @@ namespace Zaldezo.Gui
 
 			// The text is moved by half the height gained over the reference bounds, which keeps
 			// it centred. Growing by 20 moves it up 10.
-			var offset = GetTextBounds ().GetSize ().y - _textBounds.GetSize ().Y;
+			var offset = GetTextBounds ().GetSize ().Y - _textBounds.GetSize ().Y;
 
 			text.PositionY = _textY + offset / 2;
 			text.ImmediateRiseTransformChanged ();
