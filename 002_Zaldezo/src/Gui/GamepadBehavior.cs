@@ -91,6 +91,8 @@ namespace Zaldezo.Gui
                     {
                         this.Direction = Vector.Empty;
                         _handledPosition = null;
+                        _handled = false;
+                        this.SceneGraphBehavior.CameraController.TouchController.InputEnabled = true;
 
                         this.Hide();
                     }
