@@ -186,7 +186,7 @@ namespace Zaldezo.Players
 				// The body tilts by half the slope angle. For example, a 30° arc gives a 15° tilt.
 				// When there is no current arc, this reads ActualNode.Arcs.
 				SetAngle (GetArcAngle (_actualArc) * 0.5f);
-			} else {
+			} else if (ActualNode != null) {
 				SetAngle (GetArcAngle (ActualNode.Arcs) * 0.5f);
 			}
 
