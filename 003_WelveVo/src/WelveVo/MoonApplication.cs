@@ -173,9 +173,12 @@ namespace WelveVo
 			PlatformFacade.GameAnalytics.ErrorEvent(severity, e.Value);
 		}
 
+		private Thread.IUncaughtExceptionHandler _previousUncaughtExceptionHandler;
+
 		public override void OnCreate()
 		{
 			AppDomain.CurrentDomain.UnhandledException += HandleUnhandledExceptionEventHandler;
+			_previousUncaughtExceptionHandler = Thread.DefaultUncaughtExceptionHandler;
 			Thread.DefaultUncaughtExceptionHandler = this;
 			CrossCurrentActivity.Current.Init(this);
 			InitApp(this);
@@ -234,6 +237,7 @@ namespace WelveVo
 		{
 			ex.PrintStackTrace();
 			PlatformFacade.Analytics.Event("crash_report_java", new Dictionary<string, string> { { "message", ex.Message }, { "stack_trace", ex.StackTrace } });
+			_previousUncaughtExceptionHandler?.UncaughtException(thread, ex);
 		}
 	}
 }
