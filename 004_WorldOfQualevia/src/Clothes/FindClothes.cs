@@ -345,6 +345,8 @@ namespace WorldOfQualevia.Clothes
                 i.item.Visible = true;
                 i.clothespeg0.Visible = true;
                 i.clothespeg1.Visible = true;
+                i.item.UserInteractions = true;
+                i.placed = false;
                 i.item.ImmediateRiseTransformChanged();
                 Emitter.Stop(i.drops);
             }
