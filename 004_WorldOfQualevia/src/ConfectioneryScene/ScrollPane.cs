@@ -159,7 +159,7 @@ namespace WorldOfQualevia.ConfectioneryScene
             else if (e.MotionInfo.Type == MotionType.Up)
             {
                 scrollEnabled = false;
-                if (CheckTouchMoving())
+                if (CheckTouchMoving() && scrollTime > 0)
                 {
                     // Average speed over the whole swipe, e.g. 300 units in 0.5 s gives 600 per
                     // second.
