@@ -87,7 +87,7 @@ namespace WorldOfQualevia.Menu {
                 }
 
                 // Sections missing an emblem or background are skipped, so sectionItems can be
-                // shorter than gameSectons while ShiftIndex wraps by gameSectons.Length.
+                // shorter than gameSectons; ShiftIndex wraps by sectionItems.Count.
                 if (emblemObj != null && backgr != null) {
                     emblemObj.ScaleX = emblemObj.ScaleY = Options.emblemInitScale;
                     emblemObj.ImmediateRiseTransformChanged();
@@ -150,7 +150,7 @@ namespace WorldOfQualevia.Menu {
 
                 // логика поворота таким образом, чтобы движение за курсором было максимально синхронно
                 // поворот по часовой стрелке
-                if (Math.Abs(incrementAngle) < manualTurnMax) {
+                if (incrementAngle == 0 || Math.Abs(incrementAngle) < manualTurnMax) {
                     // Only the movement since the last event is used, so the turn follows the
                     // finger step by step.
                     float deltaDelta = e.MotionInfo.PositionScene.x - touchX;
@@ -170,8 +170,8 @@ namespace WorldOfQualevia.Menu {
                         rotationStatus = COMPLETE_ROTATION;
                         manualRotation = false;
 
-                        // Moves one section in the turn's sign. If incrementAngle is exactly 0
-                        // here, the division gives NaN.
+                        // Moves one section in the turn's sign. incrementAngle is never 0 here,
+                        // so the division gives +1 or -1.
                         ShiftIndex((int)(incrementAngle / Math.Abs(incrementAngle)));
 
                         ChangeBackground();
@@ -250,8 +250,8 @@ namespace WorldOfQualevia.Menu {
             indexCurrent = indexCurrent + n;
 
             if(indexCurrent < 0) {
-                indexCurrent = Options.gameSectons.Length - 1;
-            } else if (indexCurrent == Options.gameSectons.Length) {
+                indexCurrent = sectionItems.Count - 1;
+            } else if (indexCurrent == sectionItems.Count) {
                 indexCurrent = 0;
             }
 

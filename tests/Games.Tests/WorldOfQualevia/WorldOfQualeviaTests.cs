@@ -61,6 +61,33 @@ namespace Games.Tests.WorldOfQualevia
             Assert.Equal(0, _board.Scene.FindObjectByName("morningSky").ColorA, 2);
         }
 
+        [Fact]
+        public void CarouselLeavesOutASectionWithoutItsBackgroundAndTurnsFromTheLastToTheFirst()
+        {
+            _board.SceneBehavior<CarouselNavigation>("WorldOfQualevia.CarouselNavigation");
+            _board.Add<Dummy>("morning");
+            _board.Add<SpriteItem>("morningSky");
+            _board.Add<Dummy>("day");
+            _board.Add<SpriteItem>("daySky");
+            _board.Add<Dummy>("evening");
+            Board.Set(_board.Scene.BehaviorOptions, "radius=300", "angleOffset=-120", "beginningOffsetAngle=90",
+                "gameSectons[0].TOD=morning", "gameSectons[0].emblem=morning", "gameSectons[0].background=morningSky",
+                "gameSectons[1].TOD=day", "gameSectons[1].emblem=day", "gameSectons[1].background=daySky",
+                "gameSectons[2].TOD=evening", "gameSectons[2].emblem=evening", "gameSectons[2].background=eveningSky");
+            _board.Frames(1);
+
+            foreach (var expected in new[] { "day", "morning" })
+            {
+                _board.Touch(MotionType.TouchDown, 0, 0);
+                _board.Touch(MotionType.TouchMove, -200, 0);
+                _board.Touch(MotionType.TouchMove, -210, 0);
+                _board.Touch(MotionType.TouchUp, -210, 0);
+                _board.Frames(60);
+                Assert.Equal(expected, _board.Call("GetTOD"));
+            }
+            Assert.Equal(1, _board.Scene.FindObjectByName("morningSky").ColorA, 2);
+        }
+
         /// <summary>
         /// A slicing game that throws one item, straight along the bottom (no lift, no gravity).
         /// </summary>
