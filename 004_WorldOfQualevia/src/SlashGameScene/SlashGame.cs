@@ -209,6 +209,7 @@ namespace WorldOfQualevia.SlashGameScene
                         {
                             pool = RandomList(FlyObjectsList);
                             pool.Remove(pool.Find(x => x.toxic));
+                            pool = pool.OrderBy(x => group.Contains(x)).ToList();
                         }
                         next = pool[0];
                         pool.RemoveAt(0);
@@ -252,8 +253,8 @@ namespace WorldOfQualevia.SlashGameScene
                 InFly = new List<FlyObject>(currentQuintuple[0]);
                 currentQuintuple.RemoveAt(0);
                 int count = InFly.Count;
-                // This is half the stage width, and it is compared directly with an X position.
-                float middle = 0.5f * (stageMaxX - stageMinX);
+                // This is the X position of the stage centre.
+                float middle = 0.5f * (stageMaxX + stageMinX);
                 GetStartPositions(count);
                 int k = 0;
                 foreach (FlyObject i in InFly)
@@ -560,6 +561,8 @@ namespace WorldOfQualevia.SlashGameScene
         public void ResetGame()
         {
             ConfigureSets();
+            currentQuintuple = new List<List<FlyObject>>(listOfSets[0]);
+            listOfSets.RemoveAt(0);
             //выставляем числу очков 0
             score = 0;
             //выставляем числу ошибок 0
