@@ -129,6 +129,11 @@ namespace TorneVio
 
         GameScene gameScene;
 
+        /// <summary>
+        /// Номер последнего запущенного перемещения магнита
+        /// </summary>
+        int SlideCounter;
+
         public void Load(LoadArgs e)
         {
             gameScene = Scene as GameScene;
@@ -359,8 +364,9 @@ namespace TorneVio
         async Task SlideToPosition(Vector2 p)
         {
             // Stops any slide in progress so a new tap takes over. A SlideToPosition call that is
-            // already awaiting is not cancelled by this and will continue with its remaining legs.
+            // already awaiting sees the newer call and ends without playing its remaining legs.
             Magnet.TranslateAnimation.Stop();
+            int slide = ++SlideCounter;
 
             (Magnet as VisualObject).FindComponent<SoundComponent>("general64")?.Play(false);
 
@@ -382,6 +388,8 @@ namespace TorneVio
 
                 Magnet.TranslateAnimation.SetTranslate(new Vector(p1.x, p1.y, Magnet.PositionZ), time);
                 await Magnet.TranslateAnimation.StartAsync();
+
+                if (slide != SlideCounter) return;
             }
         }
 
