@@ -102,8 +102,13 @@ namespace TorneVio
 			}
 			else if (e.MotionInfo.Type == MotionType.Released)
 			{
+				if (!this.scrollEnabled)
+				{
+					return;
+				}
+
 				this.scrollEnabled = false;
-				if (this.CheckTouchMoving())
+				if (this.CheckTouchMoving() && this.scrollTime > 0f)
 				{
 					// Average speed over the whole press, e.g. a 300 unit drag over 0.5 s gives
 					// 600 units per second.
