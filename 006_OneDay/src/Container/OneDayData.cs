@@ -316,7 +316,7 @@ namespace OneDay.Container
             }
             // The reward sets absolute stat values instead of adding to them.
             SetPoints(CurrentMission.Mission);
-            _currentMissionIndex++;
+            if (_currentMissionIndex < DataModel.Missions.Count() - 1) _currentMissionIndex++;
             SetMission();
             return true;
         }
@@ -689,6 +689,11 @@ namespace OneDay.Container
             CurrentAction = null;
             _currentPayoff = null;
             _reactions.Clear();
+            _reaction = null;
+            _limiter = null;
+            _event = null;
+            UsedQuesions.Clear();
+            _currentMissionIndex = 0;
             SetMission();
         }
 

@@ -202,5 +202,24 @@ namespace Games.Tests.OneDay
             Assert.Equal("2", Outs("GetMissionInfo")["level"]);
             Assert.False((bool)Call("CheckMissionCompletion"));
         }
+
+        [Fact]
+        public void TheLastMissionStaysSetOnceCompletedAndResetStartsAtTheFirst()
+        {
+            Call("Reset");
+            Call("CheckMissionCompletion");
+            Assert.True((bool)Call("CheckMissionCompletion"));
+            Stat.Shared.Update(new StatParams { Money = 200 });
+            Assert.True((bool)Call("CheckMissionCompletion"));
+            Assert.Equal("3", Outs("GetMissionInfo")["level"]);
+
+            for (var i = 0; i < 3; i++)
+                Assert.False((bool)Call("CheckMissionCompletion"));
+            Assert.True((bool)Call("CheckMissionCompletion"));
+            Assert.Equal("3", Outs("GetMissionInfo")["level"]);
+
+            Call("Reset");
+            Assert.Equal("1", Outs("GetMissionInfo")["level"]);
+        }
     }
 }
