@@ -29,8 +29,9 @@ namespace StandartBehaviors.Realsense
             // Iterates a copy since ExtractChild removes children from the collection.
             foreach (var child in Sender.Childs.ToArray())
             {
-                // A child that is not a VisualObject arrives here as null.
-                ExtractChild(child as VisualObject);
+                // A child that is not a VisualObject is left in place.
+                if (child is VisualObject visualChild)
+                    ExtractChild(visualChild);
             }
             
         }
