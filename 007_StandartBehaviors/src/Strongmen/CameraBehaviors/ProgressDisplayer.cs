@@ -39,9 +39,8 @@ namespace StandartBehaviors.Strongmen.CameraBehaviors
             for (var index = _lastIndex; index < _progressObjects.Count; index++)
             {
                 // Item index spread evenly over the duration: with 5 items and duration 4, item 2
-                // appears at time 2. A single item divides by zero, giving NaN for index 0, which
-                // never passes the check.
-                float val = ((float)index / (_progressObjects.Count - 1)) * _duration;
+                // appears at time 2. A single item appears at time 0.
+                float val = _progressObjects.Count > 1 ? ((float)index / (_progressObjects.Count - 1)) * _duration : 0f;
                 // Stored before the check so the next call restarts at the first item not yet
                 // shown.
                 _lastIndex = index;
