@@ -101,6 +101,25 @@ namespace Games.Tests.StandartBehaviors
         }
 
         [Fact]
+        public void ThornsHurtAgainInAZoneThatHasHurtOnceWhenTheyComeBackToIt()
+        {
+            var thorns = _stage.Create("StandartBehaviors.Strongmen.ThornsBehavior", Vector.Empty);
+            var options = Stage.Options<ThornsBehaviorSharedOptions>(thorns).InternalOptions;
+            options.DamageZoneTop.Points.AddRange(new[] { new Vector(-50, 0), new Vector(50, 0), new Vector(50, 60), new Vector(-50, 60) });
+            var behavior = (ThornsBehavior)thorns.BehaviorInstance;
+            _stage.Frames(1);
+            _stage.Player(new Vector(0, 30));
+            _stage.Frames(3);
+            Assert.Single(_damage);
+
+            behavior.Enabled = true;
+            _stage.Frames(70);
+            behavior.Enabled = false;
+            _stage.Frames(70);
+            Assert.Equal(2, _damage.Count);
+        }
+
+        [Fact]
         public void SimpleTrapHurtsAPlayerStandingInItEveryPeriod()
         {
             var trap = _stage.Create("StandartBehaviors.Strongmen.SimpleTrapBehavior", Vector.Empty);

@@ -67,8 +67,7 @@ namespace StandartBehaviors.Strongmen.Elements.Traps
                 {
                     Scene.BehaviorEventsManager.RiseEvent(new EventDataPlayerDamageContact(Sender.Name) { Throns = true });
                     _controller.SoundController.PlaySound(Options.InternalOptions.SoundSourceDamage);
-                    // The zone is never re-enabled here, so after this hit it stays off in this
-                    // position.
+                    // The zone is re-enabled when the spikes are toggled.
                     _bottom.Enabled = false;
                 }
             }
@@ -91,6 +90,10 @@ namespace StandartBehaviors.Strongmen.Elements.Traps
             set
             {
                 _enabled = value;
+                if (_top != null)
+                    _top.Enabled = true;
+                if (_bottom != null)
+                    _bottom.Enabled = true;
                 if (value)
                     _controller.SetState<ThornsStateTopToBottom>();
                 else
