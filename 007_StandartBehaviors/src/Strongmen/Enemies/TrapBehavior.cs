@@ -153,13 +153,15 @@ namespace StandartBehaviors.Strongmen.Enemies
 
         void Contact(object sender, ContactArgs contactArgs)
         {
+            if (_executed)
+                return;
+
             Execute();
         }
 
         /// <summary>
-        /// Can run more than once when the sensor reports repeated contacts, replaying the
-        /// animation, sound and direct damage each time; the distance path stops after the first
-        /// run because _executed is set.
+        /// Runs once; both the sensor path and the distance path stop after the first run because
+        /// _executed is set.
         /// </summary>
         public void Execute()
         {
