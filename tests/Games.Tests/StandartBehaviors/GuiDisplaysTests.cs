@@ -69,6 +69,22 @@ namespace Games.Tests.StandartBehaviors
         }
 
         [Fact]
+        public void PowerUpSlotsAllTakenStillUpdate()
+        {
+            var gui = _stage.Create("StandartBehaviors.Strongmen.Gui.GuiPowerUpsBehavior", Vector.Empty);
+            var behavior = (GuiPowerUpsBehavior)gui.BehaviorInstance;
+            _stage.Frames(1);
+
+            Rise(new EventDataMagnetActivated());
+            Rise(new EventDataSuperpowerActivated());
+            Rise(new EventDataMagnetActivated { SlotName = "shield" });
+            _stage.Frames(1);
+
+            Assert.Equal(3, behavior.ActualSlot);
+            Assert.All(behavior.Slots, s => Assert.True(s.Visible));
+        }
+
+        [Fact]
         public void TimeoutDisplayCountsDownOnlyWhileTheTimeoutRuns()
         {
             var text = (TextItem)_stage.Create("StandartBehaviors.Strongmen.Gui.GuiTimeoutDisplay", Vector.Empty);

@@ -44,6 +44,11 @@ namespace StandartBehaviors.Strongmen.Gui
         {
             // ActualSlot points at the next free slot, so this publishes where the next power-up
             // will appear.
+            if (ActualSlot >= Slots.Length)
+            {
+                return;
+            }
+
             _eventDataPowerUpSlotPosition.Position = Slots[ActualSlot].AbsolutePosition;
             Package.CurrentScene.BehaviorEventsManager.RiseEvent(_eventDataPowerUpSlotPosition);
         }
