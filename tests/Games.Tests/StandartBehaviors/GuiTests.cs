@@ -41,6 +41,18 @@ namespace Games.Tests.StandartBehaviors
         }
 
         [Fact]
+        public void ACountUpToNoMoreThanItsStartEndsOnItsFirstFrame()
+        {
+            var stage = new Stage();
+            var coins = new TextItem();
+            var state = new ScoreDisplayerInt(coins, "").Start(stage.Scene, 0, 100);
+            stage.Frames(1);
+
+            Assert.False(state.IsExecuting);
+            Assert.Equal("0", coins.Text);
+        }
+
+        [Fact]
         public void ResultsCountTheCoinsUpShowTheStarsAndKeepTheBestScore()
         {
             using var host = new Host();

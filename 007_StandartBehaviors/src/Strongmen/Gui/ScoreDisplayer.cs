@@ -99,7 +99,7 @@ namespace StandartBehaviors.Strongmen.Gui
                 _actual = To + 0.01f;
             }
             
-            if (_actual > To)
+            if (_actual >= To)
             {
                 _actual = To;
                 Display(_actual);
