@@ -44,7 +44,7 @@ namespace StandartBehaviors.Strongmen.Misc
 
 			// Without animator data there is nothing to preview, and the link arrow is skipped
 			// too.
-			var animatorOptions = InternalOptions.Animator.NativeDataModel as TriggerAnimatorOptions;
+			var animatorOptions = InternalOptions.Animator?.NativeDataModel as TriggerAnimatorOptions;
 
 			if (animatorOptions == null)
 				return;
