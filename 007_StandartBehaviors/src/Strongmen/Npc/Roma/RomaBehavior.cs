@@ -83,7 +83,7 @@ namespace StandartBehaviors.Strongmen.Npc.Roma
             int li = _lastIndex;
             // Scanning starts from the previous index because time only moves forward. If no later
             // sample is found, li stays as it was.
-            for (int i = _lastIndex; i < PositionData.Length - 1; i++)
+            for (int i = _lastIndex; i < PositionData.Length; i++)
             {
                 PlayerPositionData ppd = PositionData[i];
                 if (_time < ppd.Time)
