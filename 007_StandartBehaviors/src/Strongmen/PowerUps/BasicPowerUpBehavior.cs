@@ -189,9 +189,10 @@ namespace StandartBehaviors.Strongmen.PowerUps
             if (Sensor.Enabled == false)
                 return;
 
-            _animationIdle.Circled = false;
+            if (_animationIdle != null)
+                _animationIdle.Circled = false;
 
-            if (Sensor.Enabled)
+            if (Sensor.Enabled && _animationIdle != null)
             {
                 DoIdle();
             }
