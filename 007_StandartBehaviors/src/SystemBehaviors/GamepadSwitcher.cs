@@ -126,6 +126,8 @@ namespace StandartBehaviors.SystemBehaviors
                 if (vi != null)
                 this._items.Add(vi);
             }
+
+            if (this._index >= this._items.Count) this._index = -1;
         }
 
         /// <summary>
