@@ -42,6 +42,10 @@ namespace StandartBehaviors
 					vo.Visible = true;
 				}
 			}
+			catch (System.Exception)
+			{
+				// A failed download leaves the slot hidden and lets the next item start.
+			}
 			finally
 			{
 				_loadingItem = null;
