@@ -158,6 +158,8 @@ namespace WorldOfQualevia.ConfectioneryScene
             }
             else if (e.MotionInfo.Type == MotionType.Up)
             {
+                if (!scrollEnabled) return;
+
                 scrollEnabled = false;
                 if (CheckTouchMoving() && scrollTime > 0)
                 {
