@@ -402,7 +402,7 @@ namespace Platformer
                         finishedAnimation = true;
 
                         // Stats are saved once per death, and only when a storage device was
-                        // chosen. Any save failure is rethrown as a general exception.
+                        // chosen. A save failure is logged and the game goes on.
                         if (!hasAutoSaved)
                         {
                             hasAutoSaved = true;
@@ -413,9 +413,9 @@ namespace Platformer
                                     PublicStats.gameStats.SaveStats();
                                 }
                             }
-                            catch (Exception)
+                            catch (Exception ex)
                             {
-                                throw new Exception("BLAH");
+                                System.Diagnostics.Debug.WriteLine(ex);
                             }
                         }
 
