@@ -167,12 +167,11 @@ namespace StandartBehaviors.Strongmen.PowerUps
         }
 
         /// <summary>
-        /// Throws when no idle animation was found, because _animationIdle is used without a null
-        /// check.
+        /// Does nothing when no idle animation was found.
         /// </summary>
         public void DoIdle()
         {
-            if (!_animationIdle.Executing)
+            if (_animationIdle != null && !_animationIdle.Executing)
             {
                 _animationIdle.Start();
             }
