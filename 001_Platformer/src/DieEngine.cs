@@ -41,7 +41,7 @@ namespace Platformer
 
             float angle = 10;
             float angularVelocity = 0.2f * (float)(random.NextDouble() * 2 - 1);
-            Color color = new Color(255, 0, 0);
+            Color color = Color.Red;
             float size = (float)random.NextDouble();
             int ttl = total + random.Next(total*2);
 

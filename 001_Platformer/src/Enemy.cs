@@ -8,16 +8,16 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Media;
 
 internal class Enemy {
-    private ContentManager c;
+    private ContentManager content;
     public readonly Color Color = Color.White;
     private Vector2 position;
     private Rectangle localBounds;
     private Texture2D enemyTexture;
-    private Color[] blockTextureData;
+    private Color[] enemyTextureData;
     private Vector2 origin;
 
     public ContentManager C {
-        get { return c; }
+        get { return content; }
     }
 
     public Vector2 Position {
@@ -43,11 +43,11 @@ internal class Enemy {
     /// enemy's pixel data.
     /// </summary>
     public Color[] EColor {
-        get { return blockTextureData; }
+        get { return enemyTextureData; }
     }
 
-    public Enemy(ContentManager c, Vector2 position, string spriteSet) {
-        this.c = c;
+    public Enemy(ContentManager content, Vector2 position, string spriteSet) {
+        this.content = content;
         this.position = position;
 
         LoadContent(spriteSet);
@@ -58,20 +58,20 @@ internal class Enemy {
     /// </summary>
     public void LoadContent(string spriteSet) {
         // Load the texture.
-        enemyTexture = c.Load<Texture2D>(spriteSet);
+        enemyTexture = content.Load<Texture2D>(spriteSet);
         // One Color per pixel, row by row, so the array length is always Width * Height.
-        blockTextureData = new Color[enemyTexture.Width * enemyTexture.Height];
-        enemyTexture.GetData(blockTextureData);
+        enemyTextureData = new Color[enemyTexture.Width * enemyTexture.Height];
+        enemyTexture.GetData(enemyTextureData);
         
         // The origin is the bottom centre of the sprite, so Position marks where the enemy's feet
         // are drawn.
         origin = new Vector2(enemyTexture.Width / 2, enemyTexture.Height);
 
-        int width = (int)(enemyTexture.Width);
+        int width = enemyTexture.Width;
         // With width equal to the texture width this gives left = Width / 2, e.g. 64 wide gives
         // 32; a 63 wide texture gives 63 - 31 = 32.
         int left = enemyTexture.Width - width / 2;
-        int height = (int)(enemyTexture.Height);
+        int height = enemyTexture.Height;
         // Height equals the texture height, so top is always 0 here.
         int top = enemyTexture.Height - height;
 

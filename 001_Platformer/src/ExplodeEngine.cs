@@ -38,15 +38,15 @@ namespace Platformer
             var velocity = new Vector2(
                             10f * (float)(random.NextDouble() * 2 - 1),
                             10f * (float)(random.NextDouble() * 2 - 1));
-            float size = 10f;
+            float angle = 10f;
             // Spin between -0.2 and 0.2.
-            float angle = 0.2f * (float)(random.NextDouble() * 2 - 1);
+            float angularVelocity = 0.2f * (float)(random.NextDouble() * 2 - 1);
             Color color = new Color(253, 255, 90);
-            float alpha = (float)random.NextDouble();
+            float size = (float)random.NextDouble();
             // Lifetime from 20 to 59, since Next(40) returns 0 to 39.
             int life = total + random.Next(40);
-            return new Particle(texture, position, velocity, size,
-                                    angle, color, alpha, life);
+            return new Particle(texture, position, velocity, angle,
+                                    angularVelocity, color, size, life);
         }
     }
 }

@@ -561,10 +561,10 @@ namespace Platformer
 
             // Progress is the player's x position divided by the level distance. For example, x
             // 5000 of 10000 fills half of the top bar and reads 50%.
-            float num1 = PreloadLevel.Level.Distance;
-            float num2 = (int)PreloadLevel.Level.Player.Position.X;
-            float num2Per = (num2 / num1);
-            float progressWidth = PreloadGraphics.ProgressTopBar.Width * num2Per;
+            float levelDistance = PreloadLevel.Level.Distance;
+            float playerX = (int)PreloadLevel.Level.Player.Position.X;
+            float progressFraction = (playerX / levelDistance);
+            float progressWidth = PreloadGraphics.ProgressTopBar.Width * progressFraction;
 
             // The energy bar fills downward by the energy that has been spent. At energy 75, a bar
             // 200 high is offset 50 pixels.
@@ -574,7 +574,7 @@ namespace Platformer
             // the HUD keeps the last values drawn.
             if (PreloadLevel.Level.Player.IsAlive)
             {
-                realPercent = num2Per  * 100;
+                realPercent = progressFraction  * 100;
                 progressTabPos = new Vector2((center.X - (PreloadGraphics.ProgressTopBar.Width / 2)) - (PreloadGraphics.ProgressTab.Width / 2) + progressWidth, 21);
                 progressBackPos = new Vector2(center.X - (PreloadGraphics.ProgressBackBar.Width / 2), 56);
                 attemptPos.Y = center.Y - 22;
@@ -609,7 +609,7 @@ namespace Platformer
 
             DrawShadowedString(PreloadGraphics.HudFont, (int)realPercent + "%", progressFontPos, Color.White, spriteBatch);
 
-            DrawString(PreloadGraphics.HudFont2, attemptString, attemptPos, new Color(255, 255, 255), spriteBatch);
+            DrawString(PreloadGraphics.HudFont2, attemptString, attemptPos, Color.White, spriteBatch);
             
             if (levelType == LevelTypes.Main)
             {

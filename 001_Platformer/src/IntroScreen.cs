@@ -32,7 +32,7 @@ namespace Platformer
         Texture2D splashScreen;
 
         Viewport viewport;
-        Vector2 viewportSize;
+        Vector2 viewportCenter;
 
         Vector2 origin;
 
@@ -52,8 +52,8 @@ namespace Platformer
         public override void LoadContent()
         {
             viewport = ScreenManager.GraphicsDevice.Viewport;
-            viewportSize = new Vector2(viewport.Width, viewport.Height) / 2;
-            origin = viewportSize;
+            viewportCenter = new Vector2(viewport.Width, viewport.Height) / 2;
+            origin = viewportCenter;
             spriteBatch = ScreenManager.SpriteBatch;
 
             if (content == null)
@@ -134,7 +134,7 @@ namespace Platformer
             {
                 spriteBatch.Begin();
 
-                spriteBatch.Draw(splashScreen, viewportSize, null, Color.White, 0f,
+                spriteBatch.Draw(splashScreen, viewportCenter, null, Color.White, 0f,
                                  new Vector2(splashScreen.Width, splashScreen.Height) / 2, 1f,
                                  SpriteEffects.None, 0);
 

@@ -343,8 +343,7 @@ namespace Platformer
         /// </summary>      
         public Rectangle GetBounds(int x, int y)
         {
-            // With 80-pixel tiles, as the hard-coded 80s elsewhere assume, tile (3, 2) covers x
-            // 240–319 and y 160–239.
+            // With 80-pixel tiles, tile (3, 2) covers x 240–319 and y 160–239.
             return new Rectangle(x * Tile.Width, y * Tile.Height, Tile.Width, Tile.Height);
         }
 
@@ -462,9 +461,9 @@ namespace Platformer
                 else
                     dustEngine2.EmitterLocation = new Vector2(particaleXPos, player2.Position.Y - player2.Height);
 
-                // Height * 80 is the level height in pixels. Either runner dropping below it kills
-                // both.
-                if (player.BoundingRectangle.Top >= Height * 80 || player2.BoundingRectangle.Top >= Height * 80)
+                // Height * Tile.Height is the level height in pixels. Either runner dropping below it
+                // kills both.
+                if (player.BoundingRectangle.Top >= Height * Tile.Height || player2.BoundingRectangle.Top >= Height * Tile.Height)
                 {
                     OnPlayerKilled(null);
                 }
@@ -720,9 +719,9 @@ namespace Platformer
 
                 diff = Player.Position.X - posOffset;
 
-                // The level width in pixels, assuming 80-pixel tiles, minus the viewport. For 100
-                // tiles on 800 px this is 7200.
-                float MaxCameraPosition = 80 * Width - viewport.Width;
+                // The level width in pixels minus the viewport. For 100 tiles on 800 px this is
+                // 7200.
+                float MaxCameraPosition = Tile.Width * Width - viewport.Width;
 
                 cameraPosition = MathHelper.Clamp(cameraPosition + diff, 0.0f, MaxCameraPosition);
 
@@ -745,9 +744,9 @@ namespace Platformer
         private void DrawTiles(SpriteBatch spriteBatch)
         {
              //Calculate the visible range of tiles.
-                int left = (int)Math.Floor((double)(cameraPosition / 80f));
+                int left = (int)Math.Floor((double)(cameraPosition / Tile.Width));
                 // With cameraPosition 250 on an 800 px viewport, left is 3 and right is 13.
-                int right = left + spriteBatch.GraphicsDevice.Viewport.Width/80;
+                int right = left + spriteBatch.GraphicsDevice.Viewport.Width/Tile.Width;
                 right = Math.Min(right, Width - 1);
                
                     // For each tile position

@@ -19,7 +19,7 @@ namespace Platformer
 
         ContentManager content;
         String gTitle = "";
-        AwardTitle aT = new AwardTitle();
+        AwardTitle awardTitles = new AwardTitle();
         private Song BackgroundSong;
 
         #endregion
@@ -63,7 +63,7 @@ namespace Platformer
             PublicStats.gameStats.decideAwardTitle();
 
             // Computed once per construction and passed to the progression screen when it opens.
-            gTitle = aT.dictionary[PublicStats.gameStats.AwardTitle];
+            gTitle = awardTitles.dictionary[PublicStats.gameStats.AwardTitle];
 
             MenuEntry startGame = new MenuEntry("START!");
             MenuEntry challengeGame = new MenuEntry("TRAINING");
@@ -133,7 +133,7 @@ namespace Platformer
             position = new Vector2(v.Width / 4, 80f);
             origin = new Vector2(0, font.LineSpacing / 2);
             bigColor = new Color(14, 213, 253) * TransitionAlpha;
-            smallColor = new Color(255, 255, 255) * TransitionAlpha;
+            smallColor = Color.White * TransitionAlpha;
 
             float smFont = .5f;
 

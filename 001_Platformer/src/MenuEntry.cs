@@ -131,8 +131,8 @@ namespace Platformer
             this.isSelected = isSelected;
 
             // Draw the selected entry in black, otherwise white.
-            Color white = new Color(255, 255, 255);
-            Color black = new Color(0, 0, 0);
+            Color white = Color.White;
+            Color black = Color.Black;
             Color color = isSelected ? black : white;
 
             // Pulsate the size of the selected menu entry.

@@ -213,9 +213,9 @@ namespace Platformer
             personTexture.GetData(personTextureData);
 
 			// Calculate bounds within texture size.			
-			int width = (int)(idleAnimation.FrameWidth);
+			int width = idleAnimation.FrameWidth;
 			int left = (idleAnimation.FrameWidth - width)/2;
-			int height = (int)idleAnimation.FrameWidth;
+			int height = idleAnimation.FrameWidth;
 			int top = idleAnimation.FrameHeight - height;
 			localBounds = new Rectangle(left, top, width, height);
 

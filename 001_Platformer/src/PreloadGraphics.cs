@@ -112,10 +112,10 @@ namespace Platformer {
             smokes.Add(Content.Load<Texture2D>("Sprites/Particles/smoke"));
             // All four engines start at the origin; their positions are expected to be set before
             // use.
-            explodeEngine = new ExplodeEngine(textures, new Vector2(0, 0));
-            dustEngine = new DustEngine(smokes, new Vector2(0, 0));
-            explodeEngine2 = new ExplodeEngine(textures, new Vector2(0, 0));
-            dustEngine2 = new DustEngine(smokes, new Vector2(0, 0));
+            explodeEngine = new ExplodeEngine(textures, Vector2.Zero);
+            dustEngine = new DustEngine(smokes, Vector2.Zero);
+            explodeEngine2 = new ExplodeEngine(textures, Vector2.Zero);
+            dustEngine2 = new DustEngine(smokes, Vector2.Zero);
         }
 
         private static void LoadLayers()

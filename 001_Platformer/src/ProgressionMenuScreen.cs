@@ -23,8 +23,8 @@ namespace Platformer
         private Vector2 distancePos;
         private Vector2 completePos;
 
-        int rectX;
-        int rectY;
+        int rectWidth;
+        int rectHeight;
 
         private readonly int MEDAL_DISTANCE = 10000000;
         private readonly int MEDAL_BOLTS = 10000;
@@ -53,10 +53,10 @@ namespace Platformer
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
             SpriteFont font = ScreenManager.Font2;
 
-            rectX = ScreenManager.GraphicsDevice.Viewport.Width;
+            rectWidth = ScreenManager.GraphicsDevice.Viewport.Width;
             // The title band is the full viewport width and the title's text height plus 20
             // pixels.
-            rectY = (int)font.MeasureString(gTitle).Y + 20;
+            rectHeight = (int)font.MeasureString(gTitle).Y + 20;
 
             Vector2 origin = new Vector2(0, font.LineSpacing / 2);
             Vector2 stringOrigin = new Vector2(ScreenManager.GraphicsDevice.Viewport.Width/2 - font.MeasureString(gTitle).X/2, 100);
@@ -70,7 +70,7 @@ namespace Platformer
             float xOffset = 60;
             float xOffset2 = ScreenManager.GraphicsDevice.Viewport.Width - 60;
             Color stringColor = new Color(14, 213, 253) * TransitionAlpha;
-            Color intColor = new Color(255, 255, 255) * TransitionAlpha;
+            Color intColor = Color.White * TransitionAlpha;
 
             //Left start values
             spriteBatch.DrawString(font, "TOTAL PLAY TIME", new Vector2(xOffset, start), stringColor,
@@ -142,8 +142,8 @@ namespace Platformer
             drawRibbons(spriteBatch);
 
             // Set up our new rectangle
-            Texture2D blank = new Texture2D(ScreenManager.GraphicsDevice, rectX, rectY);
-            Color[] colour = new Color[rectX * rectY];
+            Texture2D blank = new Texture2D(ScreenManager.GraphicsDevice, rectWidth, rectHeight);
+            Color[] colour = new Color[rectWidth * rectHeight];
             for (int i = 0; i < colour.Length; ++i)
             {
                 colour[i] = Color.White;

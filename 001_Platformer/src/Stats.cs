@@ -211,10 +211,7 @@ namespace Platformer
         {
             if (Global.SaveDevice.FileExists(Global.containerName, Global.fileName_options))
             {
-                IAsyncSaveDevice e = Global.SaveDevice;
-                String containerName = Global.containerName;
-                String fileName = Global.fileName_options;
-                FileAction c = new FileAction((System.IO.Stream stream) =>
+                FileAction loadAction = new FileAction((System.IO.Stream stream) =>
                     {
                         using (System.IO.StreamReader reader = new System.IO.StreamReader(stream)) {
                             elapsed = TimeSpan.Parse(reader.ReadLine());
@@ -233,7 +230,7 @@ namespace Platformer
                     }
                 );
 
-                e.Load(containerName, fileName, c);
+                Global.SaveDevice.Load(Global.containerName, Global.fileName_options, loadAction);
             }
         }
 
@@ -244,14 +241,10 @@ namespace Platformer
         {
             if (Global.SaveDevice.IsReady)
             {
-                IAsyncSaveDevice e = Global.SaveDevice;
-                String containerName = Global.containerName;
-                String fileName = Global.fileName_options;
-
-                FileAction d = new FileAction((System.IO.Stream t1) => 
+                FileAction saveAction = new FileAction((System.IO.Stream stream) => 
                 {
                     // Disposing the writer flushes it and closes the stream it was given.
-                    using (System.IO.StreamWriter writer = new System.IO.StreamWriter(t1)) {
+                    using (System.IO.StreamWriter writer = new System.IO.StreamWriter(stream)) {
                         // One value per line, in the order LoadStats reads them. TimeSpan and bool
                         // are written in forms their Parse methods accept.
                         writer.WriteLine(elapsed);
@@ -268,7 +261,7 @@ namespace Platformer
                         writer.WriteLine(hasCompletedSpeed);
                     }
                 });
-                e.SaveAsync(containerName, fileName, d);            
+                Global.SaveDevice.SaveAsync(Global.containerName, Global.fileName_options, saveAction);            
             }
         }
     }
