@@ -668,7 +668,7 @@ namespace WorldOfQualevia.Clothes
             VisualObject item = p.item;
             float s = rand.Next(0, 100) < 50 ? 1f : -1f;
             // One full turn, clockwise or counter-clockwise at random.
-            float angle = s * 2f * 3.1415927f;
+            float angle = s * 2f * MathF.PI;
             item.RotateAnimation.SetRotate(angle, 2f * t);
             item.RotateAnimation.Start();
             item.TranslateAnimation.SetTranslate(v0, t);

@@ -92,7 +92,7 @@ namespace StandartBehaviors.SystemBehaviors
                 var length = delta.GetLengthXY();
                 var angle = MathF.Abs(Vector.GetAngleXY(dir, delta));
                 // Items more than 90 degrees away from the pushed direction are never chosen.
-                if (angle > 1.5707964f) continue;
+                if (angle > MathF.PIOver2) continue;
                 // Score is distance plus angle in radians, so among near-equal distances the item
                 // closest to the direction wins.
                 length += angle;
