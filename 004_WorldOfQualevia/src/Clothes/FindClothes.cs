@@ -505,11 +505,11 @@ namespace WorldOfQualevia.Clothes
             // next set with the clothes already back home.
             await Options.clothesFound.Rise(Scene);
         }
-        private void PlaySound(BasicSceneObject t, string soundName)
+        private void PlaySound(BasicSceneObject source, string soundName)
         {
-            SoundComponent t1 = t.FindComponent<SoundComponent>(soundName);
+            SoundComponent sound = source.FindComponent<SoundComponent>(soundName);
             // Throws if the sound component is missing.
-            t1.Play();
+            sound.Play();
         }
 
         private async Task ShakeBasket()
@@ -550,23 +550,17 @@ namespace WorldOfQualevia.Clothes
         {
             if (lostAttempt == 1)
             {
-                TransformAnimation anim0;
-                anim0 = Dina.FindComponent<TransformAnimation>("fullTrack");
-                await anim0?.StartAsync();
+                await Dina.FindComponent<TransformAnimation>("fullTrack")?.StartAsync();
             }
             else if (lostAttempt == 2)
             {
                 // The garments cannot be dragged while they are being reshuffled.
                 SetEnabled(false);
 
-                TransformAnimation anim0;
-                anim0 = Dina?.FindComponent<TransformAnimation>("flyIn");
-                await anim0?.StartAsync();
+                await Dina?.FindComponent<TransformAnimation>("flyIn")?.StartAsync();
 
                 Skeleton Dina_S = Dina?.FindObjectByName("Dina") as Skeleton;
-                SkeletonAnimation anim;
-                anim = Dina_S?.FindComponent<SkeletonAnimation>("handUp");
-                anim?.Start();
+                Dina_S?.FindComponent<SkeletonAnimation>("handUp")?.Start();
 
                 await Script.Wait(Scene, Options.delayShakeRope);
 
@@ -578,9 +572,7 @@ namespace WorldOfQualevia.Clothes
 
                 await Script.Wait(Scene, 0.75f);
 
-                TransformAnimation anim1;
-                anim1 = Dina?.FindComponent<TransformAnimation>("flyOut");
-                await anim1?.StartAsync();
+                await Dina?.FindComponent<TransformAnimation>("flyOut")?.StartAsync();
                 // Back to zero so the next two misses trigger the helper again.
                 lostAttempt = 0;
                 SetEnabled(true);

@@ -20,7 +20,7 @@ namespace WorldOfQualevia.Common
         private MeshGridBehavior _meshGrid;
         public bool enabled;
         private float _fillRate;
-        private Vector2 _prevP;
+        private Vector2 _prevTouchPosition;
 
         public void Update(UpdateArgs e)
         {
@@ -46,11 +46,11 @@ namespace WorldOfQualevia.Common
                 var touchWorldPosition = Scene.GetTouchScenePosition(firstTouch.Value);
 
                 // A new dab is applied only after the touch moves more than half the brush radius.
-                if (!Vector2.Equal(_prevP, touchWorldPosition, Options.BrushRadius*0.5f))
+                if (!Vector2.Equal(_prevTouchPosition, touchWorldPosition, Options.BrushRadius*0.5f))
                 {
                     meshGridBrushInstance.Position = touchWorldPosition;
                     _meshGrid.Apply(meshGridBrushInstance);
-                    _prevP = touchWorldPosition;
+                    _prevTouchPosition = touchWorldPosition;
                 }
             }
 

@@ -64,13 +64,13 @@ namespace WorldOfQualevia.ConfectioneryScene
 
             // Total sweep in degrees, e.g. cycleNumber 1 gives 360. With cycleNumber 0 the scale
             // below divides by zero.
-            var angle = Options.cycleNumber * 360; 
+            var totalAngle = Options.cycleNumber * 360; 
             this.angle += anglularSpeed * e.Time;
             // Clamped so the last frame lands exactly on the target angle and full scale, then
             // entry stops.
-            if (this.angle > angle)
+            if (this.angle > totalAngle)
             {
-                this.angle = angle;
+                this.angle = totalAngle;
                 allowEntry = false;
             }
             anglularSpeed += Options.angularAcceleration * e.Time;
@@ -83,7 +83,7 @@ namespace WorldOfQualevia.ConfectioneryScene
 
                 // Scale grows in step with the swept angle, e.g. 180 of 360 degrees gives half of
                 // maxScale.
-                float scale = m.maxScale * this.angle / angle;
+                float scale = m.maxScale * this.angle / totalAngle;
                 m.item.ScaleX = scale;
                 m.item.ScaleY = scale;
 

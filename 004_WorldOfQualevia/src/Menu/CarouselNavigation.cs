@@ -100,7 +100,7 @@ namespace WorldOfQualevia.Menu {
 
                     // Example: angleOffset 60 and beginningOffsetAngle 90 give angles of 90, 150,
                     // 210 for the first three sections.
-                    var tmp = new GameSectionKit {
+                    var section = new GameSectionKit {
                         TOD = gs.TOD,
                         emblem = emblemObj,
                         background = backgr,
@@ -108,12 +108,12 @@ namespace WorldOfQualevia.Menu {
                         angle = i * Options.angleOffset + Options.beginningOffsetAngle, 
                         options = Options
                     };
-                    sectionItems.Add(tmp);
-                    tmp.SetPosition();
-                    tmp.StartSwing();
+                    sectionItems.Add(section);
+                    section.SetPosition();
+                    section.StartSwing();
 
                     if (i == 0) {
-                        currentSection = tmp;
+                        currentSection = section;
                     }
 
                 }
@@ -153,11 +153,11 @@ namespace WorldOfQualevia.Menu {
                 if (incrementAngle == 0 || Math.Abs(incrementAngle) < manualTurnMax) {
                     // Only the movement since the last event is used, so the turn follows the
                     // finger step by step.
-                    float deltaDelta = e.MotionInfo.PositionScene.x - touchX;
-                    if (deltaDelta != 0) {
+                    float deltaX = e.MotionInfo.PositionScene.x - touchX;
+                    if (deltaX != 0) {
                         // Half a degree per scene unit, with the sign flipped: dragging right
                         // turns by a negative angle.
-                        incrementAngle += -0.5f * deltaDelta;
+                        incrementAngle += -0.5f * deltaX;
                         foreach(var s in sectionItems) {
                             s.SetPosition(incrementAngle);
                         }
@@ -204,7 +204,7 @@ namespace WorldOfQualevia.Menu {
         public void AutoRotate(float t) {
             if(rotationStatus == COMPLETE_ROTATION) {
                 float a = Math.Abs(Options.angleOffset);
-                float direction = (float)(incrementAngle / Math.Abs(incrementAngle));
+                float direction = incrementAngle / Math.Abs(incrementAngle);
                 incrementAngle += direction * t * angularVelocity; angularVelocity += 10.0f;
                 // Clamping makes the equality check below reach exactly a, so the turn always
                 // ends.
@@ -228,7 +228,7 @@ namespace WorldOfQualevia.Menu {
                 }
             } else if(rotationStatus == TURN_BACK) {
                 // Unused in this branch.
-                float direction = (float)(incrementAngle / Math.Abs(incrementAngle));
+                float direction = incrementAngle / Math.Abs(incrementAngle);
                 incrementAngle *= 0.3f;
                 if(Math.Abs(incrementAngle) < 0.1f) {
                     incrementAngle = 0;

@@ -468,7 +468,6 @@ namespace WorldOfQualevia.SlashGameScene
             q.item.Rotation = 0;
             q.item.ImmediateRiseTransformChanged();
             InFly.Remove(q);
-            SoundComponent slashSound;
             if (q.toxic)
             {
                 q.half0.item.Visible = false;
@@ -535,8 +534,7 @@ namespace WorldOfQualevia.SlashGameScene
                     Options.updateScore.Rise(gameScene, new Dictionary<string, object> { { "score", score } });
                 }
             }
-            slashSound = q.item.FindComponent<SoundComponent>("slashSound");
-            slashSound?.Play(false);
+            q.item.FindComponent<SoundComponent>("slashSound")?.Play(false);
         }
 
         /// <summary>
@@ -592,16 +590,16 @@ namespace WorldOfQualevia.SlashGameScene
         List<T> RandomList<T>(List<T> src)
         {
             Random r = new Random();
-            List<T> oldOne = new List<T>(src);
-            var n = oldOne.Count;
+            List<T> shuffled = new List<T>(src);
+            var n = shuffled.Count;
             for (int i = 0; i < n * 2; i++)
             {
                 var t = r.Next(n);
-                var fo = oldOne[t];
-                oldOne.RemoveAt(t);
-                oldOne.Add(fo);
+                var item = shuffled[t];
+                shuffled.RemoveAt(t);
+                shuffled.Add(item);
             }
-            return oldOne;
+            return shuffled;
         }
     }
 
