@@ -368,7 +368,7 @@ namespace TorneVio
             Magnet.TranslateAnimation.Stop();
             int slide = ++SlideCounter;
 
-            (Magnet as VisualObject).FindComponent<SoundComponent>("general64")?.Play(false);
+            Magnet.FindComponent<SoundComponent>("general64")?.Play(false);
 
             var currentTrack = getShortestTrack(p);
 
@@ -615,13 +615,13 @@ namespace TorneVio
                         // finishes the maze.
                         if (EndNode == closestVertex)
                         {
-                            //004. Ball comes to the end of the maze
+                            // Ball comes to the end of the maze
                             FinishBall();
                             return;
                         }
                         else if (Snares.Exists(x => x == closestVertex))
                         {
-                            //005. Getting into trap
+                            // Getting into trap
                             Ensnare(closestVertex as Skeleton);
                             return;
                         }
@@ -844,7 +844,7 @@ namespace TorneVio
             Ball.PositionY = StartNode.PositionY;
             Ball.ImmediateRiseTransformChanged();
 
-            (Ball as VisualObject).FindComponent<SoundComponent>("general14")?.Play(false);
+            Ball.FindComponent<SoundComponent>("general14")?.Play(false);
 
             CurrentEdge = GetStartSegment();
 

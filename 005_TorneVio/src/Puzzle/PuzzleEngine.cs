@@ -33,12 +33,10 @@ namespace TorneVio.Puzzle
 			}
 			int rows = Options.Rows;
 			int columns = Options.Columns;
-			int x = Options.ImageWidth;
-			int y = Options.ImageHeight;
 			// Integer division: an 800 wide image with 3 columns gives 266 per piece; a zero
 			// column or row count throws.
-			int width = x / columns;
-			int height = y / rows;
+			int width = Options.ImageWidth / columns;
+			int height = Options.ImageHeight / rows;
 			for (int i = 0; i < columns; i++)
 			{
 				for (int j = 0; j < rows; j++)
