@@ -43,7 +43,7 @@ namespace OneDay.Container
         {
             get
             {
-                return cj;
+                return _dataModel;
             }
         }
 
@@ -88,7 +88,7 @@ namespace OneDay.Container
         private bool _isSchool = true;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private ConfigDataModel cj;
+        private ConfigDataModel _dataModel;
         private LimiterModel _limiter;
         private ReactionModel _reaction;
         private EventModel _event;
@@ -111,7 +111,7 @@ namespace OneDay.Container
         private OneDayData()
         {
             UsedQuesions = new List<string>();
-            cj = ConfigDataLoader.Load();
+            _dataModel = ConfigDataLoader.Load();
         }
 
         #region - Main -
@@ -531,15 +531,15 @@ namespace OneDay.Container
 
         private void UpdatePoints(bool yes, IStats s)
         {
-            StatParams StatParams = new StatParams();
-            StatParams.Studies = GetPoints(yes, s.Studies);
-            StatParams.ClassMates = GetPoints(yes, s.Classmates);
-            StatParams.Friends = GetPoints(yes, s.Friends);
-            StatParams.Parents = GetPoints(yes, s.Parents);
-            StatParams.Partner = GetPoints(yes, s.Partner);
-            StatParams.Money = GetPoints(yes, s.Money);
+            StatParams delta = new StatParams();
+            delta.Studies = GetPoints(yes, s.Studies);
+            delta.ClassMates = GetPoints(yes, s.Classmates);
+            delta.Friends = GetPoints(yes, s.Friends);
+            delta.Parents = GetPoints(yes, s.Parents);
+            delta.Partner = GetPoints(yes, s.Partner);
+            delta.Money = GetPoints(yes, s.Money);
             // Passes the values as changes, not as absolute values.
-            Stat.Shared.Update(StatParams);
+            Stat.Shared.Update(delta);
         }
 
         public void AnswerClicked(bool yesButton)
