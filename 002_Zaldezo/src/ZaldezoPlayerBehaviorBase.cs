@@ -1191,7 +1191,7 @@ namespace Zaldezo
 			if (target != null)
 			{
 				var distance = (target.Node.Position - motionPos).GetLengthXY();
-				var root = target.Node as SceneGraphNode;
+				var targetNode = target.Node as SceneGraphNode;
 
 				var children = target.Children;
 
@@ -1201,7 +1201,7 @@ namespace Zaldezo
 				{
 					Geometry.Edge e = new Geometry.Edge(graphTreeNode.Node.Position, target.Node.Position);
 
-					var arc = sceneGraph.FindArc(graphTreeNode.Node as SceneGraphNode, root);
+					var arc = sceneGraph.FindArc(graphTreeNode.Node as SceneGraphNode, targetNode);
 
 					if (arc != null)
 					{

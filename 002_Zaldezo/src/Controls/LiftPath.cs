@@ -35,7 +35,7 @@ namespace Zaldezo.Controls
             // Brightness pulse that travels along the path. The cosine has a period of 150
             // distance units and its phase moves with time times three times the step. After
             // Saturate and the 0.5 scale and bias the result stays between 0.5 and 1.
-            var ArrowAnimation = MathF.Saturate(MathF.Cos((MathF.Abs(distance - ActualDistance) - (time * MathF.Abs(step) * 3)) * MathF.M2PI / 150) + 0.2f) * 0.5f + 0.5f;
+            var brightness = MathF.Saturate(MathF.Cos((MathF.Abs(distance - ActualDistance) - (time * MathF.Abs(step) * 3)) * MathF.M2PI / 150) + 0.2f) * 0.5f + 0.5f;
 
             float scale = 1f;
 
@@ -80,8 +80,8 @@ namespace Zaldezo.Controls
             var center = (end + start) * 0.5f;
 
 
-            var color = (Color.White.MakeTransparent(ArrowAnimation).Value);
-            var colorEnd = (Color.White.MakeTransparent(ArrowAnimation).Value);
+            var color = (Color.White.MakeTransparent(brightness).Value);
+            var colorEnd = (Color.White.MakeTransparent(brightness).Value);
 
             center += normal.Normalize() * offsetNormal;
             // Moves the arrow 2 units along negative Z, relative to the path points.

@@ -43,8 +43,8 @@ namespace Zaldezo.Controls
                     Controller.Behavior.Enabled = false;
                 }
             }
-            int num;
-            if (!Controller.Behavior.Path.MoveToNextNode(_current, out num))
+            int index;
+            if (!Controller.Behavior.Path.MoveToNextNode(_current, out index))
             {
                 if (Controller.Behavior.PlayerStayOnLift() && Controller.Behavior.Options.MovedToTargetPoint != null)
                 {
@@ -52,7 +52,7 @@ namespace Zaldezo.Controls
                     {
                         {
                             "index",
-                            num
+                            index
                         }
                     }, ScriptParametersMode.ProtocolWithLegacy, false);
                 }

@@ -452,19 +452,19 @@ namespace Zaldezo.Controls
 						_collisionEdges.Add(new Moon.Framework.Mathematics.Geometry.Edge(p, p+ new Vector(0, 300)));
 					}
 				}
-				foreach (var door in SceneGraphBehavior.Bridges)
+				foreach (var bridge in SceneGraphBehavior.Bridges)
 				{
-					if(door.Enabled)
+					if(bridge.Enabled)
 					{
 						// Bridges are registered in _collisionArcs first, so the walk-arc pass
 						// below does not add the same edge twice.
-						_collisionArcs.Add(door, door);
-						_collisionEdges.Add(new Moon.Framework.Mathematics.Geometry.Edge(door.A.Position, door.B.Position));
+						_collisionArcs.Add(bridge, bridge);
+						_collisionEdges.Add(new Moon.Framework.Mathematics.Geometry.Edge(bridge.A.Position, bridge.B.Position));
 					}
 				}
-				foreach (var e in nodes)
+				foreach (var node in nodes)
 				{
-					foreach (var a in e.Arcs)
+					foreach (var a in node.Arcs)
 					{
 						if(a.Type == SceneGraphArcType.Walk && !_collisionArcs.ContainsKey(a))
 						{
@@ -625,8 +625,8 @@ namespace Zaldezo.Controls
 				Options.InternalOptions.Animator.AbsolutePosition = pos; 
 				// The bird flies 500 to the side the launcher faces and 1000 upward over 5
 				// seconds, then fades out.
-				var param = Sender.ScaleX < 0 ? -500 : 500;
-				_birdAnim = new AnimationChain().AddPosition2DAnimation(5f, Ease.Linear, pos.x + param, pos.y + 1000).Add<AlphaAnimation>( 0.1f, Ease.Linear, 0);
+				var flightOffsetX = Sender.ScaleX < 0 ? -500 : 500;
+				_birdAnim = new AnimationChain().AddPosition2DAnimation(5f, Ease.Linear, pos.x + flightOffsetX, pos.y + 1000).Add<AlphaAnimation>( 0.1f, Ease.Linear, 0);
 				_birdAnim.Start(Options.InternalOptions.Animator);
 				var animation = Options.InternalOptions.Animator.Components.OfType<BasicAnimation>().FirstOrDefault();
 				if(animation != null)

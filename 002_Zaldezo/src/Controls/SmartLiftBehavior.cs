@@ -191,16 +191,16 @@ namespace Zaldezo.Controls
             if (spline != null)
             {
                 // The lift keeps its current z; only x and y come from the spline.
-                Path = new LiftPath(spline, treansform, (float)Sender.AbsolutePosition.z);
+                Path = new LiftPath(spline, treansform, Sender.AbsolutePosition.z);
                 // Start, target and actual distance all begin at the configured node, so the lift
                 // starts at rest there. Options.Index must be a valid node index.
                 Path.ActualDistance = (Path.TargetDistance = (Path.StartDistance = Path.Nodes[Options.Index].Distance));
                 Sender.AbsolutePosition = Path.GetNodePosition(Path.Nodes[Options.Index]);
                 if (Options.InternalOptions.Particles != null)
                 {
-                    foreach (ParticlesEmitter current in Options.InternalOptions.Particles.Childs.OfType<ParticlesEmitter>())
+                    foreach (ParticlesEmitter emitter in Options.InternalOptions.Particles.Childs.OfType<ParticlesEmitter>())
                     {
-                        current.Path = spline;
+                        emitter.Path = spline;
                     }
                 }
                 // Node positions are cached for camera focus and VentilMax; they stay null when no
@@ -228,7 +228,7 @@ namespace Zaldezo.Controls
             }
         }
 
-        private void DownHandler(VisualControl arg1, MotionData e)
+        private void DownHandler(VisualControl visualControl, MotionData motionData)
         {
             // Tapping the lift from off it sends the player to the lift; tapping it while aboard
             // moves the player to the tapped point.
@@ -239,7 +239,7 @@ namespace Zaldezo.Controls
             }
             else
             {
-                SceneGraphBehavior.ActualPlayer.MoveToPosition(e.PositionScene, Vector.Empty);
+                SceneGraphBehavior.ActualPlayer.MoveToPosition(motionData.PositionScene, Vector.Empty);
             }
         }
 
@@ -310,11 +310,11 @@ namespace Zaldezo.Controls
 
         public bool PlayerOnLift()
         {
-            foreach (IZaldezoPlayerBehavior current in SceneGraphBehavior.Players)
+            foreach (IZaldezoPlayerBehavior player in SceneGraphBehavior.Players)
             {
-                if (current != null)
+                if (player != null)
                 {
-                    SceneGraphNode playerNode = current.PlayerNode;
+                    SceneGraphNode playerNode = player.PlayerNode;
                     if (Options.Nodes.Contains(playerNode))
                     {
                         return true;
@@ -330,12 +330,12 @@ namespace Zaldezo.Controls
         /// </summary>
         public bool ActivePlayerStayOnLift()
         {
-            foreach (IZaldezoPlayerBehavior current in SceneGraphBehavior.Players)
+            foreach (IZaldezoPlayerBehavior player in SceneGraphBehavior.Players)
             {
-                if (current != null && !current.IsMoving)
+                if (player != null && !player.IsMoving)
                 {
-                    SceneGraphNode playerNode = current.PlayerNode;
-                    if (Options.Nodes.Contains(playerNode) && current.IsEnabled)
+                    SceneGraphNode playerNode = player.PlayerNode;
+                    if (Options.Nodes.Contains(playerNode) && player.IsEnabled)
                     {
                         return true;
                     }
@@ -350,11 +350,11 @@ namespace Zaldezo.Controls
         /// </summary>
         public bool PlayerStayOnLift()
         {
-            foreach (IZaldezoPlayerBehavior current in SceneGraphBehavior.Players)
+            foreach (IZaldezoPlayerBehavior player in SceneGraphBehavior.Players)
             {
-                if (current != null && !current.IsMoving)
+                if (player != null && !player.IsMoving)
                 {
-                    SceneGraphNode playerNode = current.PlayerNode;
+                    SceneGraphNode playerNode = player.PlayerNode;
                     if (Options.Nodes.Contains(playerNode))
                     {
                         return true;

@@ -42,9 +42,9 @@ namespace Zaldezo.Controls
         public override void Update()
         {
             Controller.Behavior.LiftController.SetState<LiftStateMove>(0f);
-            int num;
-            // num receives the reached node's index, passed to scripts as "index".
-            if (!Controller.Behavior.Path.MoveToNextNode(_startNode, out num))
+            int index;
+            // index receives the reached node's index, passed to scripts as "index".
+            if (!Controller.Behavior.Path.MoveToNextNode(_startNode, out index))
             {
                 if (Controller.Behavior.PlayerStayOnLift() && Controller.Behavior.Options.MovedToTargetPoint != null)
                 {
@@ -52,7 +52,7 @@ namespace Zaldezo.Controls
                     {
                         {
                             "index",
-                            num
+                            index
                         }
                     }, ScriptParametersMode.ProtocolWithLegacy, false);
                 }

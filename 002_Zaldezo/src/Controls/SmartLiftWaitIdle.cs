@@ -11,9 +11,9 @@ namespace Zaldezo.Controls
         public override void Update()
         {
             Controller.Behavior.LiftController.SetIdleState();
-            LiftNode liftNode = Controller.Behavior.Path.FindCurentNode();
+            LiftNode currentNode = Controller.Behavior.Path.FindCurentNode();
             // Refreshes the travel direction from the current node before any move is chosen.
-            Controller.Behavior.Path.UpdateInverse(liftNode);
+            Controller.Behavior.Path.UpdateInverse(currentNode);
             if (Controller.Behavior.PlayerStayOnLift())
             {
                 if (Controller.Behavior.Enabled)
@@ -23,9 +23,9 @@ namespace Zaldezo.Controls
             }
             else if (Controller.Behavior.Enabled)
             {
-                LiftNode liftNode2 = Controller.Behavior.Path.FindNearestNode(Controller.Behavior.SceneGraphBehavior.CurrentPlayerPosition);
+                LiftNode nearestNode = Controller.Behavior.Path.FindNearestNode(Controller.Behavior.SceneGraphBehavior.CurrentPlayerPosition);
                 // MoveToNode returns false when already there, so the lift stays idle.
-                if (Controller.Behavior.Path.MoveToNode(liftNode2))
+                if (Controller.Behavior.Path.MoveToNode(nearestNode))
                 {
                     Controller.SetState<SmartLiftMoveToPlayer>(0f);
                 }

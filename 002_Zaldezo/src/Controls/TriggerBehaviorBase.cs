@@ -99,17 +99,17 @@ namespace Zaldezo.Controls
 					IPosition p = objectBehaviorToActivate as IPosition;
 					ICameraTarget t = objectBehaviorToActivate as ICameraTarget;
 
-					bool flag = false;
+					bool focusStarted = false;
 
 					if (t != null)
 					{
 						CameraHelper.FocusUntilObjectStop(SceneGraphBehavior.CameraController, t, () => SceneGraphBehavior.ActualPlayer, callback, 1500, callback1);
-						flag = true;
+						focusStarted = true;
 					}
 					else if (p != null)
 					{
 						CameraHelper.FocusOnObject(SceneGraphBehavior.CameraController, new CameraTargetPosition(p.GetPosition()), () => SceneGraphBehavior.ActualPlayer, callback, 1500, callback1);
-						flag = true;
+						focusStarted = true;
 					}
 
 					// The player's path is cut whenever a focus was attempted, even if the object
@@ -123,7 +123,7 @@ namespace Zaldezo.Controls
 
 					// Once a focus has started, the camera helper owns both callbacks, so they
 					// must not also run below. WasTap also stays set in this case.
-					if (flag)
+					if (focusStarted)
 					{
 						return;
 					}

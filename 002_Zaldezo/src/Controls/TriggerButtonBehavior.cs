@@ -67,9 +67,9 @@ namespace Zaldezo.Controls
 				}
 			}
 
-			foreach (IBoxBehavior boxes in SceneGraphBehavior.Boxes)
+			foreach (IBoxBehavior box in SceneGraphBehavior.Boxes)
 			{
-				dif = boxes.BoxPosition + boxes.Offset - p;
+				dif = box.BoxPosition + box.Offset - p;
 
 				if (dif.GetLengthXY() < Options.InternalOptions.ActivationRadius)
 				{
@@ -146,7 +146,7 @@ namespace Zaldezo.Controls
 			}
 		}
 
-		private void DownHandler(VisualControl arg1, MotionData arg2)
+		private void DownHandler(VisualControl visualControl, MotionData motionData)
 		{
 			WasTap = true;
 

@@ -247,15 +247,15 @@ namespace Zaldezo.Controls
                 // unstable.
                 var center = Sender.AbsolutePosition + new Vector(0, 125);
                 var down = _downPosition.Value - center;
-                var angle = e.MotionInfo.PositionScene - center;
+                var pointer = e.MotionInfo.PositionScene - center;
 
-                if (angle.GetLengthXY() < 25)
+                if (pointer.GetLengthXY() < 25)
                 {
                     _downPosition = e.MotionInfo.PositionScene;
                     return;
                 }
 
-                var angleDelta = Vector.GetAngleXY(down, angle);
+                var angleDelta = Vector.GetAngleXY(down, pointer);
                 // The gesture counts as a rotation once the pointer leaves a 20-unit box around
                 // the press point. A rotation suppresses the tap-to-leave action in AfterMotion.
                 if (!Vector.EqualXY(_downCopy, e.MotionInfo.PositionScene, 20.0f))

@@ -37,7 +37,7 @@ namespace Zaldezo.Gui
 			Controller.Behavior.UpdateTextValue (string.Empty);
 
 			_show = new AnimationChain ()
-				.Add<YAnimation> (Controller.AppearDuration, Ease.SmoothQuadric, Controller.PositionVisibleY) as AnimationChain;
+				.Add<YAnimation> (Controller.AppearDuration, Ease.SmoothQuadric, Controller.PositionVisibleY);
 
 			_show.Start (Controller.Behavior.Sender);
 			Controller.Behavior.PlayShowSound ();

@@ -157,11 +157,11 @@ namespace Zaldezo.Gui
             {
                 if (e.MotionInfo.Type == MotionType.Drag)
                 {
-                    var masked = e.MotionInfo.PositionGuiScene;
+                    var touchPosition = e.MotionInfo.PositionGuiScene;
 
                     // Offset times Sensivity; with Sensivity 0.02, a 30-unit drag right gives x =
                     // 0.6.
-                    this.Direction = (masked - _handledPosition.Value) *
+                    this.Direction = (touchPosition - _handledPosition.Value) *
                                                            this.Options.InternalOptions.Sensivity;
 
                     // Length is capped at 1 so the stick stays in a 50-unit circle; (2, 0) becomes

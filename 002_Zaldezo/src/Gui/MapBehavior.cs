@@ -167,7 +167,7 @@ namespace Zaldezo.Gui
             Sender.ColorA = 0;
             var ch = new AnimationChain();
             ch.Add<AlphaAnimation>(0.3f, Ease.Smooth, 1);
-            var a = ch.StartAsync(Sender)
+            ch.StartAsync(Sender)
                 .Callback = (o)=> message.Finish();
         }
         public void Hide(EventDataScriptAsyncMessage message)
@@ -175,7 +175,7 @@ namespace Zaldezo.Gui
             Sender.ColorA = 1;
             var ch = new AnimationChain();
             ch.Add<AlphaAnimation>(0.3f, Ease.Smooth, 0);
-           var a= ch.StartAsync(Sender)
+           ch.StartAsync(Sender)
                 .Callback = (o) =>
                 {
                     

@@ -132,10 +132,9 @@ namespace Zaldezo.Players
 		public JumpTarget GetTarget (SceneGraphNode node, SceneGraphNode fromNode)
 		{
 			if (_targets.ContainsKey (node)) {
-				var tempTarget = _targets [node];
 				// Reusing a target only re-points its source node, so its current alpha carries
 				// over.
-				tempTarget.FromNode = fromNode;
+				_targets [node].FromNode = fromNode;
 				return _targets [node];
 			}
 

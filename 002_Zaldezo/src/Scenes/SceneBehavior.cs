@@ -186,10 +186,10 @@ namespace Zaldezo.Scenes
 					{
 						Log.Instance.Exception(error);
 					}
-					var gui = updatable as IMapObject;
-					if (gui != null)
+					var mapObject = updatable as IMapObject;
+					if (mapObject != null)
 					{
-						_mapObjects.Add(gui);
+						_mapObjects.Add(mapObject);
 					}
 				}
 			}

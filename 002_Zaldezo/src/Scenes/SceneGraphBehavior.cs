@@ -119,9 +119,9 @@ namespace Zaldezo.Scenes
 			// Children load in the same order they are later updated in.
 			foreach (var list in _updateOrder)
 			{
-				foreach (IOrderedUpdate order in list.Value)
+				foreach (IOrderedUpdate updatable in list.Value)
 				{
-					order.Load(e);
+					updatable.Load(e);
 				}
 			}
 		}
@@ -132,9 +132,9 @@ namespace Zaldezo.Scenes
 
 			// Only IOrderedUpdate behaviours are collected, and only their positions get a
 			// scene-graph node.
-			if (behaviorInstance is IOrderedUpdate order)
+			if (behaviorInstance is IOrderedUpdate updatable)
 			{
-				var updateOrder = order.GetUpdateOrder();
+				var updateOrder = updatable.GetUpdateOrder();
 				// The first behaviour with a given order creates that group's list; later ones
 				// keep their visit order within it.
 				if (!_orderedUpdate.ContainsKey(updateOrder))
@@ -142,7 +142,7 @@ namespace Zaldezo.Scenes
 					_orderedUpdate.Add(updateOrder, new List<IOrderedUpdate>());
 				}
 
-				_orderedUpdate[updateOrder].Add(order);
+				_orderedUpdate[updateOrder].Add(updatable);
 				SceneGraph.FindOrCreateNode(visualObject.AbsolutePosition);
 			}
 		}
@@ -152,9 +152,9 @@ namespace Zaldezo.Scenes
 			// Load must run first: _updateOrder is null until then.
 			foreach (var list in _updateOrder)
 			{
-				foreach (IOrderedUpdate order in list.Value)
+				foreach (IOrderedUpdate updatable in list.Value)
 				{
-					order.Update(e);
+					updatable.Update(e);
 				}
 			}
 		}

@@ -46,7 +46,7 @@ namespace Zaldezo.Scenes
 		private GraphModifierArgs _modifierArgs;
 		private GraphSourcesModifierArgs _railsModifierArgs;
 		private GraphSourcesModifierArgs _pipesModifierArgs;
-		private GraphSourcesModifierArgs _platformModifierArgs;
+		private GraphSourcesModifierArgs _laddersModifierArgs;
 
 		/// <summary>
 		/// Pipe splines feed the walk graph, "ladder" walk layers feed ladders, and rail splines
@@ -56,7 +56,7 @@ namespace Zaldezo.Scenes
 		{
 			_modifierArgs = e;
 			_pipesModifierArgs = new GraphSourcesModifierArgs();
-			_platformModifierArgs = new GraphSourcesModifierArgs();
+			_laddersModifierArgs = new GraphSourcesModifierArgs();
 			_railsModifierArgs = new GraphSourcesModifierArgs();
 			e.Scene.ForeachLayer(ProcessLayer);
 			foreach (var sourcesModifier in e.SourcesModifier)
@@ -64,11 +64,11 @@ namespace Zaldezo.Scenes
 				sourcesModifier.ProcessGraphSources(_pipesModifierArgs);
 			}
 
-			ProcessArgs(e, _pipesModifierArgs, _platformModifierArgs);
+			ProcessArgs(e, _pipesModifierArgs, _laddersModifierArgs);
 			ProcessRailsArgs();
 
 			_pipesModifierArgs = null;
-			_platformModifierArgs = null;
+			_laddersModifierArgs = null;
 			_modifierArgs = null;
 			_railsModifierArgs = null;
 		}
@@ -88,7 +88,7 @@ namespace Zaldezo.Scenes
 			if (layer.LayerType == LayerType.Walk &&
 			    layer.Name.ToLower().Contains(Constants.LadderName))
 			{
-				ProcessLayer(layer, ProcessPlatformsSpline);
+				ProcessLayer(layer, ProcessLaddersSpline);
 			}
 		}
 
@@ -119,9 +119,9 @@ namespace Zaldezo.Scenes
 			GraphSourcesModifierArgs ladders)
 		{
 			List<Edge> obstacles = new List<Edge>();
-			List<Edge> walks = new List<Edge>();
+			List<Edge> walls = new List<Edge>();
 			
-			List<Edge> utilisation = new List<Edge>();
+			List<Edge> floors = new List<Edge>();
 
 			foreach (var line in sourcesModifierArgs.Lines)
 			{
@@ -133,17 +133,17 @@ namespace Zaldezo.Scenes
 					// crossings still register; other segments become walls.
 					if (Edge.IsHorizontal(edge.A, edge.B))
 					{
-						utilisation.Add(Edge.Expand(edge, 0.01f));
+						floors.Add(Edge.Expand(edge, 0.01f));
 					}
 					else
 					{
 						// Direction points toward the lower end, so the copy is shifted 80 units
 						// down the slope; where a walk surface crosses that copy, its node is
 						// disabled below.
-						Vector normal = edge.B.y < edge.A.y ? edge.B - edge.A : edge.A - edge.B;
-						Vector shift = normal.Normalize() * 80;
+						Vector downSlope = edge.B.y < edge.A.y ? edge.B - edge.A : edge.A - edge.B;
+						Vector shift = downSlope.Normalize() * 80;
 						obstacles.Add(new Edge(edge.A + shift, edge.B + shift));
-						walks.Add(new Edge(edge.A, edge.B));
+						walls.Add(new Edge(edge.A, edge.B));
 					}
 				}
 			}
@@ -178,8 +178,8 @@ namespace Zaldezo.Scenes
 				}
 			}
 
-			List<Edge> utilisationSliced = new List<Edge>();
-			foreach (var edge in utilisation)
+			List<Edge> floorsSliced = new List<Edge>();
+			foreach (var edge in floors)
 			{
 				var crosses = new List<Vector>();
 				foreach (var ladderEdge in ladderEdges)
@@ -197,18 +197,18 @@ namespace Zaldezo.Scenes
 
 				if (crosses.Count == 0)
 				{
-					utilisationSliced.Add(edge);
+					floorsSliced.Add(edge);
 				}
 				else
 				{
 					Vector lastPoint = edge.A;
 					for (int i = 0; i < crosses.Count; i++)
 					{
-						utilisationSliced.Add(new Edge(lastPoint, crosses[i]));
+						floorsSliced.Add(new Edge(lastPoint, crosses[i]));
 						lastPoint = crosses[i];
 					}
 
-					utilisationSliced.Add(new Edge(lastPoint, edge.B));
+					floorsSliced.Add(new Edge(lastPoint, edge.B));
 				}
 			}
 
@@ -216,7 +216,7 @@ namespace Zaldezo.Scenes
 			List<SceneGraphNode> changeState = new List<SceneGraphNode>();
 			
 			List<Edge> walksSliced = new List<Edge>();
-			foreach (var edge in utilisationSliced)
+			foreach (var edge in floorsSliced)
 			{
 				var crosses = new List<Vector>();
 				foreach (var obstacle in obstacles)
@@ -230,9 +230,9 @@ namespace Zaldezo.Scenes
 
 				crosses = crosses.OrderBy(v => (v - edge.A).GetLength()).ToList();
 
-				foreach (var @ref in crosses)
+				foreach (var crossPoint in crosses)
 				{
-					changeState.Add(_modifierArgs.Builder.Graph.FindOrCreateNode(@ref));
+					changeState.Add(_modifierArgs.Builder.Graph.FindOrCreateNode(crossPoint));
 				}
 
 				if (crosses.Count == 0)
@@ -262,7 +262,7 @@ namespace Zaldezo.Scenes
 				{
 					var ladderEdge = new Edge(line.Points[i], line.Points[i - 1]);
 
-					foreach (var e in utilisation)
+					foreach (var e in floors)
 					{
 						Vector cross;
 						if (Edge.Cross(ladderEdge, e, out cross))
@@ -318,10 +318,8 @@ namespace Zaldezo.Scenes
 				}
 			}
 			
-			// Names appear swapped: the sloped segments are stored as obstacles and the sliced
-			// horizontal ones as walks.
-			args.Builder.Obstacles = walks;
-			args.Builder.Walks = utilisationSliced;
+			args.Builder.Obstacles = walls;
+			args.Builder.Walks = floorsSliced;
 		}
 
 		private void ProcessRailsSpline(Vector[] spline)
@@ -340,9 +338,9 @@ namespace Zaldezo.Scenes
 			});
 		}
 
-		private void ProcessPlatformsSpline(Vector[] spline)
+		private void ProcessLaddersSpline(Vector[] spline)
 		{
-			_platformModifierArgs.Lines.Add(new GraphSourcesPolyline()
+			_laddersModifierArgs.Lines.Add(new GraphSourcesPolyline()
 			{
 				Points = spline
 			});
