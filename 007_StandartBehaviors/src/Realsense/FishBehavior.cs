@@ -208,7 +208,7 @@ namespace StandartBehaviors.Realsense
             }
 
 
-            var breakForce = Vector.Empty;
+            var breakPosition = Vector.Empty;
             foreach (var joint in _joints)
             {
                 // A joint reaction above 2.5 kills the fish; its anchor in scene units becomes the
@@ -216,7 +216,7 @@ namespace StandartBehaviors.Realsense
                 var force = joint.Joint.GetReactionForce(1).Length();
                 if (force > 2.5f)
                 {
-                    breakForce = Scene.GetWorld().Converter.UnScale(joint.Joint.WorldAnchorA);
+                    breakPosition = Scene.GetWorld().Converter.UnScale(joint.Joint.WorldAnchorA);
                     _isDead = true;
                     break;
                 }
@@ -230,7 +230,7 @@ namespace StandartBehaviors.Realsense
                     joint.Remove();
                 }
                 
-                Die(breakForce);
+                Die(breakPosition);
             }
         }
 

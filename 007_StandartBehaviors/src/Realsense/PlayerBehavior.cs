@@ -104,11 +104,11 @@ namespace StandartBehaviors.Realsense
 
                 // Markers 1 and 2 closer than 0.1 in xy count as a pinch, which closes the claw to
                 // -π/8; otherwise it opens to π/2.
-                var twoFingers = (left1 - left2).GetLengthXY() < 0.1f;
-                var twoFingers2 = (right1 - right2).GetLengthXY() < 0.1f;
+                var leftPinch = (left1 - left2).GetLengthXY() < 0.1f;
+                var rightPinch = (right1 - right2).GetLengthXY() < 0.1f;
 
-                var leftRot = twoFingers ? -(float)(Math.PI / 8) : (float)(Math.PI / 2);
-                var rightRot = twoFingers2 ? -(float)(Math.PI / 8) : (float)(Math.PI / 2);
+                var leftRot = leftPinch ? -(float)(Math.PI / 8) : (float)(Math.PI / 2);
+                var rightRot = rightPinch ? -(float)(Math.PI / 8) : (float)(Math.PI / 2);
 
                 // Hand markers are scaled by viewport size, treating them as fractions of the
                 // view.
@@ -122,10 +122,10 @@ namespace StandartBehaviors.Realsense
                 // Holding L or R multiplies that claw's speed by _velocityMul.
                 var leftMul = PlatformFacade.Gamepad.IsKeyPressed(GamepadKeys.L) ? _velocityMul : 1;
                 var rightMul = PlatformFacade.Gamepad.IsKeyPressed(GamepadKeys.R) ? _velocityMul : 1;
-                var a = PlatformFacade.Gamepad.IsKeyPressed(GamepadKeys.F);
-                var b = PlatformFacade.Gamepad.IsKeyPressed(GamepadKeys.G);
-                var leftRot = a ? -(float)(Math.PI / 8) : (float)(Math.PI / 2);
-                var rightRot = b ? -(float)(Math.PI / 8) : (float)(Math.PI / 2);
+                var leftClosed = PlatformFacade.Gamepad.IsKeyPressed(GamepadKeys.F);
+                var rightClosed = PlatformFacade.Gamepad.IsKeyPressed(GamepadKeys.G);
+                var leftRot = leftClosed ? -(float)(Math.PI / 8) : (float)(Math.PI / 2);
+                var rightRot = rightClosed ? -(float)(Math.PI / 8) : (float)(Math.PI / 2);
                 var leftX = PlatformFacade.Gamepad.GetAxis(GamepadAxis.LeftX);
                 var leftY = PlatformFacade.Gamepad.GetAxis(GamepadAxis.LeftY);
                 var rightX = PlatformFacade.Gamepad.GetAxis(GamepadAxis.RightX);

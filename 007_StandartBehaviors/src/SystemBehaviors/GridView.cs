@@ -42,7 +42,7 @@ namespace StandartBehaviors.SystemBehaviors
             this.Sender.GuiAreaUpHandler = this.UpHandler;
 
             this.Options.SetDefaultImage(
-                ((BasicSceneObject) this.Sender).Components.OfType<SpriteImageComponent>().FirstOrDefault());
+                this.Sender.Components.OfType<SpriteImageComponent>().FirstOrDefault());
 
             // Data sources are created only in play mode, so the editor never makes these
             // requests.

@@ -726,8 +726,7 @@ namespace StandartBehaviors.Strongmen.CameraBehaviors
 
         public VisualObject FindLevel(String sceneName)
         {
-            var item = _levels.FirstOrDefault(l=> { return l.Components.OfType<EntityVariable>().ToArray().Where(c => c.Name == _options.LocalVariableLevelName).Any(v => v.Value == sceneName); });
-            return item;
+            return _levels.FirstOrDefault(l=> { return l.Components.OfType<EntityVariable>().ToArray().Where(c => c.Name == _options.LocalVariableLevelName).Any(v => v.Value == sceneName); });
         }
 
         public void GetLevels()

@@ -55,7 +55,7 @@ namespace StandartBehaviors.Strongmen.CameraBehaviors
                     // Keeps the vertex colour but forces full opacity.
                     _progressObjects[index].Item.RenderVertices[i].Color = new Color(color, 255).Value;
 
-                    moonContext.GraphicsManager.GeometryTree.QueueUpdate((IGeometryItem)_progressObjects[index].Item);
+                    moonContext.GraphicsManager.GeometryTree.QueueUpdate(_progressObjects[index].Item);
                 }
             }
         }

@@ -12,7 +12,7 @@ namespace StandartBehaviors.Strongmen.Enemies
             // Once the raising animation ends, the trap rests in top idle.
             if(!IsAnimationExecuting())
             {
-                ((StateController)Controller).SetState<ThornsStateTopIdle>();
+                Controller.SetState<ThornsStateTopIdle>();
             }
         }
     }

@@ -12,7 +12,7 @@ namespace StandartBehaviors.Strongmen.Enemies
             // Once the lowering animation ends, the trap rests in bottom idle.
             if(!IsAnimationExecuting())
             {
-                ((StateController)Controller).SetState<ThornsStateBottomIdle>();
+                Controller.SetState<ThornsStateBottomIdle>();
             }
         }
     }

@@ -221,29 +221,29 @@ namespace StandartBehaviors.Strongmen.Gui
                     break;
             }
 
-            foreach (var start in stars)
+            foreach (var star in stars)
             {
                 // A near-zero scale captured at Load would animate to an invisible size, so those
                 // stars are skipped.
-                if (start != null && this._originalScale >= 0.001f)
+                if (star != null && this._originalScale >= 0.001f)
                 {
-                    start.Visible = true;
-                    start.ScaleX = this._originalScale * 1.5f;
-                    start.ScaleY = this._originalScale * 1.5f;
-                    start.ScaleZ = this._originalScale * 1.5f;
-                    start.ColorA = 0f;
-                    start.ScaleAnimation.SetScale(new Vector(this._originalScale, this._originalScale, this._originalScale), this.Options.InternalOptions.StarsAnimationTime);
-                    start.AlphaAnimation.SetAlpha(1f, 0.15f);
+                    star.Visible = true;
+                    star.ScaleX = this._originalScale * 1.5f;
+                    star.ScaleY = this._originalScale * 1.5f;
+                    star.ScaleZ = this._originalScale * 1.5f;
+                    star.ColorA = 0f;
+                    star.ScaleAnimation.SetScale(new Vector(this._originalScale, this._originalScale, this._originalScale), this.Options.InternalOptions.StarsAnimationTime);
+                    star.AlphaAnimation.SetAlpha(1f, 0.15f);
                     // Alpha is not awaited and runs alongside the scale. Only the scale is
                     // awaited, so stars appear one after another.
-                    start.AlphaAnimation.StartAsync();
+                    star.AlphaAnimation.StartAsync();
                     
                     if (_starSound != null)
                     {
                         _starSound.Play(false);
                     }
 
-                    await start.ScaleAnimation.StartAsync();
+                    await star.ScaleAnimation.StartAsync();
                 }
             }
 

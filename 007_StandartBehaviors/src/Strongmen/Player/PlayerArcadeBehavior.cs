@@ -1608,12 +1608,12 @@ namespace StandartBehaviors.Strongmen.Player
             if (_risedDefeat) return;
             _risedDefeat = true;
 
-            var _cachedDictionary = new Dictionary<string, object> {{"killer", _killer}};
+            var parameters = new Dictionary<string, object> {{"killer", _killer}};
             GameServiceFacade.FastUnlockAchievement(@"whipped");
 
             if (Options.InternalOptions.Defeat != null)
             {
-                Options.InternalOptions.Defeat.Rise(Sender, _cachedDictionary, ScriptParametersMode.Block);
+                Options.InternalOptions.Defeat.Rise(Sender, parameters, ScriptParametersMode.Block);
             }
 
             if (_eventDefeatGui == null)
@@ -1631,7 +1631,7 @@ namespace StandartBehaviors.Strongmen.Player
 
             if (_eventDefeatGui != null)
             {
-                _eventDefeatGui.Rise(((GameScene)Scene).Gui, _cachedDictionary, ScriptParametersMode.Block);
+                _eventDefeatGui.Rise(((GameScene)Scene).Gui, parameters, ScriptParametersMode.Block);
             }
         }
 

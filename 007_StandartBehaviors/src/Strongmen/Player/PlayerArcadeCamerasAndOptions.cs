@@ -147,14 +147,14 @@ namespace StandartBehaviors.Strongmen.Player
 			// Sorting the last positions by height and taking the middle one gives a median
 			// height, so a single jump or dip in recent history does not pull the camera
 			// vertically. With 10 entries the index is 5, the upper of the two middle values.
-			var z = _history.OrderBy(v => v.y).ToArray();
-			if (z.Length != 0)
+			var sortedHistory = _history.OrderBy(v => v.y).ToArray();
+			if (sortedHistory.Length != 0)
 			{
-				var m = z[z.Length / 2];
+				var median = sortedHistory[sortedHistory.Length / 2];
 				// Only the height comes from the median. X and Z always follow the current player
 				// position, so horizontal tracking has no history lag.
-				m = new Vector(_playerPosition.x, m.y, _playerPosition.z);
-				return GetWatchAfterPosition(m, _reverse);
+				median = new Vector(_playerPosition.x, median.y, _playerPosition.z);
+				return GetWatchAfterPosition(median, _reverse);
 			}
 			// The history is empty only before the first SetPlayerPosition call, and then the raw
 			// player position is used.
@@ -219,18 +219,18 @@ namespace StandartBehaviors.Strongmen.Player
 		{
 			var targetPosition = GetWatchAfterPosition();
 
-			var actualDeltaOfDiffence = targetPosition.x - _actualPosition.x;
-			var actualDeltaOfDiffence2 = targetPosition.y - _actualPosition.y;
+			var deltaX = targetPosition.x - _actualPosition.x;
+			var deltaY = targetPosition.y - _actualPosition.y;
 
 			// The camera moves toward the target by at most VelocityX * delta per axis, at
 			// constant speed. With delta 0.016 that step is 32 units, so a 100 unit gap closes
 			// over several frames at the same speed.
-			if (MathF.Abs(actualDeltaOfDiffence) > delta * VelocityX)
+			if (MathF.Abs(deltaX) > delta * VelocityX)
 			{
 				// Dividing by the absolute difference keeps only the sign, giving a fixed-size
 				// step in the right direction. This branch runs only when the difference is larger
 				// than the step, so it never divides by zero.
-				_actualPosition.x += (actualDeltaOfDiffence * delta * VelocityX) / MathF.Abs(actualDeltaOfDiffence);
+				_actualPosition.x += (deltaX * delta * VelocityX) / MathF.Abs(deltaX);
 			}
 			else
 			{
@@ -239,9 +239,9 @@ namespace StandartBehaviors.Strongmen.Player
 				_actualPosition.x = targetPosition.x;
 			}
 
-			if (MathF.Abs(actualDeltaOfDiffence2) > delta * VelocityY)
+			if (MathF.Abs(deltaY) > delta * VelocityY)
 			{
-				_actualPosition.y += (actualDeltaOfDiffence2 * delta * VelocityY) / MathF.Abs(actualDeltaOfDiffence2);
+				_actualPosition.y += (deltaY * delta * VelocityY) / MathF.Abs(deltaY);
 			}
 			else
 			{

@@ -53,7 +53,7 @@ namespace StandartBehaviors.Strongmen.PowerUps
         {
             // The internal options must name an animations container object; a null value here
             // fails on the next line.
-            _animatedObject = (Options.InternalOptions as BasicPowerUpInternalOptions).AnimationsContatainerObject;
+            _animatedObject = Options.InternalOptions.AnimationsContatainerObject;
           
             // When the container's data model is not BasicPowerUpAnimationOptions, all three
             // animations stay null.

@@ -97,13 +97,13 @@ namespace StandartBehaviors.Strongmen.PowerUps
                     _joint.SetPosition(new Vector(pos.PlayerFixturePositionX + (pos.Reverse ? 100 : -100), pos.PlayerFixturePositionY + 100, _z));
             }
 
-                var poss = Package.CurrentScene.BehaviorEventsManager.ListenEvent<EventDataPlayerHealth>(this);
-            if (poss != null)
+                var health = Package.CurrentScene.BehaviorEventsManager.ListenEvent<EventDataPlayerHealth>(this);
+            if (health != null)
             {
 
                 // Once health is back at the start value, the updater is removed and the
                 // deactivated animation plays; _updater being null keeps this from running twice.
-                if (poss.Health < Constants.StartHealth + 0.01f)
+                if (health.Health < Constants.StartHealth + 0.01f)
                 {
 
                     if (_updater != null)

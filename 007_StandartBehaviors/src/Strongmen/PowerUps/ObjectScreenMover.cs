@@ -59,13 +59,13 @@ namespace StandartBehaviors.Strongmen.PowerUps
 
         public Vector TransformToSceneCoords(Vector value)
         {
-            CameraPerspective cameraOrtho = _scene.ApplyedCamera;
+            CameraPerspective camera = _scene.ApplyedCamera;
 
             // Viewport depth of the scene origin is computed once and cached for every later
             // frame.
             if (!_portZ.HasValue)
             {
-                _portZ = cameraOrtho.SceneToViewPort(Vector.Empty).z;
+                _portZ = camera.SceneToViewPort(Vector.Empty).z;
             }
 
             value.z = _portZ.Value;
@@ -74,10 +74,7 @@ namespace StandartBehaviors.Strongmen.PowerUps
             // camera is wider than its original width.
             value.x += (_scene.Camera.Width - _scene.Camera.OriginWidth) * 0.5f;
 
-            var point = cameraOrtho.ViewPortToScene(value);
-
-
-            return point;
+            return camera.ViewPortToScene(value);
         }
          
 

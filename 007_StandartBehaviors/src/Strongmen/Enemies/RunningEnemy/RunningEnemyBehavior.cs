@@ -29,7 +29,7 @@ namespace StandartBehaviors.Strongmen.Enemies.RunningEnemy
       base.OnLoad(e);
       // EnemyOptions must be set before the controller, whose constructor reads animation names
       // from it.
-      this.EnemyOptions = ((BasicSceneObject) this.Options.InternalOptions.EnemySkeleton).NativeDataModel as RunningEnemyOptions;
+      this.EnemyOptions = this.Options.InternalOptions.EnemySkeleton.NativeDataModel as RunningEnemyOptions;
       this.Controller = new RunningEnemyController(this);
       this.Controller.SetState<RunningEnemyStateIdle>();
       this.Controller.Update();
@@ -40,7 +40,7 @@ namespace StandartBehaviors.Strongmen.Enemies.RunningEnemy
       // Stops horizontal motion so a defeated runner does not keep sliding.
       if (this.Controller.CurrentState is RunningEnemyStateDefeat)
         return;
-      ((VisualObject) this.Sender).PhisicalBody.LinearVelocityX = 0.0f;
+      this.Sender.PhisicalBody.LinearVelocityX = 0.0f;
       this.Controller.SetState<RunningEnemyStateDefeat>();
       SharedData.PiratesKilled = SharedData.PiratesKilled + 1;
       SharedData.LevelPiratesKilled = SharedData.LevelPiratesKilled + 1;
@@ -70,18 +70,18 @@ namespace StandartBehaviors.Strongmen.Enemies.RunningEnemy
           this.Controller.SetState<RunningEnemyStateIdle>();
         if (this.Controller.CurrentState is RunningEnemyStateRun)
         {
-          ((VisualObject) this.Sender).PhisicalBody.LinearVelocityX = -this.Options.InternalOptions.RunVelocity;
+          this.Sender.PhisicalBody.LinearVelocityX = -this.Options.InternalOptions.RunVelocity;
           this.Controller.SetState<RunningEnemyStateRun>();
-          EventDataPlayerChangePosition eventData = ((VisualObject) this.Sender).Scene.BehaviorEventsManager.ListenEvent<EventDataPlayerChangePosition>((object) this);
+          EventDataPlayerChangePosition eventData = this.Sender.Scene.BehaviorEventsManager.ListenEvent<EventDataPlayerChangePosition>(this);
           if (eventData != null)
           {
             Vector v = new Vector(eventData.PlayerPositionX, eventData.PlayerPositionY, eventData.PlayerPositionZ);
             // Distance to the player is compared with AttackRadius. Example: radius 100, player 60
             // away attacks; at 140 away, no attack.
-            if (this.Options.InternalOptions.AttackRadius >= (v - ((VisualObject) this.Sender).AbsolutePosition).GetLength())
+            if (this.Options.InternalOptions.AttackRadius >= (v - this.Sender.AbsolutePosition).GetLength())
             {
-              EventDataEnemyCirlceAttack data = new EventDataEnemyCirlceAttack(((BasicObject) this.Sender).Name);
-              data.Center = ((VisualObject) this.Sender).PhisicalBody.Position;
+              EventDataEnemyCirlceAttack data = new EventDataEnemyCirlceAttack(this.Sender.Name);
+              data.Center = this.Sender.PhisicalBody.Position;
               data.Radius = this.Options.InternalOptions.AttackRadius;
               this.Scene.BehaviorEventsManager.RiseEvent<EventDataEnemyCirlceAttack>(data);
               // Zeroing the option makes the attack fire once; afterward only an exact overlap of
@@ -98,7 +98,7 @@ namespace StandartBehaviors.Strongmen.Enemies.RunningEnemy
 
     public BasicAnimation FindAnimation(string name)
     {
-      return ((BasicSceneObject) this.Options.InternalOptions.EnemySkeleton).FindComponent<BasicAnimation>(name);
+      return this.Options.InternalOptions.EnemySkeleton.FindComponent<BasicAnimation>(name);
     }
 
     /// <summary>

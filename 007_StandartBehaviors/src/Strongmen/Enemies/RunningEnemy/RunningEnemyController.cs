@@ -26,29 +26,29 @@ namespace StandartBehaviors.Strongmen.Enemies.RunningEnemy
       // own sound.
       this.SoundController.AddSound(SoundSourceFactory.CreateSoundSource(this.Behavior.Options.InternalOptions.SoundSourceGetReady1), SoundType.Sound);
       RunningEnemyStateIdle runningEnemyStateIdle = new RunningEnemyStateIdle();
-      ((AnimationStateBase) runningEnemyStateIdle).AnimationName = this.Behavior.EnemyOptions.AnimationNameIdle;
+      runningEnemyStateIdle.AnimationName = this.Behavior.EnemyOptions.AnimationNameIdle;
       this.AddState<RunningEnemyStateIdle>(runningEnemyStateIdle);
       // GetReady plays once, so IsAnimationExecuting can signal when to switch to run.
       RunningEnemyStateGetReady enemyStateGetReady = new RunningEnemyStateGetReady();
-      ((AnimationStateBase) enemyStateGetReady).AnimationName = this.Behavior.EnemyOptions.AnimationNameGetRady;
-      ((AnimationStateBase) enemyStateGetReady).Sound = SoundSourceFactory.CreateSoundSource(this.Behavior.Options.InternalOptions.SoundSourceGetReady);
-      ((AnimationStateBase) enemyStateGetReady).AnimationCircled = false;
-      ((AnimationStateBase) enemyStateGetReady).SoundLooped = false;
+      enemyStateGetReady.AnimationName = this.Behavior.EnemyOptions.AnimationNameGetRady;
+      enemyStateGetReady.Sound = SoundSourceFactory.CreateSoundSource(this.Behavior.Options.InternalOptions.SoundSourceGetReady);
+      enemyStateGetReady.AnimationCircled = false;
+      enemyStateGetReady.SoundLooped = false;
       enemyStateGetReady.SoundType = SoundType.Voice;
       this.AddState<RunningEnemyStateGetReady>(enemyStateGetReady);
       // Run loops its sound while charging.
       RunningEnemyStateRun runningEnemyStateRun = new RunningEnemyStateRun();
-      ((AnimationStateBase) runningEnemyStateRun).AnimationName = this.Behavior.EnemyOptions.AnimationNameRun;
-      ((AnimationStateBase) runningEnemyStateRun).Sound = SoundSourceFactory.CreateSoundSource(this.Behavior.Options.InternalOptions.SoundSourceRun);
-      ((AnimationStateBase) runningEnemyStateRun).SoundLooped = true;
+      runningEnemyStateRun.AnimationName = this.Behavior.EnemyOptions.AnimationNameRun;
+      runningEnemyStateRun.Sound = SoundSourceFactory.CreateSoundSource(this.Behavior.Options.InternalOptions.SoundSourceRun);
+      runningEnemyStateRun.SoundLooped = true;
       runningEnemyStateRun.SoundType = SoundType.Sound;
       this.AddState<RunningEnemyStateRun>(runningEnemyStateRun);
       // Defeat plays once and does not loop.
       RunningEnemyStateDefeat enemyStateDefeat = new RunningEnemyStateDefeat();
-      ((AnimationStateBase) enemyStateDefeat).AnimationName = this.Behavior.EnemyOptions.AnimationNameDefeat;
-      ((AnimationStateBase) enemyStateDefeat).Sound = SoundSourceFactory.CreateSoundSource(this.Behavior.Options.InternalOptions.SoundSourceDefeat);
+      enemyStateDefeat.AnimationName = this.Behavior.EnemyOptions.AnimationNameDefeat;
+      enemyStateDefeat.Sound = SoundSourceFactory.CreateSoundSource(this.Behavior.Options.InternalOptions.SoundSourceDefeat);
       enemyStateDefeat.SoundType = SoundType.Sound;
-      ((AnimationStateBase) enemyStateDefeat).AnimationCircled = false;
+      enemyStateDefeat.AnimationCircled = false;
       this.AddState<RunningEnemyStateDefeat>(enemyStateDefeat);
     }
   }

@@ -61,9 +61,9 @@ namespace StandartBehaviors.Strongmen.Enemies.StaticEnemyWithGun
     public void ExtractChild(VisualObject child)
     {
       Vector scale = child.Transform.Scale;
-      ((VisualObject) this.Sender).RemoveObject(child);
-      child.Transform.Scale = ((VisualObject) this.Sender).Transform.Scale * scale;
-      ((VisualObject) this.Sender).GetLayer().AddObject(child);
+      this.Sender.RemoveObject(child);
+      child.Transform.Scale = this.Sender.Transform.Scale * scale;
+      this.Sender.GetLayer().AddObject(child);
     }
 
     public override void OnLoad(LoadArgs e)
@@ -77,22 +77,22 @@ namespace StandartBehaviors.Strongmen.Enemies.StaticEnemyWithGun
       this.EnemySkeleton = this.Options.InternalOptions.Skeleton;
       this.EnemySkeleton.SetSetupSlotsToStartapPose(true);
       this.EnemySkeleton.SetStaticBounds(true);
-      this.GunOptions = ((BasicSceneObject) this.Gun).NativeDataModel as StaticEnemyWithGunGunOptions;
-      this.SkeletonOptions = ((BasicSceneObject) this.EnemySkeleton).NativeDataModel as StaticEnemyWithGunSkeletonOptions;
+      this.GunOptions = this.Gun.NativeDataModel as StaticEnemyWithGunGunOptions;
+      this.SkeletonOptions = this.EnemySkeleton.NativeDataModel as StaticEnemyWithGunSkeletonOptions;
       // With firing disabled, gun and cannonball are hidden and nulled; every later gun use must
       // check for null.
       if (!this.Options.AllowFire)
       {
         this.Cannonball.Visible = false;
-        ((VisualObject) this.Gun).Visible = false;
-        this.Cannonball = (VisualObject) null;
-        this.Gun = (Skeleton) null;
+        this.Gun.Visible = false;
+        this.Cannonball = null;
+        this.Gun = null;
       }
       if ((object) this.Gun != null && (object) this.Cannonball != null)
       {
         // Extracted before the position is read, so the stored position and the joint anchor use
         // layer-space coordinates.
-        this.ExtractChild((VisualObject) this.Gun);
+        this.ExtractChild(this.Gun);
         this.ExtractChild(this.Cannonball);
         this.Cannonball.Visible = false;
         this.CannonballPosition = this.Cannonball.AbsolutePosition;
@@ -105,8 +105,8 @@ namespace StandartBehaviors.Strongmen.Enemies.StaticEnemyWithGun
         this.CannonballJoint.SetPosition(this.Cannonball.AbsolutePosition);
         // Takes the first skeleton animation on the gun; if there is none, GunFire is null and the
         // setup below fails.
-        this.GunFire = Enumerable.FirstOrDefault<SkeletonAnimation>(Enumerable.OfType<SkeletonAnimation>((System.Collections.IEnumerable) ((BasicSceneObject) this.Gun).Components));
-        ((BasicAnimation) this.GunFire).Circled = false;
+        this.GunFire = Enumerable.FirstOrDefault<SkeletonAnimation>(Enumerable.OfType<SkeletonAnimation>(this.Gun.Components));
+        this.GunFire.Circled = false;
         // Starts slightly past zero, presumably to show the first frame without playing.
         this.GunFire.AnimationSetTime(0.001f);
         this.Gun.AnimationEventFired += new EventHandler<AnimationEventArgs>(this.AnimationGunEventFired);
@@ -133,7 +133,7 @@ namespace StandartBehaviors.Strongmen.Enemies.StaticEnemyWithGun
         }
         else
         {
-          this._controller.SoundController.PlaySound((INamed) this.Options.InternalOptions.SoundSourceGunFire, false);
+          this._controller.SoundController.PlaySound(this.Options.InternalOptions.SoundSourceGunFire, false);
           this.AttackFired = true;
           return;
         }
@@ -152,7 +152,7 @@ namespace StandartBehaviors.Strongmen.Enemies.StaticEnemyWithGun
       this.CannonballJoint.Remove();
       // Velocity sign follows facing: negative ScaleX launches to the right (+10), otherwise to
       // the left (-10), always with upward 3.
-      if (((VisualObject) this.Sender).ScaleX < 0.0)
+      if (this.Sender.ScaleX < 0.0)
         this.Cannonball.PhisicalBody.LinearVelocity = new Vector(10f, 3f);
       else
         this.Cannonball.PhisicalBody.LinearVelocity = new Vector(-10f, 3f);
@@ -160,15 +160,14 @@ namespace StandartBehaviors.Strongmen.Enemies.StaticEnemyWithGun
       {
         // Works out which fixture is the cannonball, since the contact order of a and b is not
         // fixed.
-        MoonFixture moonFixture1 = a.UserData is Fixture && ((BasicObject) (a.UserData as Fixture)).Name == "cannonballFixture" ? a : b;
-        MoonFixture moonFixture2 = (object) moonFixture1 == (object) a ? b : a;
+        MoonFixture cannonballFixture = a.UserData is Fixture && (a.UserData as Fixture).Name == "cannonballFixture" ? a : b;
+        MoonFixture otherFixture = (object) cannonballFixture == (object) a ? b : a;
         // After the first contact the cannonball stops colliding as a group, so damage is raised
         // on the first hit.
-        moonFixture1.CollisionGroup = MoonCollisionGroup.None;
-        if (moonFixture2.GetObjectCategory() == ObjectCategory.Player)
+        cannonballFixture.CollisionGroup = MoonCollisionGroup.None;
+        if (otherFixture.GetObjectCategory() == ObjectCategory.Player)
         {
-          EventDataPlayerDamageContact data = new EventDataPlayerDamageContact(((BasicObject) this.Sender).Name);
-          this.Scene.BehaviorEventsManager.RiseEvent<EventDataPlayerDamageContact>(data);
+          this.Scene.BehaviorEventsManager.RiseEvent<EventDataPlayerDamageContact>(new EventDataPlayerDamageContact(this.Sender.Name));
         }
         // Returning true lets the physics engine keep resolving the contact.
         return true;
@@ -194,7 +193,7 @@ namespace StandartBehaviors.Strongmen.Enemies.StaticEnemyWithGun
       switch (e.EventName)
       {
         case "attack":
-          this._controller.SoundController.PlaySound((INamed) this.Options.InternalOptions.SoundSourceAttack, false);
+          this._controller.SoundController.PlaySound(this.Options.InternalOptions.SoundSourceAttack, false);
           break;
         case "fire":
           this.FireEventFired = true;
@@ -227,7 +226,7 @@ namespace StandartBehaviors.Strongmen.Enemies.StaticEnemyWithGun
 
     public BasicAnimation FindAnimation(string name)
     {
-      return ((BasicSceneObject) this.EnemySkeleton).FindComponent<BasicAnimation>(name);
+      return this.EnemySkeleton.FindComponent<BasicAnimation>(name);
     }
   }
 }

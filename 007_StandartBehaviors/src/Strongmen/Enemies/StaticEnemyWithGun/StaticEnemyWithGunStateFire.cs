@@ -37,8 +37,8 @@ public override void CheckStateChange ()
   if (behavior.IsMeleeSensorActive) {
     this.Controller.SetState<StaticEnemyWithGunStateAttack> ();
   } else {
-    if (!((BasicAnimation)behavior.GunFire).Executing && !behavior.Fired)
-      ((BasicAnimation)behavior.GunFire).StartAsync ();
+    if (!behavior.GunFire.Executing && !behavior.Fired)
+      behavior.GunFire.StartAsync ();
   }
   // The transition back to idle waits for the state animation, not the gun animation, to finish.
   if (this.IsAnimationExecuting ())

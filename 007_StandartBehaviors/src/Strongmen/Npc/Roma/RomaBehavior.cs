@@ -30,7 +30,7 @@ namespace StandartBehaviors.Strongmen.Npc.Roma
         public float Len;
         private float _time;
         private int _lastIndex = 0;
-        private float k = 1;
+        private float _timeScale = 1;
         private EventDataEnemyChangePosition _changePosition = new EventDataEnemyChangePosition();
 
         public float _timeout = 0;
@@ -133,23 +133,23 @@ namespace StandartBehaviors.Strongmen.Npc.Roma
                 _changePosition.PathPercent = k2;
                 _changePosition.Position = pos;
                 Scene.BehaviorEventsManager.RiseEvent(_changePosition);
-                // val is the distance still left along ProgressPath. Inside SlowDistance all three
-                // speed factors are forced to the slow value for good.
-                float val = len * (1 - k2);
-                if (Options.SlowDistance > 0.001f && val <= Options.SlowDistance)
+                // Inside SlowDistance of the end of ProgressPath all three speed factors are forced
+                // to the slow value for good.
+                float distanceLeft = len * (1 - k2);
+                if (Options.SlowDistance > 0.001f && distanceLeft <= Options.SlowDistance)
                     Options.InternalOptions.VelocityK = Options.InternalOptions.FastVelocityK = Options.InternalOptions.SlowVelocityK;
             }
 
             Sender.AbsolutePosition = pos;
             Sender.RiseTransformChanged();
-            // k scales how fast replay time runs. It comes from the previous frame's distance to
-            // the player, so a pace change shows up one frame late.
-            _time += e.Time * k;
+            // _timeScale comes from the previous frame's distance to the player, so a pace change
+            // shows up one frame late.
+            _time += e.Time * _timeScale;
 
-            float yy = GetBottomCollision(pos);
+            float groundY = GetBottomCollision(pos);
             // Being more than 40 above the ground counts as airborne. Rising faster than 1 means
             // fly up, and anything else means fly down.
-            if (pos.y - yy > 40)
+            if (pos.y - groundY > 40)
             {
                 IsOnGround = false;
                 if (aResDir.y > 1)
@@ -186,22 +186,22 @@ namespace StandartBehaviors.Strongmen.Npc.Roma
                 // 1.1×SlowDistance is also above SlowDistance.
                 if (d > Options.InternalOptions.SlowDistance * 1.1)
                 {
-                   k = 0.0001f;
+                   _timeScale = 0.0001f;
                 }
 
                 // Far from the player means slow, middle distance means normal, and close means
                 // fast. Example: SlowDistance 800, FastDistance 300, d 500 gives VelocityK.
                 if (d > Options.InternalOptions.SlowDistance)
                 {
-                    k = Options.InternalOptions.SlowVelocityK;
+                    _timeScale = Options.InternalOptions.SlowVelocityK;
                 }
                 else if (d > Options.InternalOptions.FastDistance)
                 {
-                    k = Options.InternalOptions.VelocityK;
+                    _timeScale = Options.InternalOptions.VelocityK;
                 }
                 else
                 {
-                    k = Options.InternalOptions.FastVelocityK;
+                    _timeScale = Options.InternalOptions.FastVelocityK;
                 }
 
                 EventDataTimeoutRefill etrv = Scene.BehaviorEventsManager.ListenEvent<EventDataTimeoutRefill>(this);

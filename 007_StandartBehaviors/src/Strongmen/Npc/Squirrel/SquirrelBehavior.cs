@@ -66,7 +66,7 @@ namespace StandartBehaviors.Strongmen.Npc.Squirrel
             this.AStar = new AStar();
 
             this.baseScale = this.Sender.ScaleX;
-            this.Sound = SoundSourceFactory.CreateSoundSource((VisualObject)this.Options.InternalOptions.SoundSource);
+            this.Sound = SoundSourceFactory.CreateSoundSource(this.Options.InternalOptions.SoundSource);
         }
 
 
