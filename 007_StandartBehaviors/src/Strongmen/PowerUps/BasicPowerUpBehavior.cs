@@ -191,7 +191,7 @@ namespace StandartBehaviors.Strongmen.PowerUps
             if (_animationIdle != null)
                 _animationIdle.Circled = false;
 
-            if (Sensor.Enabled && _animationIdle != null)
+            if (Sensor.Enabled)
             {
                 DoIdle();
             }
