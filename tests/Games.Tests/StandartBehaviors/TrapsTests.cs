@@ -75,15 +75,23 @@ namespace Games.Tests.StandartBehaviors
             Assert.True(options.Skeleton.FindComponent<BasicAnimation>("AnimationName").Executing);
         }
 
-        [Fact]
-        public void ThornsHurtInTheZoneOfTheirPositionAndMoveWhenTriggered()
+        /// <summary>
+        /// Raised thorns at the origin: the top zone is 0 to 60 high, the bottom one -60 to -30.
+        /// </summary>
+        private ThornsBehavior Thorns()
         {
             var thorns = _stage.Create("StandartBehaviors.Strongmen.ThornsBehavior", Vector.Empty);
             var options = Stage.Options<ThornsBehaviorSharedOptions>(thorns).InternalOptions;
             options.DamageZoneTop.Points.AddRange(new[] { new Vector(-50, 0), new Vector(50, 0), new Vector(50, 60), new Vector(-50, 60) });
             options.DamageZoneBottom.Points.AddRange(new[] { new Vector(-50, -60), new Vector(50, -60), new Vector(50, -30), new Vector(-50, -30) });
-            var behavior = (ThornsBehavior)thorns.BehaviorInstance;
             _stage.Frames(1);
+            return (ThornsBehavior)thorns.BehaviorInstance;
+        }
+
+        [Fact]
+        public void ThornsHurtInTheZoneOfTheirPositionAndMoveWhenTriggered()
+        {
+            var behavior = Thorns();
             Assert.IsType<ThornsStateTopIdle>(behavior.StateController.CurrentState);
 
             var player = _stage.Player(new Vector(0, 30));
@@ -103,11 +111,7 @@ namespace Games.Tests.StandartBehaviors
         [Fact]
         public void ThornsHurtAgainInAZoneThatHasHurtOnceWhenTheyComeBackToIt()
         {
-            var thorns = _stage.Create("StandartBehaviors.Strongmen.ThornsBehavior", Vector.Empty);
-            var options = Stage.Options<ThornsBehaviorSharedOptions>(thorns).InternalOptions;
-            options.DamageZoneTop.Points.AddRange(new[] { new Vector(-50, 0), new Vector(50, 0), new Vector(50, 60), new Vector(-50, 60) });
-            var behavior = (ThornsBehavior)thorns.BehaviorInstance;
-            _stage.Frames(1);
+            var behavior = Thorns();
             _stage.Player(new Vector(0, 30));
             _stage.Frames(3);
             Assert.Single(_damage);

@@ -25,20 +25,30 @@ namespace Games.Tests.WorldOfQualevia
             _board.Dispose();
         }
 
-        [Fact]
-        public void CarouselTurnsToTheNextSectionWhenDraggedPastHalfAStep()
+        /// <summary>
+        /// A carousel of the morning, day and evening sections; the evening's background only when
+        /// asked for.
+        /// </summary>
+        private void Carousel(bool eveningSky)
         {
             _board.SceneBehavior<CarouselNavigation>("WorldOfQualevia.CarouselNavigation");
             foreach (var name in new[] { "morning", "day", "evening" })
             {
                 _board.Add<Dummy>(name);
-                _board.Add<SpriteItem>(name + "Sky");
+                if (eveningSky || name != "evening")
+                    _board.Add<SpriteItem>(name + "Sky");
             }
             Board.Set(_board.Scene.BehaviorOptions, "radius=300", "angleOffset=-120", "beginningOffsetAngle=90",
                 "gameSectons[0].TOD=morning", "gameSectons[0].emblem=morning", "gameSectons[0].background=morningSky",
                 "gameSectons[1].TOD=day", "gameSectons[1].emblem=day", "gameSectons[1].background=daySky",
                 "gameSectons[2].TOD=evening", "gameSectons[2].emblem=evening", "gameSectons[2].background=eveningSky");
             _board.Frames(1);
+        }
+
+        [Fact]
+        public void CarouselTurnsToTheNextSectionWhenDraggedPastHalfAStep()
+        {
+            Carousel(eveningSky: true);
 
             // A short drag springs back.
             _board.Touch(MotionType.TouchDown, 0, 0);
@@ -64,17 +74,7 @@ namespace Games.Tests.WorldOfQualevia
         [Fact]
         public void CarouselLeavesOutASectionWithoutItsBackgroundAndTurnsFromTheLastToTheFirst()
         {
-            _board.SceneBehavior<CarouselNavigation>("WorldOfQualevia.CarouselNavigation");
-            _board.Add<Dummy>("morning");
-            _board.Add<SpriteItem>("morningSky");
-            _board.Add<Dummy>("day");
-            _board.Add<SpriteItem>("daySky");
-            _board.Add<Dummy>("evening");
-            Board.Set(_board.Scene.BehaviorOptions, "radius=300", "angleOffset=-120", "beginningOffsetAngle=90",
-                "gameSectons[0].TOD=morning", "gameSectons[0].emblem=morning", "gameSectons[0].background=morningSky",
-                "gameSectons[1].TOD=day", "gameSectons[1].emblem=day", "gameSectons[1].background=daySky",
-                "gameSectons[2].TOD=evening", "gameSectons[2].emblem=evening", "gameSectons[2].background=eveningSky");
-            _board.Frames(1);
+            Carousel(eveningSky: false);
 
             foreach (var expected in new[] { "day", "morning" })
             {
