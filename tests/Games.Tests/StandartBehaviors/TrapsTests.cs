@@ -142,6 +142,28 @@ namespace Games.Tests.StandartBehaviors
         }
 
         [Fact]
+        public void SimpleTrapReenteredBeforeItsPeriodKeepsOneRepeat()
+        {
+            var trap = _stage.Create("StandartBehaviors.Strongmen.SimpleTrapBehavior", Vector.Empty);
+            var options = Stage.Options<SimpleTrapBehaviorSharedOptions>(trap).InternalOptions;
+            options.SizeX = options.SizeY = 100;
+            options.DamagePeriod = 0.2f;
+            _stage.Frames(1);
+
+            var player = _stage.Player(new Vector(10, 0));
+            _stage.Frames(3);
+            player.AbsolutePosition = new Vector(500, 0);
+            _stage.Frames(2);
+            player.AbsolutePosition = new Vector(10, 0);
+            _stage.Frames(1);
+            Assert.Equal(2, _damage.Count);
+
+            // One damage a period from the second entry: at 0.2 s and at 0.4 s.
+            _stage.Frames(25);
+            Assert.Equal(4, _damage.Count);
+        }
+
+        [Fact]
         public void BarricadeBlocksThePlayerUntilItsHitsAreTakenThenFades()
         {
             var barricade = _stage.Create("StandartBehaviors.Strongmen.BarricadeBehavior", Vector.Empty);

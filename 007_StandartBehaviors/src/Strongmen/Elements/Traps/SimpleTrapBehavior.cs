@@ -45,8 +45,8 @@ namespace StandartBehaviors.Strongmen.Elements.Traps
             // only while the sensor is active.
             _timer = Timer.StartTimer(Sender.Scene, (s, e) =>
             {
-                // A null _timer marks the chain as cancelled, so a callback left over from a
-                // superseded timer does nothing.
+                // A null _timer marks the chain as cancelled; a superseded timer is stopped by
+                // Contact and does not call back.
                 if (_timer == null)
                     return;
 
@@ -58,8 +58,9 @@ namespace StandartBehaviors.Strongmen.Elements.Traps
 
         private void Contact(object sender, ContactArgs contactArgs)
         {
-            // A fresh contact drops the running timer first, so the new chain starts at once and
-            // the old one stops.
+            // A fresh contact stops and drops the running timer first, so the new chain starts at
+            // once and the old one stops.
+            _timer?.Stop();
             _timer = null;
             Damage();
         }
