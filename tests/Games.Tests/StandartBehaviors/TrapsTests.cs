@@ -123,16 +123,23 @@ namespace Games.Tests.StandartBehaviors
             Assert.Equal(2, _damage.Count);
         }
 
-        [Fact]
-        public void SimpleTrapHurtsAPlayerStandingInItEveryPeriod()
+        /// <summary>
+        /// A 100 x 100 simple trap at the origin that hurts every 0.2 s, and a player put in it.
+        /// </summary>
+        private Dummy SimpleTrapWithPlayer()
         {
             var trap = _stage.Create("StandartBehaviors.Strongmen.SimpleTrapBehavior", Vector.Empty);
             var options = Stage.Options<SimpleTrapBehaviorSharedOptions>(trap).InternalOptions;
             options.SizeX = options.SizeY = 100;
             options.DamagePeriod = 0.2f;
             _stage.Frames(1);
+            return _stage.Player(new Vector(10, 0));
+        }
 
-            var player = _stage.Player(new Vector(10, 0));
+        [Fact]
+        public void SimpleTrapHurtsAPlayerStandingInItEveryPeriod()
+        {
+            var player = SimpleTrapWithPlayer();
             _stage.Frames(35);
             Assert.Equal(4, _damage.Count);
 
@@ -144,13 +151,7 @@ namespace Games.Tests.StandartBehaviors
         [Fact]
         public void SimpleTrapReenteredBeforeItsPeriodKeepsOneRepeat()
         {
-            var trap = _stage.Create("StandartBehaviors.Strongmen.SimpleTrapBehavior", Vector.Empty);
-            var options = Stage.Options<SimpleTrapBehaviorSharedOptions>(trap).InternalOptions;
-            options.SizeX = options.SizeY = 100;
-            options.DamagePeriod = 0.2f;
-            _stage.Frames(1);
-
-            var player = _stage.Player(new Vector(10, 0));
+            var player = SimpleTrapWithPlayer();
             _stage.Frames(3);
             player.AbsolutePosition = new Vector(500, 0);
             _stage.Frames(2);
